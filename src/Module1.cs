@@ -1,0 +1,1435 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Rounds n up to the next multiple of nAlign, which must be a power of two. Example: n = 13,
+    /// nAlign = 8 gives (13 + 7) &amp; ~7 = 16. An n that is already aligned is returned unchanged,
+    /// and n = 0 gives 0.
+    /// </summary>
+    internal static int kop(int n, uint nAlign)
+    {
+        return n + (int)(uint)(nAlign - 1) & (int)(~(nAlign - 1));
+    }
+
+    internal static unsafe int koq(uint* ptResult, uint tLeft, uint tRight)
+    {
+        // The sum would overflow exactly when tLeft is larger than UINT_MAX - tRight. On overflow
+        // the function returns before writing, so *ptResult keeps its old value. Example: tLeft =
+        // 0xFFFFFFF0 and tRight = 0x20 overflow, while tRight = 0x0F fits.
+        if (unchecked((uint)-1 - tLeft < tRight))
+            // Return E_ARITHMETIC_OVERFLOW to get the ARITHMETIC_OVERFLOW exception
+            return unchecked((int)0x80070216);
+
+        *(int*)ptResult = (int)(tLeft + tRight);
+        // Zero is S_OK. The sum has already been stored through ptResult.
+        return 0;
+    }
+
+    internal static unsafe AFX_MSGMAP* kow(CStdteilDlg* a)
+    {
+        return kox();
+    }
+
+    internal static unsafe AFX_MSGMAP* kpe(CStueliApp* a)
+    {
+        return kpf();
+    }
+
+    internal static unsafe void kpn(CStueliApp* a)
+    {
+        mns((CWinApp*)a);
+    }
+
+    /// <summary>
+    /// On application exit this frees each catalogue the application holds: profiles, L-profiles,
+    /// tubes, standard parts, standard-part dialog data and special profiles. It then hands off to
+    /// the base exit handler. A catalogue that was never loaded is skipped.
+    /// </summary>
+    internal static unsafe int kpr(CStueliApp* a)
+    {
+        if (m_Profile != null)
+        {
+            // The pointer is copied before the destructor runs, so the same block is freed even if
+            // the destructor clears the member. The block is freed with the size it was allocated
+            // with, 96 bytes.
+            CProfileXML* t = m_Profile;
+            ils(m_Profile);
+            delete(t, 96uL);
+        }
+
+        if (m_LProfile != null)
+        {
+            CLProfilXML* t = m_LProfile;
+            ikq(m_LProfile);
+            delete(t, 72uL);
+        }
+
+        if (m_Rohre != null)
+        {
+            CRohreXML* t = m_Rohre;
+            inn(m_Rohre);
+            delete(t, 72uL);
+        }
+
+        if (m_NormTeile != null)
+        {
+            CNormteileXML* t = m_NormTeile;
+            jwf(m_NormTeile);
+            delete(t, 88uL);
+        }
+
+        if (m_StandardTeil != null)
+        {
+            CStandardteilXML* t = m_StandardTeil;
+            kiw(m_StandardTeil);
+            delete(t, 80uL);
+        }
+
+        if (m_SonderProfile != null)
+        {
+            CSonderProfileXML* t = m_SonderProfile;
+            ioi(m_SonderProfile);
+            delete(t, 96uL);
+        }
+
+        // The base class exit code runs last, after every catalogue is gone, and its result
+        // becomes the exit code.
+        return mnr((CWinApp*)a);
+    }
+
+    /// <summary>
+    /// This is a scalar deleting destructor. It always destroys the object, but frees the 96-byte
+    /// block only when bit 0 of A_0 is set. Without that bit the caller owns the storage, as with
+    /// arrays or placement construction. The pointer is returned either way.
+    /// </summary>
+    internal static unsafe void* kps(CProfileXML* a, uint A_0)
+    {
+        ils(a);
+        if ((A_0 & 1u) != 0)
+        {
+            delete(a, 96uL);
+        }
+
+        return a;
+    }
+
+    /// <summary>
+    /// Same pattern as the profile destructor, for a 72-byte object.
+    /// </summary>
+    internal static unsafe void* kpt(CLProfilXML* a, uint A_0)
+    {
+        ikq(a);
+        if ((A_0 & 1u) != 0)
+        {
+            delete(a, 72uL);
+        }
+
+        return a;
+    }
+
+    /// <summary>
+    /// Same pattern, for a 72-byte object.
+    /// </summary>
+    internal static unsafe void* kpu(CRohreXML* a, uint A_0)
+    {
+        inn(a);
+        if ((A_0 & 1u) != 0)
+        {
+            delete(a, 72uL);
+        }
+
+        return a;
+    }
+
+    /// <summary>
+    /// Same pattern, for an 88-byte object.
+    /// </summary>
+    internal static unsafe void* kpv(CNormteileXML* a, uint A_0)
+    {
+        jwf(a);
+        if ((A_0 & 1u) != 0)
+        {
+            delete(a, 88uL);
+        }
+
+        return a;
+    }
+
+    /// <summary>
+    /// Same pattern, for an 80-byte object.
+    /// </summary>
+    internal static unsafe void* kpw(CStandardteilXML* a, uint A_0)
+    {
+        kiw(a);
+        if ((A_0 & 1u) != 0)
+        {
+            delete(a, 80uL);
+        }
+
+        return a;
+    }
+
+    /// <summary>
+    /// Same pattern, for a 96-byte object.
+    /// </summary>
+    internal static unsafe void* kpx(CSonderProfileXML* a, uint A_0)
+    {
+        ioi(a);
+        if ((A_0 & 1u) != 0)
+        {
+            delete(a, 96uL);
+        }
+
+        return a;
+    }
+
+    internal static unsafe void kpy(CStueliApp* a, char* lpszPathName)
+    {
+        mnq((CWinApp*)a, lpszPathName);
+    }
+
+    internal static unsafe uint kqf(CWinApp* a)
+    {
+        return 5000u;
+    }
+
+    internal static unsafe void* kqg(CWinApp* a)
+    {
+        return null;
+    }
+
+    internal static unsafe uint kqh(CWinApp* a)
+    {
+        return 0u;
+    }
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("KERNEL32.DLL", CharSet = CharSet.Unicode, EntryPoint = "GetPrivateProfileIntW", ExactSpelling = true)]
+    [return: MarshalAs(UnmanagedType.U4)]
+    internal static extern unsafe uint GetPrivateProfileInt(char* lpAppName, char* lpKeyName, int nDefault, char* lpFileName);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("KERNEL32.DLL", CharSet = CharSet.Unicode, EntryPoint = "GetPrivateProfileStringW", ExactSpelling = true)]
+    [return: MarshalAs(UnmanagedType.U4)]
+    internal static extern unsafe uint GetPrivateProfileString(char* lpAppName, char* lpKeyName, char* lpDefault, char* lpReturnedString, uint nSize, char* lpFileName);
+
+    /// <summary>
+    /// This is the dynamic-creation factory for the document. It allocates 1064 bytes and
+    /// constructs the document in place. A null allocation gives null.
+    /// </summary>
+    internal static unsafe CObject* kqz()
+    {
+        CStueliDoc* t = (CStueliDoc*)@new(1064uL);
+        try
+        {
+            return t != null ? (CObject*)krf(t) : null;
+        }
+        catch
+        {
+            // If the constructor throws, the raw block is released through the unwind helper
+            // before rethrowing, so a half-built document never leaks.
+            ___CxxCallUnwindDelDtor(&ipu, t);
+            throw;
+        }
+    }
+
+    internal static unsafe CRuntimeClass* kra()
+    {
+        return mox();
+    }
+
+    internal static unsafe AFX_MSGMAP* krd(CStueliDoc* a)
+    {
+        return kre();
+    }
+
+    internal static unsafe int kri(CStueliDoc* a)
+    {
+        return mou((CDocument*)a) != 0 ? 1 : 0;
+    }
+
+    internal static unsafe void kse(CStueliDoc* a, CCmdUI* pCmdUI)
+    {
+    }
+
+    internal static unsafe int ksp(CStueliDoc* a, char* lpszPathName)
+    {
+        return moq((CDocument*)a, lpszPathName);
+    }
+
+    internal static unsafe void kst(CStueliDoc* a)
+    {
+        ksn(a);
+    }
+
+    /// <summary>
+    /// Returns the element at index _Pos in a contiguous array of 112-byte records whose start
+    /// pointer is the first field. There is no bounds check. Example: _Pos = 3 gives start + 336.
+    /// </summary>
+    internal static unsafe CDataStueli* ktc(std.jd* a, ulong _Pos)
+    {
+        return (CDataStueli*)(*(long*)a + (long)(_Pos * 112));
+    }
+
+    internal static unsafe void kte(std.jd* a)
+    {
+        kth(a);
+    }
+
+    internal static unsafe std.jg* ktl(std.jg* a)
+    {
+        return a;
+    }
+
+    internal static unsafe void ktm(CDocument* a)
+    {
+    }
+
+    internal static unsafe void ktn(CDocument* a)
+    {
+    }
+
+    internal static unsafe void kto(CDocument* a)
+    {
+    }
+
+    internal static unsafe void ktp(CDocument* a)
+    {
+    }
+
+    internal static unsafe void ktq(CDocument* a)
+    {
+    }
+
+    internal static unsafe void kty(CDocument* a)
+    {
+    }
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("KERNEL32.DLL", CharSet = CharSet.Unicode, EntryPoint = "FormatMessageW", ExactSpelling = true)]
+    [return: MarshalAs(UnmanagedType.U4)]
+    internal static extern unsafe uint FormatMessage([MarshalAs(UnmanagedType.U4)] uint dwFlags, void* lpSource, [MarshalAs(UnmanagedType.U4)] uint dwMessageId, [MarshalAs(UnmanagedType.U4)] uint dwLanguageId, char* lpBuffer, [MarshalAs(UnmanagedType.U4)] uint nSize, sbyte** Arguments);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("USER32.DLL", CharSet = CharSet.Unicode, EntryPoint = "MessageBoxW", ExactSpelling = true)]
+    internal static extern unsafe int MessageBox(HWND__* hWnd, char* lpText, char* lpCaption, [MarshalAs(UnmanagedType.U4)] uint uType);
+
+    internal static unsafe void kun(AFX_EXCEPTION_LINK* a)
+    {
+        AfxTryCleanup();
+    }
+
+    internal static unsafe void kur(CException* a)
+    {
+    }
+
+    internal static unsafe ATL.CTime* jgy(ATL.CTime* a)
+    {
+        *(long*)a = 0L;
+        return a;
+    }
+
+    internal static unsafe ATL.IAtlStringMgr* kux()
+    {
+        return AfxGetStringManager();
+    }
+
+    internal static unsafe sbyte* kvb(sbyte* _First1, sbyte* _First2, ulong _Count)
+    {
+        return (sbyte*)memmove(_First1, _First2, _Count);
+    }
+
+    internal static unsafe void kvc(sbyte* _Left, sbyte* _Right)
+    {
+        *_Left = *_Right;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kvd(sbyte* _Left, sbyte* _Right)
+    {
+        return *_Left == *_Right;
+    }
+
+    internal static unsafe sbyte kve(int* _Meta)
+    {
+        return (sbyte)*_Meta;
+    }
+
+    internal static unsafe int kvf(sbyte* _Ch)
+    {
+        return (byte)*_Ch;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool kvg(int* _Left, int* _Right)
+    {
+        return *_Left == *_Right;
+    }
+
+    /// <summary>
+    /// Converts the stream end-of-file meta value (-1) to 0, so the result is never negative. Any
+    /// other value passes through.
+    /// </summary>
+    internal static unsafe int kvh(int* _Meta)
+    {
+        int v3 = *_Meta;
+        int result;
+        if (v3 == -1)
+            result = 0;
+        else
+            result = v3;
+        return result;
+    }
+
+    internal static int kvi()
+    {
+        return -1;
+    }
+
+    internal static unsafe void kvj(std._Iterator_base0* a, void* A_0)
+    {
+    }
+
+    internal static unsafe ulong kvk(ulong _Count)
+    {
+        return _Count;
+    }
+
+    internal static unsafe ulong kvl(ulong _Len)
+    {
+        return _Len;
+    }
+
+    internal static unsafe TiXmlDocument* kwe(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlElement* kwf(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlComment* kwg(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlUnknown* kwh(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlText* kwi(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlDeclaration* kwj(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlStylesheetReference* kwk(TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlDocument* oug([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlElement* ouh([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlComment* oui([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlUnknown* ouj([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlText* ouk([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlDeclaration* oul([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlStylesheetReference* oum([In] TiXmlNode* a)
+    {
+        return null;
+    }
+
+    internal static unsafe TiXmlText* kwn(TiXmlText* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlText* oun([In] TiXmlText* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlUnknown* kwr(TiXmlUnknown* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlUnknown* ouo([In] TiXmlUnknown* a)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static unsafe TiXmlHandle* kwt(TiXmlHandle* a, TiXmlHandle* @ref)
+    {
+        *(long*)a = *(long*)@ref;
+        return a;
+    }
+
+    internal static unsafe CObject* kxe()
+    {
+        // View factory: it allocates 888 bytes and constructs in place, with the same
+        // unwind-on-throw cleanup as the document factory.
+        CStueliFormView* t = (CStueliFormView*)@new(888uL);
+        try
+        {
+            return t != null ? (CObject*)kxk(t) : null;
+        }
+        catch
+        {
+            ___CxxCallUnwindDelDtor(&ipu, t);
+            throw;
+        }
+    }
+
+    internal static unsafe CRuntimeClass* kxf()
+    {
+        return mrb();
+    }
+
+    internal static unsafe AFX_MSGMAP* kxi(CStueliFormView* a)
+    {
+        return kxj();
+    }
+
+    internal static unsafe int kxo(CStueliFormView* a, tagCREATESTRUCTW* cs)
+    {
+        return mqy((CView*)a, cs);
+    }
+
+    internal static unsafe int kxq(CStueliFormView* a, CPrintInfo* pInfo)
+    {
+        return mqw((CView*)a, pInfo);
+    }
+
+    internal static unsafe void kxr(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
+    {
+    }
+
+    internal static unsafe void kxs(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
+    {
+    }
+
+    internal static unsafe void kxt(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
+    {
+    }
+
+    internal static unsafe void kym(CStueliFormView* a, CView* pSender, long lHint, CObject* pHint)
+    {
+        kyn(a);
+    }
+
+    internal static unsafe void kzb(CStueliFormView* a)
+    {
+        kzc(a);
+    }
+
+    /// <summary>
+    /// The view is refreshed first and the second step applied after. This is the same order the
+    /// update handler uses for its first call.
+    /// </summary>
+    internal static unsafe void kzd(CStueliFormView* a)
+    {
+        kyn(a);
+        kzc(a);
+    }
+
+    internal static unsafe void kzp(CStueliFormView* a)
+    {
+        mjv((CWnd*)a);
+    }
+
+    internal static unsafe void kzu(ticpp.Document* a)
+    {
+        lal((ticpp.ack*)a);
+    }
+
+    /// <summary>
+    /// Steps an iterator back one 8-byte pointer slot.
+    /// </summary>
+    internal static unsafe std.acn* lao(std.acn* a)
+    {
+        *(long*)a -= 8L;
+        return a;
+    }
+
+    internal static unsafe std.acn* laq(std.acn* a)
+    {
+        *(long*)a = 0L;
+        return a;
+    }
+
+    internal static unsafe void lau(std.aco* a)
+    {
+        lcc(a);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iry(ATL.bf* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
+    {
+        // True only if the string is exactly one character long and that character equals ch2. An
+        // empty string never matches.
+        return miz((ATL.em*)str1) == 1 && mpw((ATL.em*)str1, 0) == ch2 ? true : false;
+    }
+
+    internal static unsafe sbyte* lbk(ATL.adp* a)
+    {
+        return (sbyte*)*(long*)a;
+    }
+
+    internal static unsafe void lbp(std.hi* a)
+    {
+    }
+
+    internal static unsafe void lbs(std.hl* a)
+    {
+    }
+
+    internal static unsafe void lbt(std.hh* a)
+    {
+    }
+
+    internal static unsafe sbyte* lbv(sbyte* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.abg* lbw(std.abg* a)
+    {
+        *(long*)a -= 8L;
+        return a;
+    }
+
+    internal static unsafe ticpp.Base** lbx(std.abg* a)
+    {
+        return (ticpp.Base**)*(long*)a;
+    }
+
+    internal static unsafe std.abg* lby(std.abg* a)
+    {
+        *(long*)a = 0L;
+        return a;
+    }
+
+    internal static unsafe ticpp.Base*** lca(std.aea* a)
+    {
+        return (ticpp.Base***)a;
+    }
+
+    internal static unsafe void lcb(std.aea* a)
+    {
+    }
+
+    internal static unsafe void lcd(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last)
+    {
+    }
+
+    internal static unsafe std.abg* lcf(std.aco* a, std.abg* b)
+    {
+        *(long*)b = *(long*)a;
+        return b;
+    }
+
+    internal static unsafe void lcj(std.hh._Bxty* a)
+    {
+    }
+
+    internal static unsafe std.aed* lcm(std.aed* a, std.aed* _Al)
+    {
+        return a;
+    }
+
+    internal static unsafe std.hh* lcn(std.hi* a)
+    {
+        return (std.hh*)a;
+    }
+
+    internal static unsafe std.hh* ouv([In] std.hi* a)
+    {
+        return (std.hh*)a;
+    }
+
+    internal static unsafe std.aed* lco(std.hi* a)
+    {
+        return (std.aed*)a;
+    }
+
+    internal static unsafe std.aed* ouw([In] std.hi* a)
+    {
+        return (std.aed*)a;
+    }
+
+    internal static unsafe void lcp(std.hi* a)
+    {
+    }
+
+    internal static unsafe void lcq(std.hi* a, std.aed* _Al)
+    {
+    }
+
+    internal static unsafe std.aed* lcu(std.hf* a, std.aed* b)
+    {
+        return b;
+    }
+
+    internal static unsafe ulong lcv(std.hf* a)
+    {
+        // The largest element count reported for this string type, 2^63 - 1.
+        return long.MaxValue;
+    }
+
+    /// <summary>
+    /// Returns the pointer to the larger value. On a tie it returns _Left.
+    /// </summary>
+    internal static unsafe ulong* lcw(ulong* _Left, ulong* _Right)
+    {
+        ulong* result;
+        if (*(ulong*)_Left >= *(ulong*)_Right)
+            result = _Left;
+        else
+            result = _Right;
+        return result;
+    }
+
+    /// <summary>
+    /// Requests of 4096 bytes or more take a separate allocation path, presumably for alignment.
+    /// Smaller non-zero sizes use plain new. A zero count returns null without allocating.
+    /// </summary>
+    internal static unsafe sbyte* ldf(std.aed* a, ulong _Count)
+    {
+        void* v3;
+        if (_Count >= 0x1000)
+            v3 = jbw(_Count);
+        else if (_Count != 0)
+            v3 = @new(_Count);
+        else
+            v3 = null;
+        return (sbyte*)v3;
+    }
+
+    internal static unsafe std.aef* ldk(std.aef* a)
+    {
+        *(long*)a -= 8L;
+        return a;
+    }
+
+    internal static unsafe ticpp.Base** ldl(std.aef* a)
+    {
+        return (ticpp.Base**)*(long*)a;
+    }
+
+    internal static unsafe std.aef* ldm(std.aef* a)
+    {
+        *(long*)a = 0L;
+        return a;
+    }
+
+    internal static unsafe std.abg* lby(std.abg* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
+    {
+        *(long*)a = (long)_Parg;
+        return a;
+    }
+
+    internal static unsafe std.aeg* ldo(std.aea* a)
+    {
+        return (std.aeg*)a;
+    }
+
+    internal static unsafe std.aeh* ldp(std.aea* a)
+    {
+        return (std.aeh*)a;
+    }
+
+    internal static unsafe std.hh* ldu(std.hl* a)
+    {
+        return (std.hh*)a;
+    }
+
+    internal static unsafe std.hh* ova([In] std.hl* a)
+    {
+        return (std.hh*)a;
+    }
+
+    internal static unsafe std.aed* ldv(std.hl* a)
+    {
+        return (std.aed*)a;
+    }
+
+    internal static unsafe std.aed* ovb([In] std.hl* a)
+    {
+        return (std.aed*)a;
+    }
+
+    internal static unsafe ulong ldw(std.aed* A_0)
+    {
+        return ulong.MaxValue;
+    }
+
+    /// <summary>
+    /// Maps stream open-mode bits to another flag set. Bit 1 clear gives 4, bit 2 clear gives 2,
+    /// bit 8 maps to 8 and bit 4 maps to 16. Example: _Mode = 1 gives 2, and _Mode = 3 gives 0.
+    /// </summary>
+    internal static int ldx(int _Mode)
+    {
+        int result = 0;
+        int v3;
+        if ((_Mode & 1) != 0)
+            v3 = result;
+        else
+            v3 = 4;
+        result = v3;
+        if ((_Mode & 2) == 0)
+            result |= 2;
+        if ((_Mode & 8) != 0)
+            result |= 8;
+        if ((_Mode & 4) != 0)
+            result |= 16;
+        return result;
+    }
+
+    internal static unsafe std.aed* ldy(std.aed* a)
+    {
+        return a;
+    }
+
+    internal static unsafe std.aeg* ldz(std.aen* a)
+    {
+        return (std.aeg*)a;
+    }
+
+    internal static unsafe std.aeh* lea(std.aen* a)
+    {
+        return (std.aeh*)a;
+    }
+
+    internal static unsafe std.aef* ldm(std.aef* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
+    {
+        *(long*)a = (long)_Parg;
+        return a;
+    }
+
+    internal static unsafe ticpp.Base*** ous([In] std.aea* a)
+    {
+        return (ticpp.Base***)a;
+    }
+
+    internal static unsafe std.aeg* ouy([In] std.aea* a)
+    {
+        return (std.aeg*)a;
+    }
+
+    internal static unsafe std.aeg* ovc([In] std.aen* a)
+    {
+        return (std.aeg*)a;
+    }
+
+    internal static unsafe sbyte* lej(sbyte* _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe std.hf* lek(std.hf* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.hf* lel(std.hf* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.aed* lem(std.aed* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe sbyte** lep(sbyte** _Left, sbyte** _Right)
+    {
+        sbyte** result;
+        if (*(ulong*)_Left >= *(ulong*)_Right)
+            result = _Left;
+        else
+            result = _Right;
+        return result;
+    }
+
+    /// <summary>
+    /// The buffer is freed only when it was heap-allocated. The fixed inline buffer is never passed
+    /// to free.
+    /// </summary>
+    internal static unsafe void leq(sbyte* pBuff, sbyte* pszFixedBuffer, int nFixedBufferLength)
+    {
+        if (pBuff != pszFixedBuffer)
+        {
+            free(pBuff);
+        }
+    }
+
+    internal static unsafe sbyte* ler(sbyte* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void les(ticpp.Base** _First, ticpp.Base** _Last, std.aeh* _Al)
+    {
+    }
+
+    internal static unsafe std.aeg* leu(std.aeg* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void lev(std.aed* _Left, std.aed* _Right)
+    {
+    }
+
+    internal static unsafe sbyte** lex(sbyte** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void ley(std.aed* __unnamed000, sbyte** _Ptr)
+    {
+    }
+
+    internal static unsafe void lfa(std.aed* __unnamed000, sbyte** _Ptr, sbyte** a)
+    {
+        *(long*)_Ptr = *(long*)a;
+    }
+
+    internal static unsafe std.hh* lfb(std.hh* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.hh._Bxty* lfl(std.hh._Bxty* a)
+    {
+        return a;
+    }
+
+    internal static unsafe std.aed* lfo(std.aed* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void lfq(ticpp.Base** A_0, ticpp.Base** A_1, std.aeh* A_2, std.jc A_3)
+    {
+    }
+
+    internal static unsafe void lev(std.aed* _Left, std.aed* _Right, std.jc __unnamed002)
+    {
+    }
+
+    internal static unsafe sbyte** lfr(sbyte** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.aed* lfs(std.aed* _Arg)
+    {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool lfv(std.aef* a, std.aef* _Right)
+    {
+        return *(long*)a == *(long*)_Right;
+    }
+
+    internal static unsafe void lfw(std.aef* a, std.aef* _Right)
+    {
+    }
+
+    internal static unsafe int lfy(CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild)
+    {
+        return mqe((CWnd*)a, xLeft, yTop, pvarChild);
+    }
+
+    internal static unsafe int lfz(CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, [In] tagVARIANT varChild)
+    {
+        return mqf((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+    }
+
+    internal static unsafe int lga(CFormView* a, [In] tagVARIANT varChild, [Out] char** pszName)
+    {
+        return mqg((CWnd*)a, varChild, pszName);
+    }
+
+    internal static unsafe int lgb(CFormView* a, [In] tagVARIANT varChild, [Out] IDispatch** ppdispChild)
+    {
+        return mqh((CWnd*)a, varChild, ppdispChild);
+    }
+
+    /// <summary>
+    /// Always reports success, with the child count taken from the window's accessibility count.
+    /// </summary>
+    internal static unsafe int lgc(CFormView* a, int* pcountChildren)
+    {
+        *pcountChildren = mqi((CWnd*)a);
+        return 0;
+    }
+
+    internal static void lgd()
+    {
+        // Turns the Win32 last-error code into an HRESULT. Positive codes get the Win32 facility,
+        // e.g. 5 becomes 0x80070005. Zero and values that are already negative HRESULTs pass
+        // through unchanged.
+        uint v0 = GetLastError();
+        uint v1;
+        if ((int)v0 <= 0)
+            v1 = v0;
+        else
+            v1 = unchecked((v0 & 0xFFFF) | 0x80070000);
+        itp(unchecked((int)v1));
+    }
+
+    internal static unsafe void lge(CWnd* a)
+    {
+        mjv(a);
+    }
+
+    internal static unsafe void lgg(CRect* a, int x1, int y1, int x2, int y2)
+    {
+        SetRect((tagRECT*)a, x1, y1, x2, y2);
+    }
+
+    internal static unsafe int lgo(CWnd* a, char* lpszText, char* lpszCaption, uint nType)
+    {
+        return mqv(a, lpszText, lpszCaption, nType);
+    }
+
+    internal static void MCWinEvents()
+    {
+    }
+
+    internal static unsafe CObject* lho()
+    {
+        CStueliView* t = (CStueliView*)@new(6808uL);
+        try
+        {
+            return t != null ? (CObject*)lhs(t) : null;
+        }
+        catch
+        {
+            ___CxxCallUnwindDelDtor(&ipu, t);
+            throw;
+        }
+    }
+
+    internal static unsafe CRuntimeClass* lhp()
+    {
+        return mla();
+    }
+
+    internal static unsafe AFX_MSGMAP* lhv(CStueliView* a)
+    {
+        return lhw();
+    }
+
+    internal static unsafe void lhz(CStueliView* a, CDC* pDC)
+    {
+    }
+
+    internal static unsafe void lib(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
+    {
+        mrt((CView*)a, pDC, pInfo);
+    }
+
+    internal static unsafe void lid(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
+    {
+        mrr((CScrollView*)a, pDC, pInfo);
+    }
+
+    internal static unsafe void lip(CStueliView* a, uint nFlags, CPoint point)
+    {
+        lil(a);
+        mjv((CWnd*)a);
+    }
+
+    internal static unsafe void liq(CStueliView* a, uint nFlags, CPoint point)
+    {
+        lim(a);
+        mjv((CWnd*)a);
+    }
+
+    internal static unsafe int lir(CStueliView* a, CWnd* pWnd, uint nHitTest, uint message)
+    {
+        // Message 516 is WM_RBUTTONDOWN, which shows cursor resource 154. Any other mouse message
+        // shows 153.
+        if (message == 516)
+        {
+            AfxGetModuleState();
+            SetCursor(LoadCursorW(AfxFindResourceHandle(154L, 12L), 154L));
+        }
+        else
+        {
+            AfxGetModuleState();
+            SetCursor(LoadCursorW(AfxFindResourceHandle(153L, 12L), 153L));
+        }
+
+        // Returning nonzero stops default processing, so the cursor just set stays in place.
+        return 1;
+    }
+
+    internal static unsafe HICON__* lit(CWinApp* a, uint nIDResource)
+    {
+        // Only the low 16 bits are used, as a MAKEINTRESOURCE-style identifier. Type 12 is
+        // RT_GROUP_CURSOR.
+        long nID = (ushort)nIDResource;
+        return LoadCursorW(AfxFindResourceHandle(nID, 12L), nID);
+    }
+
+    internal static unsafe void liu(CWnd* a, uint nFlags, CPoint point)
+    {
+        mjv(a);
+    }
+
+    internal static unsafe void liv(CWnd* a, uint nFlags, CPoint point)
+    {
+        mjv(a);
+    }
+
+    internal static unsafe void lkk()
+    {
+        _atexit_m(&lkl);
+    }
+
+    internal static unsafe void lkm()
+    {
+        kmr();
+    }
+
+    internal static unsafe TiXmlNode* lkx(TiXmlNode* a, sbyte* _value)
+    {
+        return ovf(a, _value);
+    }
+
+    internal static unsafe TiXmlNode* lky(TiXmlNode* a, sbyte* _value)
+    {
+        return ovh(a, _value);
+    }
+
+    internal static unsafe TiXmlNode* lkz(TiXmlNode* a, TiXmlNode* previous)
+    {
+        return ovi(a, previous);
+    }
+
+    internal static unsafe TiXmlNode* lkz(TiXmlNode* a, sbyte* _value, TiXmlNode* previous)
+    {
+        return ovj(a, _value, previous);
+    }
+
+    internal static unsafe TiXmlNode* lla(TiXmlNode* a, sbyte* _prev)
+    {
+        return ovk(a, _prev);
+    }
+
+    internal static unsafe TiXmlNode* llb(TiXmlNode* a, sbyte* _next)
+    {
+        return ovm(a, _next);
+    }
+
+    internal static unsafe TiXmlElement* llc(TiXmlNode* a)
+    {
+        return ovn(a);
+    }
+
+    internal static unsafe TiXmlElement* llc(TiXmlNode* a, sbyte* _next)
+    {
+        return ovo(a, _next);
+    }
+
+    internal static unsafe TiXmlElement* lld(TiXmlNode* a)
+    {
+        return ovp(a);
+    }
+
+    internal static unsafe TiXmlElement* lld(TiXmlNode* a, sbyte* _value)
+    {
+        return ovq(a, _value);
+    }
+
+    internal static unsafe TiXmlDocument* llf(TiXmlNode* a)
+    {
+        return ovr(a);
+    }
+
+    internal static unsafe TiXmlAttribute* llk(TiXmlAttribute* a)
+    {
+        return ovs(a);
+    }
+
+    internal static unsafe TiXmlAttribute* lll(TiXmlAttribute* a)
+    {
+        return ovt(a);
+    }
+
+    internal static unsafe void llm(TiXmlAttribute* a, _iobuf* cfile, int depth)
+    {
+        llm(a, cfile, depth, null);
+    }
+
+    internal static unsafe TiXmlComment* llv(TiXmlComment* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlComment* ovv([In] TiXmlComment* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlDeclaration* lmd(TiXmlDeclaration* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlDeclaration* ovw([In] TiXmlDeclaration* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlStylesheetReference* lmk(TiXmlStylesheetReference* a)
+    {
+        return a;
+    }
+
+    internal static unsafe TiXmlStylesheetReference* ovx([In] TiXmlStylesheetReference* a)
+    {
+        return a;
+    }
+
+    internal static unsafe void lmo(ticpp.Base* a, std.hf* temp, std.hf* @out)
+    {
+        oup(@out, temp);
+    }
+
+    internal static unsafe void lmt(ticpp.Element* a)
+    {
+        lqj((ticpp.acj*)a);
+    }
+
+    internal static unsafe void lmv(ticpp.Declaration* a)
+    {
+        lqf((ticpp.aci*)a);
+    }
+
+    internal static unsafe void lmw(ticpp.StylesheetReference* a)
+    {
+        lqb((ticpp.ach*)a);
+    }
+
+    internal static unsafe void lmx(ticpp.Text* a)
+    {
+        lqo((ticpp.acl*)a);
+    }
+
+    internal static unsafe void lmy(ticpp.Comment* a)
+    {
+        lqs((ticpp.acm*)a);
+    }
+
+    /// <summary>
+    /// Passing false makes a missing next attribute give null instead of throwing.
+    /// </summary>
+    internal static unsafe void lni(ticpp.Attribute* a, std.hf* __unnamed000, ticpp.Attribute** next)
+    {
+        *(long*)next = (long)lng(a, false);
+    }
+
+    /// <summary>
+    /// Likewise, a missing previous attribute gives null.
+    /// </summary>
+    internal static unsafe void lnj(ticpp.Attribute* a, std.hf* __unnamed000, ticpp.Attribute** previous)
+    {
+        *(long*)previous = (long)lnh(a, false);
+    }
+
+    /// <summary>
+    /// Reference-count increment. The count is the first int of the object.
+    /// </summary>
+    internal static unsafe void lpu(TiCppRCImp* a)
+    {
+        *(int*)a = *(int*)a + 1;
+    }
+
+    /// <summary>
+    /// A new reference holder starts with a count of 1.
+    /// </summary>
+    internal static unsafe void lpw(TiCppRCImp* a)
+    {
+        *(int*)a = 1;
+    }
+
+    internal static unsafe ticpp.Node* lqw(std.ahj* a)
+    {
+        return (ticpp.Node*)*(long*)a;
+    }
+
+    [SpecialName]
+    internal static unsafe std.ahj* lqy(std.ahj* a, std.ahj* _Right)
+    {
+        // Move assignment. The source is cleared so exactly one holder owns the node. The old
+        // target pointer is overwritten without being released.
+        ticpp.Node* v2 = (ticpp.Node*)*(long*)_Right;
+        *(long*)_Right = 0L;
+        *(long*)a = (long)v2;
+        return a;
+    }
+
+    internal static unsafe std.ahj* lqy(std.ahj* a, ticpp.Node* _Ptr)
+    {
+        *(long*)a = (long)_Ptr;
+        return a;
+    }
+
+    internal static unsafe void lqz(std.aco* a, ticpp.Base** _Val)
+    {
+        lra(a, _Val);
+    }
+
+    /// <summary>
+    /// Releases ownership. The caller now owns the returned node and the holder is left null.
+    /// </summary>
+    internal static unsafe ticpp.Node* lrq(std.ahj* a)
+    {
+        ticpp.Node* result = (ticpp.Node*)*(long*)a;
+        *(long*)a = 0L;
+        return result;
+    }
+
+    internal static unsafe ticpp.Node* lrr(std.ahj* a)
+    {
+        return (ticpp.Node*)*(long*)a;
+    }
+
+    internal static unsafe void lrt(std.aco* a, ticpp.Base** A_0, ticpp.Base** A_1)
+    {
+    }
+
+    internal static unsafe void lrv(std.hi* a, std.aed* _Al)
+    {
+    }
+
+    internal static unsafe ticpp.Base** lrx(ticpp.Base** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe ticpp.Base** lry(ticpp.Base** _Ptr)
+    {
+        return _Ptr;
+    }
+
+    internal static unsafe void lrz(std.aeh* __unnamed000, ticpp.Base** _Ptr, ticpp.Base** a)
+    {
+        *(long*)_Ptr = *(long*)a;
+    }
+
+    internal static unsafe std.hf* lsb(std.hf* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void lsd(std.aed* _Left, std.aed* _Right)
+    {
+    }
+
+    internal static unsafe void lsi(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
+    {
+        lsq(_First, _Last, _Dest, (std.aeh*)a);
+    }
+
+    internal static unsafe ticpp.Base** lsj(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
+    {
+        return lsq(_First, _Last, _Dest, (std.aeh*)a);
+    }
+
+    internal static unsafe ulong lsk(std.aco* a)
+    {
+        // 2^61 - 1, the largest number of 8-byte pointers whose byte size still fits in 64 bits.
+        return 2305843009213693951L;
+    }
+
+    internal static unsafe ticpp.Base** lsm(std.aeh* a, ulong _Count)
+    {
+        ulong v4 = _Count * 8;
+        // A count above 2^61 - 1 would wrap when multiplied by 8. The size saturates to
+        // ulong.MaxValue instead, so the large-allocation path gets a size it cannot satisfy
+        // rather than a small wrapped value.
+        if ((ulong)0x1FFFFFFFFFFFFFFF < _Count)
+            v4 = ulong.MaxValue;
+        void* v3;
+        if (v4 >= 0x1000)
+            v3 = jbw(v4);
+        else if (v4 != 0)
+            v3 = @new(v4);
+        else
+            v3 = null;
+        return (ticpp.Base**)v3;
+    }
+
+    internal static unsafe std.aeh* lsn(std.aeh* a)
+    {
+        return a;
+    }
+
+    internal static unsafe ulong lso([In] std.aeh* A_0)
+    {
+        return 2305843009213693951L;
+    }
+
+    internal static unsafe std.aeh* ouz([In] std.aea* a)
+    {
+        return (std.aeh*)a;
+    }
+
+    internal static unsafe void lsp(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, std.jc __unnamed003)
+    {
+        lsq(_First, _Last, _Dest, (std.aeh*)a);
+    }
+
+    internal static unsafe std.aeh* ovd([In] std.aen* a)
+    {
+        return (std.aeh*)a;
+    }
+
+    internal static unsafe void lsd(std.aed* A_0, std.aed* A_1, std.gk A_2)
+    {
+    }
+}
