@@ -1,0 +1,110 @@
+using System.Runtime.InteropServices;
+
+namespace CPPProject1
+{
+	internal partial class Module1
+	{
+		private unsafe static readonly AFX_MSGMAP* s_aboutDlgMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
+		private unsafe static readonly AFX_MSGMAP* s_selectionDlgMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
+		private unsafe static readonly AFX_MSGMAP* s_componentDlgMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
+		private unsafe static readonly AFX_MSGMAP* s_orderDlgMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
+		private unsafe static readonly AFX_MSGMAP* s_metalExportDlgMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
+
+		// The global operator new, which @new(ulong, void*) hides here.
+		unsafe internal static void* @new(ulong _Size)
+		{
+			return global::Module1.@new(_Size);
+		}
+
+		unsafe internal static AFX_MSGMAP* ipk()
+		{
+			return s_aboutDlgMap;
+		}
+
+		unsafe internal static AFX_MSGMAP* itv()
+		{
+			return s_selectionDlgMap;
+		}
+
+		unsafe internal static AFX_MSGMAP* iuk()
+		{
+			return s_componentDlgMap;
+		}
+
+		unsafe internal static AFX_MSGMAP* ivo()
+		{
+			return s_orderDlgMap;
+		}
+
+		unsafe internal static AFX_MSGMAP* iwj()
+		{
+			return s_metalExportDlgMap;
+		}
+
+		unsafe internal static void iwn(CDlgExportMetall* self)
+		{
+			self->m_bProfile = m_Profile != null ? 1 : 0;
+		}
+
+		unsafe internal static void iwp(CDlgExportMetall* self)
+		{
+			self->m_bLProfile = m_LProfile != null ? 1 : 0;
+		}
+
+		unsafe internal static void iwl(CDlgExportMetall* self)
+		{
+			self->m_bRohre = m_Rohre != null ? 1 : 0;
+		}
+
+		unsafe internal static void iwr(CDlgExportMetall* self)
+		{
+			self->m_bNormTeile = m_NormTeile != null ? 1 : 0;
+		}
+
+		unsafe internal static void iws(CDlgExportMetall* self)
+		{
+			self->m_bSonderProfile = m_SonderProfile != null ? 1 : 0;
+		}
+
+		unsafe internal static void iwk(CDlgExportMetall* self)
+		{
+			Invalidate((CWnd*)self);
+		}
+
+		unsafe internal static CDataStueli* ivv(CDataStueli* self, CDataStueli* source)
+		{
+			*self = *source;
+			return self;
+		}
+
+		unsafe internal static CSampleData* ivw(CSampleData* self, CSampleData* source)
+		{
+			*self = *source;
+			return self;
+		}
+
+		// A plain record holds nothing to release.
+		unsafe internal static void iwg(CDataStueli* self)
+		{
+		}
+
+		unsafe internal static void* jdj(CSampleData* self, uint flags)
+		{
+			if ((flags & 1) != 0)
+			{
+				delete((void*)self, 48uL);
+			}
+			return (void*)self;
+		}
+
+		unsafe internal static ulong iva(CBuffer* self)
+		{
+			return self->size;
+		}
+
+		unsafe internal static sbyte ivg(CBuffer* self, ulong index)
+		{
+			return self->data[index];
+		}
+	}
+}

@@ -1,0 +1,219 @@
+// Stand-in for the C++ standard library's containers that the program uses: std::vector of BOM
+// rows, samples, CStrings and ticpp wrappers, std::string, iterators and tags. The vectors are
+// built on the program's own allocate, construct and destroy functions.
+using System;
+using std;
+using static CPPProject1.Module1;
+
+namespace std
+{
+    // vector<T>: first, last and end of storage.
+    internal unsafe struct jd { internal CDataStueli* _Myfirst; internal CDataStueli* _Mylast; internal CDataStueli* _Myend; }
+    internal unsafe struct je { internal CSampleData* _Myfirst; internal CSampleData* _Mylast; internal CSampleData* _Myend; }
+    internal unsafe struct he { internal ATL.bf* _Myfirst; internal ATL.bf* _Mylast; internal ATL.bf* _Myend; }
+    internal unsafe struct aco { internal ticpp.Base** _Myfirst; internal ticpp.Base** _Mylast; internal ticpp.Base** _Myend; }
+
+    // std::string
+    internal unsafe struct hf { internal sbyte* _Ptr; internal ulong _Size; }
+
+    // Iterators and pointer holders.
+    internal unsafe struct abg { internal ticpp.Base** _Ptr; }
+    internal unsafe struct acn { internal ticpp.Base** _Ptr; }
+    internal unsafe struct aef { internal ticpp.Base** _Ptr; }
+    internal unsafe struct ahj { internal ticpp.Node* _Myptr; }
+    internal unsafe struct _Container_base12 { internal void* _Myproxy; }
+    internal unsafe struct _Iterator_base12 { internal void* _Myproxy; }
+    internal unsafe struct exception_ptr { internal void* _Data1; internal void* _Data2; }
+
+    internal struct aea { }
+    internal struct aed { }
+    internal struct aeg { }
+    internal struct aeh { }
+    internal struct aen { }
+    internal struct gk { }
+    internal struct hh { internal struct _Bxty { } }
+    internal struct hi { }
+    internal struct hl { }
+    internal struct jc { }
+    internal struct _Container_base0 { }
+    internal struct _Iterator_base0 { }
+    internal struct _Unused_parameter { }
+    internal struct random_access_iterator_tag { }
+    internal struct hg { }
+    internal struct hj { }
+    internal struct hk { }
+    internal struct hm { }
+    internal struct jf { }
+    internal struct jg { }
+    internal struct jh { }
+    internal struct ji { }
+    internal struct jj { }
+    internal struct jk { }
+    internal struct jl { }
+    internal struct jm { }
+}
+
+internal unsafe partial class Module1
+{
+    // push_back: a full vector grows by half (at least one); the new element is built before the
+    // old block goes, so it may come from the vector itself.
+    private static unsafe void PushBack<T, A>(T** v, T* val, A* al, delegate*<A*, ulong, T*> allocate, delegate*<A*, T*, T*, void> construct, delegate*<A*, T*, void> destroy)
+        where T : unmanaged
+        where A : unmanaged
+    {
+        if (v[1] == v[2])
+        {
+            ulong size = (ulong)(v[1] - v[0]);
+            ulong capacity = (ulong)(v[2] - v[0]);
+            capacity += Math.Max(capacity / 2, 1uL);
+            T* block = allocate(al, capacity);
+            construct(al, block + size, val);
+            CopyRange(v[0], v[1], block, al, construct);
+            Tidy(v, al, destroy);
+            v[0] = block;
+            v[1] = block + size;
+            v[2] = block + capacity;
+        }
+        else
+        {
+            construct(al, v[1], val);
+        }
+
+        v[1]++;
+    }
+
+    private static unsafe T* CopyRange<T, A>(T* first, T* last, T* dest, A* al, delegate*<A*, T*, T*, void> construct)
+        where T : unmanaged
+        where A : unmanaged
+    {
+        for (; first != last; first++, dest++)
+            construct(al, dest, first);
+        return dest;
+    }
+
+    private static unsafe void DestroyRange<T, A>(T* first, T* last, A* al, delegate*<A*, T*, void> destroy)
+        where T : unmanaged
+        where A : unmanaged
+    {
+        for (; first != last; first++)
+            destroy(al, first);
+    }
+
+    private static unsafe void Tidy<T, A>(T** v, A* al, delegate*<A*, T*, void> destroy)
+        where T : unmanaged
+        where A : unmanaged
+    {
+        DestroyRange(v[0], v[1], al, destroy);
+        delete(v[0]);
+        v[0] = v[1] = v[2] = null;
+    }
+
+    // The elements of vector<ticpp::Base*> are plain pointers.
+    private static unsafe nint* AllocatePointers(aeh* a, ulong count)
+    {
+        return (nint*)lsm(a, count);
+    }
+
+    private static unsafe void CopyPointer(aeh* a, nint* dest, nint* src)
+    {
+        lrz(a, (ticpp.Base**)dest, (ticpp.Base**)src);
+    }
+
+    private static unsafe void KeepPointer(aeh* a, nint* p)
+    {
+    }
+
+    internal static unsafe void ixf(je* a, CSampleData* _Val)
+    {
+        PushBack((CSampleData**)a, _Val, (ji*)a, &SampleAllocate, &SampleConstruct, &SampleDestroy);
+    }
+
+    internal static unsafe void ixk(jd* a, CDataStueli* _Val)
+    {
+        PushBack((CDataStueli**)a, _Val, (jg*)a, &StueliAllocate, &StueliConstruct, &StueliDestroy);
+    }
+
+    internal static unsafe void ixq(he* a, ATL.bf* _Val)
+    {
+        PushBack((ATL.bf**)a, _Val, (hk*)a, &StringAllocate, &StringConstruct, &StringDestroy);
+    }
+
+    internal static unsafe void lra(aco* a, ticpp.Base** _Val)
+    {
+        PushBack<nint, aeh>((nint**)a, (nint*)_Val, (aeh*)a, &AllocatePointers, &CopyPointer, &KeepPointer);
+    }
+
+    internal static unsafe void iyc(je* a)
+    {
+        Tidy((CSampleData**)a, (ji*)a, &SampleDestroy);
+    }
+
+    internal static unsafe void iyo(he* a)
+    {
+        Tidy((ATL.bf**)a, (hk*)a, &StringDestroy);
+    }
+
+    internal static unsafe void kth(jd* a)
+    {
+        Tidy((CDataStueli**)a, (jg*)a, &StueliDestroy);
+    }
+
+    internal static unsafe void lcc(aco* a)
+    {
+        Tidy<nint, aeh>((nint**)a, (aeh*)a, &KeepPointer);
+    }
+
+    internal static unsafe void jae(ATL.bf* _First, ATL.bf* _Last, hk* _Al)
+    {
+        DestroyRange(_First, _Last, _Al, &StringDestroy);
+    }
+
+    internal static unsafe void jca(CDataStueli* _First, CDataStueli* _Last, jg* _Al)
+    {
+        DestroyRange(_First, _Last, _Al, &StueliDestroy);
+    }
+
+    internal static unsafe ATL.bf* jbs(ATL.bf* _First, ATL.bf* _Last, ATL.bf* _Dest, hk* _Al)
+    {
+        return CopyRange(_First, _Last, _Dest, _Al, &StringConstruct);
+    }
+
+    internal static unsafe ATL.bf* jce(ATL.bf* _First, ATL.bf* _Last, ATL.bf* _Dest, hk* _Al)
+    {
+        return CopyRange(_First, _Last, _Dest, _Al, &StringConstruct);
+    }
+
+    internal static unsafe CSampleData* jbx(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, ji* _Al)
+    {
+        return CopyRange(_First, _Last, _Dest, _Al, &SampleConstruct);
+    }
+
+    internal static unsafe CSampleData* jcf(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, ji* _Al)
+    {
+        return CopyRange(_First, _Last, _Dest, _Al, &SampleConstruct);
+    }
+
+    internal static unsafe CDataStueli* jcb(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, jg* _Al)
+    {
+        return CopyRange(_First, _Last, _Dest, _Al, &StueliConstruct);
+    }
+
+    internal static unsafe CDataStueli* jcg(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, jg* _Al)
+    {
+        return CopyRange(_First, _Last, _Dest, _Al, &StueliConstruct);
+    }
+
+    internal static unsafe ticpp.Base** lsq(ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, aeh* _Al)
+    {
+        return (ticpp.Base**)CopyRange<nint, aeh>((nint*)_First, (nint*)_Last, (nint*)_Dest, _Al, &CopyPointer);
+    }
+
+    internal static unsafe void oup(hf* a, hf* _Right)
+    {
+        sbyte* old = a->_Ptr;
+        a->_Ptr = null;
+        a->_Size = 0;
+        Append(&a->_Ptr, &a->_Size, _Right->_Ptr, _Right->_Size);
+        free(old);
+    }
+}
