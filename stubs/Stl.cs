@@ -57,29 +57,42 @@ internal unsafe partial class Module1
 {
     // push_back: a full vector grows by half (at least one); the new element is built before the
     // old block goes, so it may come from the vector itself.
-    private static unsafe void PushBack<T, A>(T** v, T* val, A* al, delegate*<A*, ulong, T*> allocate, delegate*<A*, T*, T*, void> construct, delegate*<A*, T*, void> destroy)
-        where T : unmanaged
+    private static unsafe void PushBack<V, A, T>(V* v, T* val, A* al, delegate*<A*, ulong, T*> allocate, delegate*<A*, T*, T*, void> construct, delegate*<V*, T*, T*, T*, void> move, delegate*<V*, T*, T*, void> destroy)
+        where V : unmanaged
         where A : unmanaged
+        where T : unmanaged
     {
-        if (v[1] == v[2])
+        T** p = (T**)v;
+        if (p[1] == p[2])
         {
-            ulong size = (ulong)(v[1] - v[0]);
-            ulong capacity = (ulong)(v[2] - v[0]);
+            ulong size = (ulong)(p[1] - p[0]);
+            ulong capacity = (ulong)(p[2] - p[0]);
             capacity += Math.Max(capacity / 2, 1uL);
             T* block = allocate(al, capacity);
             construct(al, block + size, val);
-            CopyRange(v[0], v[1], block, al, construct);
-            Tidy(v, al, destroy);
-            v[0] = block;
-            v[1] = block + size;
-            v[2] = block + capacity;
+            move(v, p[0], p[1], block);
+            Tidy(v, destroy);
+            p[0] = block;
+            p[1] = block + size;
+            p[2] = block + capacity;
         }
         else
         {
-            construct(al, v[1], val);
+            construct(al, p[1], val);
         }
 
-        v[1]++;
+        p[1]++;
+    }
+
+    // Destroys the elements, frees the block and empties the vector.
+    private static unsafe void Tidy<V, T>(V* v, delegate*<V*, T*, T*, void> destroy)
+        where V : unmanaged
+        where T : unmanaged
+    {
+        T** p = (T**)v;
+        destroy(v, p[0], p[1]);
+        delete(p[0]);
+        p[0] = p[1] = p[2] = null;
     }
 
     private static unsafe T* CopyRange<T, A>(T* first, T* last, T* dest, A* al, delegate*<A*, T*, T*, void> construct)
@@ -99,13 +112,9 @@ internal unsafe partial class Module1
             destroy(al, first);
     }
 
-    private static unsafe void Tidy<T, A>(T** v, A* al, delegate*<A*, T*, void> destroy)
-        where T : unmanaged
-        where A : unmanaged
+    private static unsafe void SampleDestroyRange(je* a, CSampleData* first, CSampleData* last)
     {
-        DestroyRange(v[0], v[1], al, destroy);
-        delete(v[0]);
-        v[0] = v[1] = v[2] = null;
+        DestroyRange(first, last, (ji*)a, &SampleDestroy);
     }
 
     // The elements of vector<ticpp::Base*> are plain pointers.
@@ -119,48 +128,54 @@ internal unsafe partial class Module1
         lrz(a, (ticpp.Base**)dest, (ticpp.Base**)src);
     }
 
-    private static unsafe void KeepPointer(aeh* a, nint* p)
+    private static unsafe void MovePointers(aco* a, nint* first, nint* last, nint* dest)
     {
+        lsi(a, (ticpp.Base**)first, (ticpp.Base**)last, (ticpp.Base**)dest);
+    }
+
+    private static unsafe void DestroyPointers(aco* a, nint* first, nint* last)
+    {
+        lrt(a, (ticpp.Base**)first, (ticpp.Base**)last);
     }
 
     internal static unsafe void ixf(je* a, CSampleData* _Val)
     {
-        PushBack((CSampleData**)a, _Val, (ji*)a, &SampleAllocate, &SampleConstruct, &SampleDestroy);
+        PushBack(a, _Val, (ji*)a, &SampleAllocate, &SampleConstruct, &SampleVectorMoveIfNoexcept, &SampleDestroyRange);
     }
 
     internal static unsafe void ixk(jd* a, CDataStueli* _Val)
     {
-        PushBack((CDataStueli**)a, _Val, (jg*)a, &StueliAllocate, &StueliConstruct, &StueliDestroy);
+        PushBack(a, _Val, (jg*)a, &StueliAllocate, &StueliConstruct, &StueliVectorMoveIfNoexcept, &StueliVectorDestroyRange);
     }
 
     internal static unsafe void ixq(he* a, ATL.bf* _Val)
     {
-        PushBack((ATL.bf**)a, _Val, (hk*)a, &StringAllocate, &StringConstruct, &StringDestroy);
+        PushBack(a, _Val, (hk*)a, &StringAllocate, &StringConstruct, &StringVectorMoveIfNoexcept, &StringVectorDestroyRange);
     }
 
     internal static unsafe void lra(aco* a, ticpp.Base** _Val)
     {
-        PushBack<nint, aeh>((nint**)a, (nint*)_Val, (aeh*)a, &AllocatePointers, &CopyPointer, &KeepPointer);
+        PushBack(a, (nint*)_Val, (aeh*)a, &AllocatePointers, &CopyPointer, &MovePointers, &DestroyPointers);
     }
 
     internal static unsafe void iyc(je* a)
     {
-        Tidy((CSampleData**)a, (ji*)a, &SampleDestroy);
+        Tidy<je, CSampleData>(a, &SampleDestroyRange);
     }
 
     internal static unsafe void iyo(he* a)
     {
-        Tidy((ATL.bf**)a, (hk*)a, &StringDestroy);
+        Tidy<he, ATL.bf>(a, &StringVectorDestroyRange);
     }
 
     internal static unsafe void kth(jd* a)
     {
-        Tidy((CDataStueli**)a, (jg*)a, &StueliDestroy);
+        Tidy<jd, CDataStueli>(a, &StueliVectorDestroyRange);
     }
 
     internal static unsafe void lcc(aco* a)
     {
-        Tidy<nint, aeh>((nint**)a, (aeh*)a, &KeepPointer);
+        Tidy<aco, nint>(a, &DestroyPointers);
     }
 
     internal static unsafe void jae(ATL.bf* _First, ATL.bf* _Last, hk* _Al)
@@ -205,7 +220,7 @@ internal unsafe partial class Module1
 
     internal static unsafe ticpp.Base** lsq(ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, aeh* _Al)
     {
-        return (ticpp.Base**)CopyRange<nint, aeh>((nint*)_First, (nint*)_Last, (nint*)_Dest, _Al, &CopyPointer);
+        return (ticpp.Base**)CopyRange((nint*)_First, (nint*)_Last, (nint*)_Dest, _Al, &CopyPointer);
     }
 
     internal static unsafe void oup(hf* a, hf* _Right)

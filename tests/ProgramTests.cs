@@ -114,8 +114,9 @@ public unsafe class ProgramTests
         Assert.Equal(0, wnd->m_nPaintCount);
         kym(view, null, 0, null);
         Assert.Equal(1, wnd->m_bInvalid);
+        kzb(view);
         kzd(view);
-        Assert.Equal((0, 1), (wnd->m_bInvalid, wnd->m_nPaintCount));
+        Assert.Equal((0, 2), (wnd->m_bInvalid, wnd->m_nPaintCount));
     }
 
     [Fact]

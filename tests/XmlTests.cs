@@ -1,0 +1,82 @@
+using std;
+using Xunit;
+using static H;
+
+public unsafe class XmlTests
+{
+    [Fact]
+    public void TinyXmlNavigatesByValueAndTypeAndPrintsAttributes()
+    {
+        TiXmlNode* doc = Node(null, 0, "doc");
+        TiXmlNode* root = Node(doc, 1, "root");
+        TiXmlNode* comment = Node(root, 2, "item");
+        TiXmlNode* a = Node(root, 1, "item");
+        TiXmlNode* b = Node(root, 1, "other");
+        TiXmlNode* c = Node(root, 1, "item");
+        sbyte* item = U8("item");
+
+        Assert.True(lkx(root, item) == comment && lky(root, item) == c);
+        Assert.True(llb(a, item) == c && lla(c, item) == a && lla(a, item) == comment);
+        Assert.True(lld(root) == a && lld(root, item) == a && llc(a) == b && llc(a, item) == c && llc(c) == null);
+        Assert.True(lkz(root, null) == comment && lkz(root, comment) == a && lkz(root, item, a) == c && lkz(root, item, c) == null);
+        Assert.True(llf(c) == doc && llf(Node(null, 1, "loose")) == null);
+
+        TiXmlAttribute* first = New<TiXmlAttribute>(), second = New<TiXmlAttribute>();
+        first->next = second;
+        second->prev = first;
+        Assert.True(llk(first) == second && llk(second) == null && lll(second) == first && lll(first) == null);
+
+        first->name = U8("n");
+        first->value = U8("v");
+        second->name = U8("q");
+        second->value = U8("va\"lue");
+        _iobuf* file = New<_iobuf>();
+        hf* str = New<hf>();
+        llm(first, file, 0, str);
+        llm(second, file, 0);
+        Assert.Equal("n=\"v\"q='va\"lue'", Text(file->_ptr, file->_cnt));
+        Assert.Equal("n=\"v\"", Text(str->_Ptr, str->_Size));
+    }
+
+    [Fact]
+    public void TicppWrapsAttributesCountsReferencesAndFreesDocuments()
+    {
+        TiXmlAttribute* first = New<TiXmlAttribute>(), second = New<TiXmlAttribute>();
+        first->next = second;
+        second->prev = first;
+        ticpp.Attribute* wrapper = New<ticpp.Attribute>();
+        wrapper->m_tiXmlPointer = first;
+        ticpp.Attribute* next, previous, end;
+        lni(wrapper, null, &next);
+        lnj(wrapper, null, &previous);
+        lni(next, null, &end);
+        Assert.True(next->m_tiXmlPointer == second && previous == null && end == null);
+        Assert.True(wrapper->@base.m_spawnedWrappers._Myfirst[0] == (ticpp.Base*)next && wrapper->@base.m_spawnedWrappers._Mylast == wrapper->@base.m_spawnedWrappers._Myfirst + 1);
+        lnj(next, null, &previous);
+        Assert.True(previous->m_tiXmlPointer == first);
+
+        TiCppRCImp* rc = New<TiCppRCImp>();
+        lpw(rc);
+        lpu(rc);
+        Assert.Equal(2, rc->m_count);
+
+        ticpp.Node* node = (ticpp.Node*)New<long>();
+        ahj* holder = New<ahj>(), other = New<ahj>();
+        lqy(holder, node);
+        lqy(other, holder);
+        Assert.True(lrr(holder) == null && lqw(other) == node);
+        Assert.True(lrq(other) == node && lrr(other) == null);
+
+        rc->node = Node(null, 0, "doc");
+        Node(rc->node, 1, "root");
+        ticpp.Document* document = New<ticpp.Document>();
+        document->@base.@base.m_impRC = rc;
+        document->@base.m_tiXmlPointer = rc->node;
+        ticpp.Base* spawned = (ticpp.Base*)New<ticpp.Attribute>();
+        lqz(&document->@base.@base.m_spawnedWrappers, &spawned);
+        kzu(document);
+        Assert.True(document->@base.@base.m_impRC == rc && rc->m_count == 1 && document->@base.@base.m_spawnedWrappers._Myfirst == null);
+        kzu(document);
+        Assert.True(document->@base.@base.m_impRC == null && document->@base.m_tiXmlPointer == null);
+    }
+}
