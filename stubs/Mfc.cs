@@ -285,7 +285,7 @@ internal unsafe partial class Module1
         {
             File.OpenRead(new string(lpszPathName)).Dispose();
         }
-        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+        catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
         {
             return 0;
         }

@@ -87,6 +87,8 @@ public unsafe class ProgramTests
         Assert.Equal(1, kri(doc));
         fixed (char* p = file + ".missing")
             Assert.Equal(0, ksp(doc, p));
+        fixed (char* p = "")
+            Assert.Equal(0, ksp(doc, p));
         Assert.Equal(1, kri(doc));
         fixed (char* p = file)
             Assert.Equal(1, ksp(doc, p));
