@@ -1304,10 +1304,17 @@ internal unsafe partial class Module1
     [SpecialName]
     internal static unsafe std.ahj* lqy(std.ahj* a, std.ahj* _Right)
     {
-        // Move assignment. The source is cleared so exactly one holder owns the node. The old
-        // target pointer is overwritten without being released.
+        // Move assignment. The source is cleared so exactly one holder owns the node; a node the
+        // target held before is destroyed.
         ticpp.Node* v2 = (ticpp.Node*)*(long*)_Right;
         *(long*)_Right = 0L;
+        ticpp.Node* v1 = (ticpp.Node*)*(long*)a;
+        if (v1 != null && v1 != v2)
+        {
+            lal((ticpp.ack*)v1);
+            delete(v1);
+        }
+
         *(long*)a = (long)v2;
         return a;
     }
