@@ -270,17 +270,17 @@ internal unsafe partial class Module1
     /// Returns the element at index _Pos in a contiguous array of 112-byte records whose start
     /// pointer is the first field. There is no bounds check. Example: _Pos = 3 gives start + 336.
     /// </summary>
-    internal static unsafe CDataStueli* ktc(std.jd* a, ulong _Pos)
+    internal static unsafe CDataStueli* ktc(std.StueliVector* a, ulong _Pos)
     {
         return (CDataStueli*)(*(long*)a + (long)(_Pos * 112));
     }
 
-    internal static unsafe void kte(std.jd* a)
+    internal static unsafe void kte(std.StueliVector* a)
     {
         kth(a);
     }
 
-    internal static unsafe std.jg* ktl(std.jg* a)
+    internal static unsafe std.StueliAllocator* ktl(std.StueliAllocator* a)
     {
         return a;
     }
@@ -576,51 +576,51 @@ internal unsafe partial class Module1
 
     internal static unsafe void kzu(ticpp.Document* a)
     {
-        lal((ticpp.ack*)a);
+        lal((ticpp.NodeImpDocument*)a);
     }
 
     /// <summary>
     /// Steps an iterator back one 8-byte pointer slot.
     /// </summary>
-    internal static unsafe std.acn* lao(std.acn* a)
+    internal static unsafe std.BasePointerIterator* lao(std.BasePointerIterator* a)
     {
         *(long*)a -= 8L;
         return a;
     }
 
-    internal static unsafe std.acn* laq(std.acn* a)
+    internal static unsafe std.BasePointerIterator* laq(std.BasePointerIterator* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe void lau(std.aco* a)
+    internal static unsafe void lau(std.BaseVector* a)
     {
         lcc(a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iry(ATL.bf* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
+    internal static unsafe bool iry(ATL.CString* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
     {
         // True only if the string is exactly one character long and that character equals ch2. An
         // empty string never matches.
-        return miz((ATL.em*)str1) == 1 && mpw((ATL.em*)str1, 0) == ch2 ? true : false;
+        return miz((ATL.CSimpleString*)str1) == 1 && mpw((ATL.CSimpleString*)str1, 0) == ch2 ? true : false;
     }
 
-    internal static unsafe sbyte* lbk(ATL.adp* a)
+    internal static unsafe sbyte* lbk(ATL.CW2A* a)
     {
         return (sbyte*)*(long*)a;
     }
 
-    internal static unsafe void lbp(std.hi* a)
+    internal static unsafe void lbp(std.BasicStringAlloc* a)
     {
     }
 
-    internal static unsafe void lbs(std.hl* a)
+    internal static unsafe void lbs(std.BasicStringPair* a)
     {
     }
 
-    internal static unsafe void lbt(std.hh* a)
+    internal static unsafe void lbt(std.BasicStringVal* a)
     {
     }
 
@@ -629,85 +629,85 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.abg* lbw(std.abg* a)
+    internal static unsafe std.BaseVectorIterator* lbw(std.BaseVectorIterator* a)
     {
         *(long*)a -= 8L;
         return a;
     }
 
-    internal static unsafe ticpp.Base** lbx(std.abg* a)
+    internal static unsafe ticpp.Base** lbx(std.BaseVectorIterator* a)
     {
         return (ticpp.Base**)*(long*)a;
     }
 
-    internal static unsafe std.abg* lby(std.abg* a)
+    internal static unsafe std.BaseVectorIterator* lby(std.BaseVectorIterator* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe ticpp.Base*** lca(std.aea* a)
+    internal static unsafe ticpp.Base*** lca(std.BaseVectorAlloc* a)
     {
         return (ticpp.Base***)a;
     }
 
-    internal static unsafe void lcb(std.aea* a)
+    internal static unsafe void lcb(std.BaseVectorAlloc* a)
     {
     }
 
-    internal static unsafe void lcd(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last)
+    internal static unsafe void lcd(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last)
     {
     }
 
-    internal static unsafe std.abg* lcf(std.aco* a, std.abg* b)
+    internal static unsafe std.BaseVectorIterator* lcf(std.BaseVector* a, std.BaseVectorIterator* b)
     {
         *(long*)b = *(long*)a;
         return b;
     }
 
-    internal static unsafe void lcj(std.hh._Bxty* a)
+    internal static unsafe void lcj(std.BasicStringVal._Bxty* a)
     {
     }
 
-    internal static unsafe std.aed* lcm(std.aed* a, std.aed* _Al)
+    internal static unsafe std.CharAllocator* lcm(std.CharAllocator* a, std.CharAllocator* _Al)
     {
         return a;
     }
 
-    internal static unsafe std.hh* lcn(std.hi* a)
+    internal static unsafe std.BasicStringVal* lcn(std.BasicStringAlloc* a)
     {
-        return (std.hh*)a;
+        return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.hh* ouv([In] std.hi* a)
+    internal static unsafe std.BasicStringVal* ouv([In] std.BasicStringAlloc* a)
     {
-        return (std.hh*)a;
+        return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.aed* lco(std.hi* a)
+    internal static unsafe std.CharAllocator* lco(std.BasicStringAlloc* a)
     {
-        return (std.aed*)a;
+        return (std.CharAllocator*)a;
     }
 
-    internal static unsafe std.aed* ouw([In] std.hi* a)
+    internal static unsafe std.CharAllocator* ouw([In] std.BasicStringAlloc* a)
     {
-        return (std.aed*)a;
+        return (std.CharAllocator*)a;
     }
 
-    internal static unsafe void lcp(std.hi* a)
-    {
-    }
-
-    internal static unsafe void lcq(std.hi* a, std.aed* _Al)
+    internal static unsafe void lcp(std.BasicStringAlloc* a)
     {
     }
 
-    internal static unsafe std.aed* lcu(std.hf* a, std.aed* b)
+    internal static unsafe void lcq(std.BasicStringAlloc* a, std.CharAllocator* _Al)
+    {
+    }
+
+    internal static unsafe std.CharAllocator* lcu(std.BasicString* a, std.CharAllocator* b)
     {
         return b;
     }
 
-    internal static unsafe ulong lcv(std.hf* a)
+    internal static unsafe ulong lcv(std.BasicString* a)
     {
         // The largest element count reported for this string type, 2^63 - 1.
         return long.MaxValue;
@@ -730,7 +730,7 @@ internal unsafe partial class Module1
     /// Requests of 4096 bytes or more take a separate allocation path, presumably for alignment.
     /// Smaller non-zero sizes use plain new. A zero count returns null without allocating.
     /// </summary>
-    internal static unsafe sbyte* ldf(std.aed* a, ulong _Count)
+    internal static unsafe sbyte* ldf(std.CharAllocator* a, ulong _Count)
     {
         void* v3;
         if (_Count >= 0x1000)
@@ -742,60 +742,60 @@ internal unsafe partial class Module1
         return (sbyte*)v3;
     }
 
-    internal static unsafe std.aef* ldk(std.aef* a)
+    internal static unsafe std.BaseVectorConstIterator* ldk(std.BaseVectorConstIterator* a)
     {
         *(long*)a -= 8L;
         return a;
     }
 
-    internal static unsafe ticpp.Base** ldl(std.aef* a)
+    internal static unsafe ticpp.Base** ldl(std.BaseVectorConstIterator* a)
     {
         return (ticpp.Base**)*(long*)a;
     }
 
-    internal static unsafe std.aef* ldm(std.aef* a)
+    internal static unsafe std.BaseVectorConstIterator* ldm(std.BaseVectorConstIterator* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe std.abg* lby(std.abg* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.BaseVectorIterator* lby(std.BaseVectorIterator* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
     {
         *(long*)a = (long)_Parg;
         return a;
     }
 
-    internal static unsafe std.aeg* ldo(std.aea* a)
+    internal static unsafe std.BaseVectorVal* ldo(std.BaseVectorAlloc* a)
     {
-        return (std.aeg*)a;
+        return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe std.aeh* ldp(std.aea* a)
+    internal static unsafe std.BaseAllocator* ldp(std.BaseVectorAlloc* a)
     {
-        return (std.aeh*)a;
+        return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe std.hh* ldu(std.hl* a)
+    internal static unsafe std.BasicStringVal* ldu(std.BasicStringPair* a)
     {
-        return (std.hh*)a;
+        return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.hh* ova([In] std.hl* a)
+    internal static unsafe std.BasicStringVal* ova([In] std.BasicStringPair* a)
     {
-        return (std.hh*)a;
+        return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.aed* ldv(std.hl* a)
+    internal static unsafe std.CharAllocator* ldv(std.BasicStringPair* a)
     {
-        return (std.aed*)a;
+        return (std.CharAllocator*)a;
     }
 
-    internal static unsafe std.aed* ovb([In] std.hl* a)
+    internal static unsafe std.CharAllocator* ovb([In] std.BasicStringPair* a)
     {
-        return (std.aed*)a;
+        return (std.CharAllocator*)a;
     }
 
-    internal static unsafe ulong ldw(std.aed* A_0)
+    internal static unsafe ulong ldw(std.CharAllocator* A_0)
     {
         return ulong.MaxValue;
     }
@@ -822,40 +822,40 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe std.aed* ldy(std.aed* a)
+    internal static unsafe std.CharAllocator* ldy(std.CharAllocator* a)
     {
         return a;
     }
 
-    internal static unsafe std.aeg* ldz(std.aen* a)
+    internal static unsafe std.BaseVectorVal* ldz(std.BasePair* a)
     {
-        return (std.aeg*)a;
+        return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe std.aeh* lea(std.aen* a)
+    internal static unsafe std.BaseAllocator* lea(std.BasePair* a)
     {
-        return (std.aeh*)a;
+        return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe std.aef* ldm(std.aef* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.BaseVectorConstIterator* ldm(std.BaseVectorConstIterator* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
     {
         *(long*)a = (long)_Parg;
         return a;
     }
 
-    internal static unsafe ticpp.Base*** ous([In] std.aea* a)
+    internal static unsafe ticpp.Base*** ous([In] std.BaseVectorAlloc* a)
     {
         return (ticpp.Base***)a;
     }
 
-    internal static unsafe std.aeg* ouy([In] std.aea* a)
+    internal static unsafe std.BaseVectorVal* ouy([In] std.BaseVectorAlloc* a)
     {
-        return (std.aeg*)a;
+        return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe std.aeg* ovc([In] std.aen* a)
+    internal static unsafe std.BaseVectorVal* ovc([In] std.BasePair* a)
     {
-        return (std.aeg*)a;
+        return (std.BaseVectorVal*)a;
     }
 
     internal static unsafe sbyte* lej(sbyte* _Ptr)
@@ -863,17 +863,17 @@ internal unsafe partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe std.hf* lek(std.hf* _Val)
+    internal static unsafe std.BasicString* lek(std.BasicString* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.hf* lel(std.hf* _Arg)
+    internal static unsafe std.BasicString* lel(std.BasicString* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.aed* lem(std.aed* _Arg)
+    internal static unsafe std.CharAllocator* lem(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
@@ -905,16 +905,16 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static unsafe void les(ticpp.Base** _First, ticpp.Base** _Last, std.aeh* _Al)
+    internal static unsafe void les(ticpp.Base** _First, ticpp.Base** _Last, std.BaseAllocator* _Al)
     {
     }
 
-    internal static unsafe std.aeg* leu(std.aeg* _Val)
+    internal static unsafe std.BaseVectorVal* leu(std.BaseVectorVal* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void lev(std.aed* _Left, std.aed* _Right)
+    internal static unsafe void lev(std.CharAllocator* _Left, std.CharAllocator* _Right)
     {
     }
 
@@ -923,35 +923,35 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static unsafe void ley(std.aed* __unnamed000, sbyte** _Ptr)
+    internal static unsafe void ley(std.CharAllocator* __unnamed000, sbyte** _Ptr)
     {
     }
 
-    internal static unsafe void lfa(std.aed* __unnamed000, sbyte** _Ptr, sbyte** a)
+    internal static unsafe void lfa(std.CharAllocator* __unnamed000, sbyte** _Ptr, sbyte** a)
     {
         *(long*)_Ptr = *(long*)a;
     }
 
-    internal static unsafe std.hh* lfb(std.hh* _Val)
+    internal static unsafe std.BasicStringVal* lfb(std.BasicStringVal* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.hh._Bxty* lfl(std.hh._Bxty* a)
+    internal static unsafe std.BasicStringVal._Bxty* lfl(std.BasicStringVal._Bxty* a)
     {
         return a;
     }
 
-    internal static unsafe std.aed* lfo(std.aed* _Arg)
+    internal static unsafe std.CharAllocator* lfo(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void lfq(ticpp.Base** A_0, ticpp.Base** A_1, std.aeh* A_2, std.jc A_3)
+    internal static unsafe void lfq(ticpp.Base** A_0, ticpp.Base** A_1, std.BaseAllocator* A_2, std.true_type A_3)
     {
     }
 
-    internal static unsafe void lev(std.aed* _Left, std.aed* _Right, std.jc __unnamed002)
+    internal static unsafe void lev(std.CharAllocator* _Left, std.CharAllocator* _Right, std.true_type __unnamed002)
     {
     }
 
@@ -960,18 +960,18 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.aed* lfs(std.aed* _Arg)
+    internal static unsafe std.CharAllocator* lfs(std.CharAllocator* _Arg)
     {
         return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool lfv(std.aef* a, std.aef* _Right)
+    internal static unsafe bool lfv(std.BaseVectorConstIterator* a, std.BaseVectorConstIterator* _Right)
     {
         return *(long*)a == *(long*)_Right;
     }
 
-    internal static unsafe void lfw(std.aef* a, std.aef* _Right)
+    internal static unsafe void lfw(std.BaseVectorConstIterator* a, std.BaseVectorConstIterator* _Right)
     {
     }
 
@@ -1234,40 +1234,40 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static unsafe void lmo(ticpp.Base* a, std.hf* temp, std.hf* @out)
+    internal static unsafe void lmo(ticpp.Base* a, std.BasicString* temp, std.BasicString* @out)
     {
         oup(@out, temp);
     }
 
     internal static unsafe void lmt(ticpp.Element* a)
     {
-        lqj((ticpp.acj*)a);
+        lqj((ticpp.NodeImpElement*)a);
     }
 
     internal static unsafe void lmv(ticpp.Declaration* a)
     {
-        lqf((ticpp.aci*)a);
+        lqf((ticpp.NodeImpDeclaration*)a);
     }
 
     internal static unsafe void lmw(ticpp.StylesheetReference* a)
     {
-        lqb((ticpp.ach*)a);
+        lqb((ticpp.NodeImpStylesheetReference*)a);
     }
 
     internal static unsafe void lmx(ticpp.Text* a)
     {
-        lqo((ticpp.acl*)a);
+        lqo((ticpp.NodeImpText*)a);
     }
 
     internal static unsafe void lmy(ticpp.Comment* a)
     {
-        lqs((ticpp.acm*)a);
+        lqs((ticpp.NodeImpComment*)a);
     }
 
     /// <summary>
     /// Passing false makes a missing next attribute give null instead of throwing.
     /// </summary>
-    internal static unsafe void lni(ticpp.Attribute* a, std.hf* __unnamed000, ticpp.Attribute** next)
+    internal static unsafe void lni(ticpp.Attribute* a, std.BasicString* __unnamed000, ticpp.Attribute** next)
     {
         *(long*)next = (long)lng(a, false);
     }
@@ -1275,7 +1275,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Likewise, a missing previous attribute gives null.
     /// </summary>
-    internal static unsafe void lnj(ticpp.Attribute* a, std.hf* __unnamed000, ticpp.Attribute** previous)
+    internal static unsafe void lnj(ticpp.Attribute* a, std.BasicString* __unnamed000, ticpp.Attribute** previous)
     {
         *(long*)previous = (long)lnh(a, false);
     }
@@ -1296,13 +1296,13 @@ internal unsafe partial class Module1
         *(int*)a = 1;
     }
 
-    internal static unsafe ticpp.Node* lqw(std.ahj* a)
+    internal static unsafe ticpp.Node* lqw(std.NodeAutoPtr* a)
     {
         return (ticpp.Node*)*(long*)a;
     }
 
     [SpecialName]
-    internal static unsafe std.ahj* lqy(std.ahj* a, std.ahj* _Right)
+    internal static unsafe std.NodeAutoPtr* lqy(std.NodeAutoPtr* a, std.NodeAutoPtr* _Right)
     {
         // Move assignment. The source is cleared so exactly one holder owns the node; a node the
         // target held before is destroyed.
@@ -1311,7 +1311,7 @@ internal unsafe partial class Module1
         ticpp.Node* v1 = (ticpp.Node*)*(long*)a;
         if (v1 != null && v1 != v2)
         {
-            lal((ticpp.ack*)v1);
+            lal((ticpp.NodeImpDocument*)v1);
             delete(v1);
         }
 
@@ -1319,13 +1319,13 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static unsafe std.ahj* lqy(std.ahj* a, ticpp.Node* _Ptr)
+    internal static unsafe std.NodeAutoPtr* lqy(std.NodeAutoPtr* a, ticpp.Node* _Ptr)
     {
         *(long*)a = (long)_Ptr;
         return a;
     }
 
-    internal static unsafe void lqz(std.aco* a, ticpp.Base** _Val)
+    internal static unsafe void lqz(std.BaseVector* a, ticpp.Base** _Val)
     {
         lra(a, _Val);
     }
@@ -1333,23 +1333,23 @@ internal unsafe partial class Module1
     /// <summary>
     /// Releases ownership. The caller now owns the returned node and the holder is left null.
     /// </summary>
-    internal static unsafe ticpp.Node* lrq(std.ahj* a)
+    internal static unsafe ticpp.Node* lrq(std.NodeAutoPtr* a)
     {
         ticpp.Node* result = (ticpp.Node*)*(long*)a;
         *(long*)a = 0L;
         return result;
     }
 
-    internal static unsafe ticpp.Node* lrr(std.ahj* a)
+    internal static unsafe ticpp.Node* lrr(std.NodeAutoPtr* a)
     {
         return (ticpp.Node*)*(long*)a;
     }
 
-    internal static unsafe void lrt(std.aco* a, ticpp.Base** A_0, ticpp.Base** A_1)
+    internal static unsafe void lrt(std.BaseVector* a, ticpp.Base** A_0, ticpp.Base** A_1)
     {
     }
 
-    internal static unsafe void lrv(std.hi* a, std.aed* _Al)
+    internal static unsafe void lrv(std.BasicStringAlloc* a, std.CharAllocator* _Al)
     {
     }
 
@@ -1363,37 +1363,37 @@ internal unsafe partial class Module1
         return _Ptr;
     }
 
-    internal static unsafe void lrz(std.aeh* __unnamed000, ticpp.Base** _Ptr, ticpp.Base** a)
+    internal static unsafe void lrz(std.BaseAllocator* __unnamed000, ticpp.Base** _Ptr, ticpp.Base** a)
     {
         *(long*)_Ptr = *(long*)a;
     }
 
-    internal static unsafe std.hf* lsb(std.hf* _Val)
+    internal static unsafe std.BasicString* lsb(std.BasicString* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void lsd(std.aed* _Left, std.aed* _Right)
+    internal static unsafe void lsd(std.CharAllocator* _Left, std.CharAllocator* _Right)
     {
     }
 
-    internal static unsafe void lsi(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
+    internal static unsafe void lsi(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
     {
-        lsq(_First, _Last, _Dest, (std.aeh*)a);
+        lsq(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
-    internal static unsafe ticpp.Base** lsj(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
+    internal static unsafe ticpp.Base** lsj(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
     {
-        return lsq(_First, _Last, _Dest, (std.aeh*)a);
+        return lsq(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
-    internal static unsafe ulong lsk(std.aco* a)
+    internal static unsafe ulong lsk(std.BaseVector* a)
     {
         // 2^61 - 1, the largest number of 8-byte pointers whose byte size still fits in 64 bits.
         return 2305843009213693951L;
     }
 
-    internal static unsafe ticpp.Base** lsm(std.aeh* a, ulong _Count)
+    internal static unsafe ticpp.Base** lsm(std.BaseAllocator* a, ulong _Count)
     {
         ulong v4 = _Count * 8;
         // A count above 2^61 - 1 would wrap when multiplied by 8. The size saturates to
@@ -1411,32 +1411,32 @@ internal unsafe partial class Module1
         return (ticpp.Base**)v3;
     }
 
-    internal static unsafe std.aeh* lsn(std.aeh* a)
+    internal static unsafe std.BaseAllocator* lsn(std.BaseAllocator* a)
     {
         return a;
     }
 
-    internal static unsafe ulong lso([In] std.aeh* A_0)
+    internal static unsafe ulong lso([In] std.BaseAllocator* A_0)
     {
         return 2305843009213693951L;
     }
 
-    internal static unsafe std.aeh* ouz([In] std.aea* a)
+    internal static unsafe std.BaseAllocator* ouz([In] std.BaseVectorAlloc* a)
     {
-        return (std.aeh*)a;
+        return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe void lsp(std.aco* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, std.jc __unnamed003)
+    internal static unsafe void lsp(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, std.true_type __unnamed003)
     {
-        lsq(_First, _Last, _Dest, (std.aeh*)a);
+        lsq(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
-    internal static unsafe std.aeh* ovd([In] std.aen* a)
+    internal static unsafe std.BaseAllocator* ovd([In] std.BasePair* a)
     {
-        return (std.aeh*)a;
+        return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe void lsd(std.aed* A_0, std.aed* A_1, std.gk A_2)
+    internal static unsafe void lsd(std.CharAllocator* A_0, std.CharAllocator* A_1, std.false_type A_2)
     {
     }
 }

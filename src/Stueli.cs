@@ -10,7 +10,7 @@ internal struct CStueliDoc
 {
     internal CDocument @base;
     // The rows of the bill of materials.
-    internal std.jd m_Stueli;
+    internal std.StueliVector m_Stueli;
 }
 
 internal struct CStueliFormView

@@ -47,17 +47,17 @@ namespace MSXML2
     internal struct IXMLDOMText { }
 
     // The smart pointers hold the interface pointer.
-    internal unsafe struct bi { internal IXMLDOMNode* m_pInterface; }
-    internal unsafe struct bj { internal IXMLDOMElement* m_pInterface; }
-    internal unsafe struct bk { internal IXMLDOMText* m_pInterface; }
-    internal unsafe struct bl { internal IXMLDOMNodeList* m_pInterface; }
-    internal unsafe struct bm { internal IXMLDOMParseError* m_pInterface; }
-    internal unsafe struct bn { internal IXMLDOMDocument2* m_pInterface; }
-    internal unsafe struct cg { internal IXMLDOMProcessingInstruction* m_pInterface; }
-    internal unsafe struct cj { internal IXMLDOMComment* m_pInterface; }
-    internal unsafe struct cn { internal IXMLDOMNamedNodeMap* m_pInterface; }
-    internal unsafe struct fi { internal IDispatch* m_pInterface; }
-    internal unsafe struct fj { internal IDispatch* m_pInterface; }
+    internal unsafe struct IXMLDOMNodePtr { internal IXMLDOMNode* m_pInterface; }
+    internal unsafe struct IXMLDOMElementPtr { internal IXMLDOMElement* m_pInterface; }
+    internal unsafe struct IXMLDOMTextPtr { internal IXMLDOMText* m_pInterface; }
+    internal unsafe struct IXMLDOMNodeListPtr { internal IXMLDOMNodeList* m_pInterface; }
+    internal unsafe struct IXMLDOMParseErrorPtr { internal IXMLDOMParseError* m_pInterface; }
+    internal unsafe struct IXMLDOMDocument2Ptr { internal IXMLDOMDocument2* m_pInterface; }
+    internal unsafe struct IXMLDOMProcessingInstructionPtr { internal IXMLDOMProcessingInstruction* m_pInterface; }
+    internal unsafe struct IXMLDOMCommentPtr { internal IXMLDOMComment* m_pInterface; }
+    internal unsafe struct IXMLDOMNamedNodeMapPtr { internal IXMLDOMNamedNodeMap* m_pInterface; }
+    internal unsafe struct IDispatchPtr { internal IDispatch* m_pInterface; }
+    internal unsafe struct IDispatchExPtr { internal IDispatch* m_pInterface; }
 }
 
 internal unsafe partial class Module1

@@ -84,13 +84,13 @@ internal struct CPrintInfo { }
 namespace ATL
 {
     // CString: one pointer to a NUL-terminated UTF-16 buffer from malloc.
-    internal unsafe struct bf { internal char* m_pszData; }
-    internal unsafe struct em { internal char* m_pszData; }
+    internal unsafe struct CString { internal char* m_pszData; }
+    internal unsafe struct CSimpleString { internal char* m_pszData; }
     internal unsafe struct hn { internal char* m_pszData; }
 
-    internal unsafe struct adp { internal sbyte* m_psz; }
-    internal unsafe struct hp { internal char* m_psz; }
-    internal unsafe struct hq { internal sbyte* m_psz; }
+    internal unsafe struct CW2A { internal sbyte* m_psz; }
+    internal unsafe struct CHeapPtrW { internal char* m_psz; }
+    internal unsafe struct CHeapPtrA { internal sbyte* m_psz; }
     internal struct CTime { internal long m_time; }
     internal struct IAtlStringMgr { }
 }
@@ -132,33 +132,33 @@ internal unsafe partial class Module1
         throw new IOException(lpszArchiveName != null ? new string(lpszArchiveName) : "archive", a);
     }
 
-    internal static unsafe int miz(em* a)
+    internal static unsafe int miz(CSimpleString* a)
     {
         return (int)wcslen(a->m_pszData);
     }
 
-    internal static unsafe char mpw(em* a, int iChar)
+    internal static unsafe char mpw(CSimpleString* a, int iChar)
     {
         return a->m_pszData[iChar];
     }
 
-    internal static unsafe char* min(em* a)
+    internal static unsafe char* min(CSimpleString* a)
     {
         return a->m_pszData;
     }
 
-    internal static unsafe int miy(bf* a, char* psz)
+    internal static unsafe int miy(CString* a, char* psz)
     {
         return MemoryMarshal.CreateReadOnlySpanFromNullTerminated(a->m_pszData).SequenceCompareTo(MemoryMarshal.CreateReadOnlySpanFromNullTerminated(psz));
     }
 
-    internal static unsafe bf* mim(bf* a, bf* src)
+    internal static unsafe CString* mim(CString* a, CString* src)
     {
         a->m_pszData = _wcsdup(src->m_pszData);
         return a;
     }
 
-    internal static unsafe void mip(bf* a)
+    internal static unsafe void mip(CString* a)
     {
         free(a->m_pszData);
     }

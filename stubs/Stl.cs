@@ -8,49 +8,49 @@ using static CPPProject1.Module1;
 namespace std
 {
     // vector<T>: first, last and end of storage.
-    internal unsafe struct jd { internal CDataStueli* _Myfirst; internal CDataStueli* _Mylast; internal CDataStueli* _Myend; }
-    internal unsafe struct je { internal CSampleData* _Myfirst; internal CSampleData* _Mylast; internal CSampleData* _Myend; }
-    internal unsafe struct he { internal ATL.bf* _Myfirst; internal ATL.bf* _Mylast; internal ATL.bf* _Myend; }
-    internal unsafe struct aco { internal ticpp.Base** _Myfirst; internal ticpp.Base** _Mylast; internal ticpp.Base** _Myend; }
+    internal unsafe struct StueliVector { internal CDataStueli* _Myfirst; internal CDataStueli* _Mylast; internal CDataStueli* _Myend; }
+    internal unsafe struct SampleVector { internal CSampleData* _Myfirst; internal CSampleData* _Mylast; internal CSampleData* _Myend; }
+    internal unsafe struct StringVector { internal ATL.CString* _Myfirst; internal ATL.CString* _Mylast; internal ATL.CString* _Myend; }
+    internal unsafe struct BaseVector { internal ticpp.Base** _Myfirst; internal ticpp.Base** _Mylast; internal ticpp.Base** _Myend; }
 
     // std::string
-    internal unsafe struct hf { internal sbyte* _Ptr; internal ulong _Size; }
+    internal unsafe struct BasicString { internal sbyte* _Ptr; internal ulong _Size; }
 
     // Iterators and pointer holders.
-    internal unsafe struct abg { internal ticpp.Base** _Ptr; }
-    internal unsafe struct acn { internal ticpp.Base** _Ptr; }
-    internal unsafe struct aef { internal ticpp.Base** _Ptr; }
-    internal unsafe struct ahj { internal ticpp.Node* _Myptr; }
+    internal unsafe struct BaseVectorIterator { internal ticpp.Base** _Ptr; }
+    internal unsafe struct BasePointerIterator { internal ticpp.Base** _Ptr; }
+    internal unsafe struct BaseVectorConstIterator { internal ticpp.Base** _Ptr; }
+    internal unsafe struct NodeAutoPtr { internal ticpp.Node* _Myptr; }
     internal unsafe struct _Container_base12 { internal void* _Myproxy; }
     internal unsafe struct _Iterator_base12 { internal void* _Myproxy; }
     internal unsafe struct exception_ptr { internal void* _Data1; internal void* _Data2; }
 
-    internal struct aea { }
-    internal struct aed { }
-    internal struct aeg { }
-    internal struct aeh { }
-    internal struct aen { }
-    internal struct gk { }
-    internal struct hh { internal struct _Bxty { } }
-    internal struct hi { }
-    internal struct hl { }
-    internal struct jc { }
+    internal struct BaseVectorAlloc { }
+    internal struct CharAllocator { }
+    internal struct BaseVectorVal { }
+    internal struct BaseAllocator { }
+    internal struct BasePair { }
+    internal struct false_type { }
+    internal struct BasicStringVal { internal struct _Bxty { } }
+    internal struct BasicStringAlloc { }
+    internal struct BasicStringPair { }
+    internal struct true_type { }
     internal struct _Container_base0 { }
     internal struct _Iterator_base0 { }
     internal struct _Unused_parameter { }
     internal struct random_access_iterator_tag { }
-    internal struct hg { }
-    internal struct hj { }
-    internal struct hk { }
-    internal struct hm { }
-    internal struct jf { }
-    internal struct jg { }
-    internal struct jh { }
-    internal struct ji { }
-    internal struct jj { }
-    internal struct jk { }
-    internal struct jl { }
-    internal struct jm { }
+    internal struct StringVectorAlloc { }
+    internal struct StringVectorVal { }
+    internal struct StringAllocator { }
+    internal struct StringPair { }
+    internal struct StueliVectorAlloc { }
+    internal struct StueliAllocator { }
+    internal struct SampleVectorAlloc { }
+    internal struct SampleAllocator { }
+    internal struct StueliPair { }
+    internal struct StueliVectorVal { }
+    internal struct SamplePair { }
+    internal struct SampleVectorVal { }
 }
 
 internal unsafe partial class Module1
@@ -112,118 +112,118 @@ internal unsafe partial class Module1
             destroy(al, first);
     }
 
-    private static unsafe void SampleDestroyRange(je* a, CSampleData* first, CSampleData* last)
+    private static unsafe void SampleDestroyRange(SampleVector* a, CSampleData* first, CSampleData* last)
     {
-        DestroyRange(first, last, (ji*)a, &SampleDestroy);
+        DestroyRange(first, last, (SampleAllocator*)a, &SampleDestroy);
     }
 
     // The elements of vector<ticpp::Base*> are plain pointers.
-    private static unsafe nint* AllocatePointers(aeh* a, ulong count)
+    private static unsafe nint* AllocatePointers(BaseAllocator* a, ulong count)
     {
         return (nint*)lsm(a, count);
     }
 
-    private static unsafe void CopyPointer(aeh* a, nint* dest, nint* src)
+    private static unsafe void CopyPointer(BaseAllocator* a, nint* dest, nint* src)
     {
         lrz(a, (ticpp.Base**)dest, (ticpp.Base**)src);
     }
 
-    private static unsafe void MovePointers(aco* a, nint* first, nint* last, nint* dest)
+    private static unsafe void MovePointers(BaseVector* a, nint* first, nint* last, nint* dest)
     {
         lsi(a, (ticpp.Base**)first, (ticpp.Base**)last, (ticpp.Base**)dest);
     }
 
-    private static unsafe void DestroyPointers(aco* a, nint* first, nint* last)
+    private static unsafe void DestroyPointers(BaseVector* a, nint* first, nint* last)
     {
         lrt(a, (ticpp.Base**)first, (ticpp.Base**)last);
     }
 
-    internal static unsafe void ixf(je* a, CSampleData* _Val)
+    internal static unsafe void ixf(SampleVector* a, CSampleData* _Val)
     {
-        PushBack(a, _Val, (ji*)a, &SampleAllocate, &SampleConstruct, &SampleVectorMoveIfNoexcept, &SampleDestroyRange);
+        PushBack(a, _Val, (SampleAllocator*)a, &SampleAllocate, &SampleConstruct, &SampleVectorMoveIfNoexcept, &SampleDestroyRange);
     }
 
-    internal static unsafe void ixk(jd* a, CDataStueli* _Val)
+    internal static unsafe void ixk(StueliVector* a, CDataStueli* _Val)
     {
-        PushBack(a, _Val, (jg*)a, &StueliAllocate, &StueliConstruct, &StueliVectorMoveIfNoexcept, &StueliVectorDestroyRange);
+        PushBack(a, _Val, (StueliAllocator*)a, &StueliAllocate, &StueliConstruct, &StueliVectorMoveIfNoexcept, &StueliVectorDestroyRange);
     }
 
-    internal static unsafe void ixq(he* a, ATL.bf* _Val)
+    internal static unsafe void ixq(StringVector* a, ATL.CString* _Val)
     {
-        PushBack(a, _Val, (hk*)a, &StringAllocate, &StringConstruct, &StringVectorMoveIfNoexcept, &StringVectorDestroyRange);
+        PushBack(a, _Val, (StringAllocator*)a, &StringAllocate, &StringConstruct, &StringVectorMoveIfNoexcept, &StringVectorDestroyRange);
     }
 
-    internal static unsafe void lra(aco* a, ticpp.Base** _Val)
+    internal static unsafe void lra(BaseVector* a, ticpp.Base** _Val)
     {
-        PushBack(a, (nint*)_Val, (aeh*)a, &AllocatePointers, &CopyPointer, &MovePointers, &DestroyPointers);
+        PushBack(a, (nint*)_Val, (BaseAllocator*)a, &AllocatePointers, &CopyPointer, &MovePointers, &DestroyPointers);
     }
 
-    internal static unsafe void iyc(je* a)
+    internal static unsafe void iyc(SampleVector* a)
     {
-        Tidy<je, CSampleData>(a, &SampleDestroyRange);
+        Tidy<SampleVector, CSampleData>(a, &SampleDestroyRange);
     }
 
-    internal static unsafe void iyo(he* a)
+    internal static unsafe void iyo(StringVector* a)
     {
-        Tidy<he, ATL.bf>(a, &StringVectorDestroyRange);
+        Tidy<StringVector, ATL.CString>(a, &StringVectorDestroyRange);
     }
 
-    internal static unsafe void kth(jd* a)
+    internal static unsafe void kth(StueliVector* a)
     {
-        Tidy<jd, CDataStueli>(a, &StueliVectorDestroyRange);
+        Tidy<StueliVector, CDataStueli>(a, &StueliVectorDestroyRange);
     }
 
-    internal static unsafe void lcc(aco* a)
+    internal static unsafe void lcc(BaseVector* a)
     {
-        Tidy<aco, nint>(a, &DestroyPointers);
+        Tidy<BaseVector, nint>(a, &DestroyPointers);
     }
 
-    internal static unsafe void jae(ATL.bf* _First, ATL.bf* _Last, hk* _Al)
+    internal static unsafe void jae(ATL.CString* _First, ATL.CString* _Last, StringAllocator* _Al)
     {
         DestroyRange(_First, _Last, _Al, &StringDestroy);
     }
 
-    internal static unsafe void jca(CDataStueli* _First, CDataStueli* _Last, jg* _Al)
+    internal static unsafe void jca(CDataStueli* _First, CDataStueli* _Last, StueliAllocator* _Al)
     {
         DestroyRange(_First, _Last, _Al, &StueliDestroy);
     }
 
-    internal static unsafe ATL.bf* jbs(ATL.bf* _First, ATL.bf* _Last, ATL.bf* _Dest, hk* _Al)
+    internal static unsafe ATL.CString* jbs(ATL.CString* _First, ATL.CString* _Last, ATL.CString* _Dest, StringAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StringConstruct);
     }
 
-    internal static unsafe ATL.bf* jce(ATL.bf* _First, ATL.bf* _Last, ATL.bf* _Dest, hk* _Al)
+    internal static unsafe ATL.CString* jce(ATL.CString* _First, ATL.CString* _Last, ATL.CString* _Dest, StringAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StringConstruct);
     }
 
-    internal static unsafe CSampleData* jbx(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, ji* _Al)
+    internal static unsafe CSampleData* jbx(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, SampleAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &SampleConstruct);
     }
 
-    internal static unsafe CSampleData* jcf(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, ji* _Al)
+    internal static unsafe CSampleData* jcf(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, SampleAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &SampleConstruct);
     }
 
-    internal static unsafe CDataStueli* jcb(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, jg* _Al)
+    internal static unsafe CDataStueli* jcb(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, StueliAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StueliConstruct);
     }
 
-    internal static unsafe CDataStueli* jcg(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, jg* _Al)
+    internal static unsafe CDataStueli* jcg(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, StueliAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StueliConstruct);
     }
 
-    internal static unsafe ticpp.Base** lsq(ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, aeh* _Al)
+    internal static unsafe ticpp.Base** lsq(ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, BaseAllocator* _Al)
     {
         return (ticpp.Base**)CopyRange((nint*)_First, (nint*)_Last, (nint*)_Dest, _Al, &CopyPointer);
     }
 
-    internal static unsafe void oup(hf* a, hf* _Right)
+    internal static unsafe void oup(BasicString* a, BasicString* _Right)
     {
         sbyte* old = a->_Ptr;
         a->_Ptr = null;

@@ -47,19 +47,19 @@ namespace ticpp
 {
     internal unsafe struct Base
     {
-        internal std.aco m_spawnedWrappers;
+        internal std.BaseVector m_spawnedWrappers;
         internal TiCppRCImp* m_impRC;
     }
 
     // NodeImp<T> for document, element, declaration, stylesheet reference, text and comment.
-    internal unsafe struct ack { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
-    internal unsafe struct acj { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
-    internal unsafe struct aci { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
-    internal unsafe struct ach { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
-    internal unsafe struct acl { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
-    internal unsafe struct acm { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
+    internal unsafe struct NodeImpDocument { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
+    internal unsafe struct NodeImpElement { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
+    internal unsafe struct NodeImpDeclaration { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
+    internal unsafe struct NodeImpStylesheetReference { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
+    internal unsafe struct NodeImpText { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
+    internal unsafe struct NodeImpComment { internal Base @base; internal TiXmlNode* m_tiXmlPointer; }
 
-    internal struct Document { internal ack @base; }
+    internal struct Document { internal NodeImpDocument @base; }
 
     internal unsafe struct Attribute
     {
@@ -162,7 +162,7 @@ internal unsafe partial class Module1
     }
 
     // name="value", or name='value' when the value holds a double quote.
-    internal static unsafe void llm(TiXmlAttribute* a, _iobuf* cfile, int depth, std.hf* str)
+    internal static unsafe void llm(TiXmlAttribute* a, _iobuf* cfile, int depth, std.BasicString* str)
     {
         string name = Marshal.PtrToStringUTF8((nint)a->name), value = Marshal.PtrToStringUTF8((nint)a->value);
         byte[] text = Encoding.UTF8.GetBytes(value.Contains('"') ? $"{name}='{value}'" : $"{name}=\"{value}\"");
@@ -199,7 +199,7 @@ internal unsafe partial class Module1
     }
 
     // ~NodeImp: the last reference deletes the node tree and its count record.
-    internal static unsafe void lal(ticpp.ack* a)
+    internal static unsafe void lal(ticpp.NodeImpDocument* a)
     {
         TiCppRCImp* rc = a->@base.m_impRC;
         if (rc != null && --rc->m_count == 0)
@@ -213,29 +213,29 @@ internal unsafe partial class Module1
         DeleteSpawned(&a->@base);
     }
 
-    internal static unsafe void lqj(ticpp.acj* a)
+    internal static unsafe void lqj(ticpp.NodeImpElement* a)
     {
-        lal((ticpp.ack*)a);
+        lal((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqf(ticpp.aci* a)
+    internal static unsafe void lqf(ticpp.NodeImpDeclaration* a)
     {
-        lal((ticpp.ack*)a);
+        lal((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqb(ticpp.ach* a)
+    internal static unsafe void lqb(ticpp.NodeImpStylesheetReference* a)
     {
-        lal((ticpp.ack*)a);
+        lal((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqo(ticpp.acl* a)
+    internal static unsafe void lqo(ticpp.NodeImpText* a)
     {
-        lal((ticpp.ack*)a);
+        lal((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqs(ticpp.acm* a)
+    internal static unsafe void lqs(ticpp.NodeImpComment* a)
     {
-        lal((ticpp.ack*)a);
+        lal((ticpp.NodeImpDocument*)a);
     }
 
     // A new wrapper for attribute, kept among a's spawned wrappers.

@@ -9,10 +9,10 @@ using Xunit;
 
 internal static unsafe class H
 {
-    internal static bf Str(string s)
+    internal static CString Str(string s)
     {
         fixed (char* p = s)
-            return new bf { m_pszData = _wcsdup(p) };
+            return new CString { m_pszData = _wcsdup(p) };
     }
 
     internal static sbyte* U8(string s)

@@ -76,7 +76,7 @@ public unsafe class RuntimeTests
     [Fact]
     public void StringsCompareAndGrowInVectors()
     {
-        bf x = Str("x"), x2 = Str("x"), xy = Str("xy"), empty = Str("");
+        CString x = Str("x"), x2 = Str("x"), xy = Str("xy"), empty = Str("");
         Assert.True(iry(&x, 'x'));
         Assert.False(iry(&x, 'y') || iry(&xy, 'x') || iry(&empty, '\0'));
         Assert.True(StringEquals(&x, &x2) && !StringNotEquals(&x, &x2));
@@ -84,10 +84,10 @@ public unsafe class RuntimeTests
         fixed (char* p = "xy")
             Assert.True(StringEquals(&xy, p) && !StringNotEquals(&xy, p) && StringNotEquals(&x, p));
 
-        he v = default;
+        StringVector v = default;
         for (int i = 0; i < 5; i++)
         {
-            bf s = Str("s" + i);
+            CString s = Str("s" + i);
             StringVectorPushBack(&v, &s);
             s.m_pszData[0] = '#';
         }
@@ -126,20 +126,20 @@ public unsafe class RuntimeTests
         void* nil = New<long>();
         Action[] getters =
         {
-            () => GetDocumentChecked((bn*)nil), () => GetElementChecked((bj*)nil), () => GetNodeListChecked((bl*)nil),
-            () => GetParseErrorChecked((bm*)nil), () => GetTextChecked((bk*)nil), () => GetNodeChecked((bi*)nil),
-            () => GetNamedNodeMapChecked((cn*)nil), () => TextPtrIsNotNull((bk*)nil, 1),
+            () => GetDocumentChecked((IXMLDOMDocument2Ptr*)nil), () => GetElementChecked((IXMLDOMElementPtr*)nil), () => GetNodeListChecked((IXMLDOMNodeListPtr*)nil),
+            () => GetParseErrorChecked((IXMLDOMParseErrorPtr*)nil), () => GetTextChecked((IXMLDOMTextPtr*)nil), () => GetNodeChecked((IXMLDOMNodePtr*)nil),
+            () => GetNamedNodeMapChecked((IXMLDOMNamedNodeMapPtr*)nil), () => TextPtrIsNotNull((IXMLDOMTextPtr*)nil, 1),
         };
         foreach (Action getter in getters)
             Assert.Equal(-2147467261, Assert.Throws<COMException>(getter).HResult);
-        Assert.False(TextPtrIsNotNull((bk*)nil, 0));
+        Assert.False(TextPtrIsNotNull((IXMLDOMTextPtr*)nil, 0));
     }
 
     [Fact]
     public void ArchiveWritesAndReadsMfcFormat()
     {
         CArchive* ar = New<CArchive>();
-        bf hello = Str("Hello");
+        CString hello = Str("Hello");
         ArchiveWriteString(ar, &hello);
         byte[] expected = new byte[] { 0xFF, 0xFE, 0xFF, 5 }.Concat(System.Text.Encoding.Unicode.GetBytes("Hello")).ToArray();
         Assert.Equal(expected, new Span<byte>(ar->m_lpBuf, (int)ar->m_nSize).ToArray());
@@ -163,7 +163,7 @@ public unsafe class RuntimeTests
     [Fact]
     public void SampleVectorGrowsAndDistancesCount()
     {
-        je v = default;
+        SampleVector v = default;
         CSampleData d;
         for (int i = 0; i < 5; i++)
         {
@@ -179,7 +179,7 @@ public unsafe class RuntimeTests
         Assert.True(v._Myfirst == null);
 
         CDataStueli* rows = null, rowsEnd = rows + 2;
-        bf* strings = null, stringsEnd = strings + 3;
+        CString* strings = null, stringsEnd = strings + 3;
         Assert.Equal((2L, 3L), (StueliPointerDistance(&rows, &rowsEnd), StringPointerDistance(&strings, &stringsEnd)));
 
         int[] values = { int.MaxValue, 3, int.MinValue, 0 };

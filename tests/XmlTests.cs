@@ -31,7 +31,7 @@ public unsafe class XmlTests
         second->name = U8("q");
         second->value = U8("va\"lue");
         _iobuf* file = New<_iobuf>();
-        hf* str = New<hf>();
+        BasicString* str = New<BasicString>();
         llm(first, file, 0, str);
         llm(second, file, 0);
         Assert.Equal("n=\"v\"q='va\"lue'", Text(file->_ptr, file->_cnt));
@@ -61,7 +61,7 @@ public unsafe class XmlTests
         Assert.Equal(2, rc->m_count);
 
         ticpp.Node* node = (ticpp.Node*)New<long>();
-        ahj* holder = New<ahj>(), other = New<ahj>();
+        NodeAutoPtr* holder = New<NodeAutoPtr>(), other = New<NodeAutoPtr>();
         lqy(holder, node);
         lqy(other, holder);
         Assert.True(lrr(holder) == null && lqw(other) == node);

@@ -127,7 +127,7 @@ namespace CPPProject1
 			return (void*)self;
 		}
 
-		unsafe internal static IXMLDOMDocument2* GetDocumentChecked(bn* self)
+		unsafe internal static IXMLDOMDocument2* GetDocumentChecked(IXMLDOMDocument2Ptr* self)
 		{
 			ulong pointer = (ulong)(*(long*)self);
 			// A zero pointer raises a COM error instead of handing null to the caller. GetDocument
@@ -139,13 +139,13 @@ namespace CPPProject1
 			return (IXMLDOMDocument2*)pointer;
 		}
 
-		unsafe internal static bn* DocumentPtrConstruct(bn* self)
+		unsafe internal static IXMLDOMDocument2Ptr* DocumentPtrConstruct(IXMLDOMDocument2Ptr* self)
 		{
 			*(long*)self = 0L;
 			return self;
 		}
 
-		unsafe internal static IXMLDOMElement* GetElementChecked(bj* self)
+		unsafe internal static IXMLDOMElement* GetElementChecked(IXMLDOMElementPtr* self)
 		{
 			// A zero pointer raises a COM error. GetElement skips this check and may return null.
 			ulong pointer = (ulong)(*(long*)self);
@@ -156,12 +156,12 @@ namespace CPPProject1
 			return (IXMLDOMElement*)pointer;
 		}
 
-		unsafe internal static IXMLDOMElement* GetElement(bj* self)
+		unsafe internal static IXMLDOMElement* GetElement(IXMLDOMElementPtr* self)
 		{
 			return *(IXMLDOMElement**)self;
 		}
 
-		unsafe internal static IXMLDOMNodeList* GetNodeListChecked(bl* self)
+		unsafe internal static IXMLDOMNodeList* GetNodeListChecked(IXMLDOMNodeListPtr* self)
 		{
 			ulong pointer = (ulong)(*(long*)self);
 			if (pointer == 0uL)
@@ -171,12 +171,12 @@ namespace CPPProject1
 			return (IXMLDOMNodeList*)pointer;
 		}
 
-		unsafe internal static IXMLDOMNode* GetNode(bi* self)
+		unsafe internal static IXMLDOMNode* GetNode(IXMLDOMNodePtr* self)
 		{
 			return *(IXMLDOMNode**)self;
 		}
 
-		unsafe internal static IXMLDOMParseError* GetParseErrorChecked(bm* self)
+		unsafe internal static IXMLDOMParseError* GetParseErrorChecked(IXMLDOMParseErrorPtr* self)
 		{
 			ulong pointer = (ulong)(*(long*)self);
 			if (pointer == 0uL)
@@ -187,7 +187,7 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool TextPtrIsNotNull(bk* self, int @null)
+		unsafe internal static bool TextPtrIsNotNull(IXMLDOMTextPtr* self, int @null)
 		{
 			// Only a comparison against literal zero is allowed, and any other argument raises a
 			// COM error before the pointer is read.
@@ -198,7 +198,7 @@ namespace CPPProject1
 			return *(long*)self != 0L;
 		}
 
-		unsafe internal static IXMLDOMText* GetTextChecked(bk* self)
+		unsafe internal static IXMLDOMText* GetTextChecked(IXMLDOMTextPtr* self)
 		{
 			ulong pointer = (ulong)(*(long*)self);
 			if (pointer == 0uL)
@@ -209,7 +209,7 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool NodePtrIsNotNull(bi* self, int @null)
+		unsafe internal static bool NodePtrIsNotNull(IXMLDOMNodePtr* self, int @null)
 		{
 			if (@null != 0)
 			{
@@ -218,7 +218,7 @@ namespace CPPProject1
 			return *(long*)self != 0L;
 		}
 
-		unsafe internal static IXMLDOMNode* GetNodeChecked(bi* self)
+		unsafe internal static IXMLDOMNode* GetNodeChecked(IXMLDOMNodePtr* self)
 		{
 			ulong pointer = (ulong)(*(long*)self);
 			if (pointer == 0uL)
@@ -229,7 +229,7 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool TextPtrIsNull(bk* self, int @null)
+		unsafe internal static bool TextPtrIsNull(IXMLDOMTextPtr* self, int @null)
 		{
 			if (@null != 0)
 			{
@@ -239,7 +239,7 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool NodePtrIsNull(bi* self, int @null)
+		unsafe internal static bool NodePtrIsNull(IXMLDOMNodePtr* self, int @null)
 		{
 			if (@null != 0)
 			{
@@ -278,22 +278,22 @@ namespace CPPProject1
 			return (left > right) ? 1 : 0;
 		}
 
-		unsafe internal static IXMLDOMDocument2* GetDocument(bn* self)
+		unsafe internal static IXMLDOMDocument2* GetDocument(IXMLDOMDocument2Ptr* self)
 		{
 			return *(IXMLDOMDocument2**)self;
 		}
 
-		unsafe internal static IXMLDOMProcessingInstruction* GetProcessingInstruction(cg* self)
+		unsafe internal static IXMLDOMProcessingInstruction* GetProcessingInstruction(IXMLDOMProcessingInstructionPtr* self)
 		{
 			return *(IXMLDOMProcessingInstruction**)self;
 		}
 
-		unsafe internal static IXMLDOMComment* GetComment(cj* self)
+		unsafe internal static IXMLDOMComment* GetComment(IXMLDOMCommentPtr* self)
 		{
 			return *(IXMLDOMComment**)self;
 		}
 
-		unsafe internal static IXMLDOMNamedNodeMap* GetNamedNodeMapChecked(cn* self)
+		unsafe internal static IXMLDOMNamedNodeMap* GetNamedNodeMapChecked(IXMLDOMNamedNodeMapPtr* self)
 		{
 			ulong pointer = (ulong)(*(long*)self);
 			if (pointer == 0uL)
@@ -303,23 +303,23 @@ namespace CPPProject1
 			return (IXMLDOMNamedNodeMap*)pointer;
 		}
 
-		unsafe internal static IDispatch** GetDispatchAddress(fi* self)
+		unsafe internal static IDispatch** GetDispatchAddress(IDispatchPtr* self)
 		{
 			return (IDispatch**)self;
 		}
 
-		unsafe internal static IDispatch* GetDispatch(fi* self)
+		unsafe internal static IDispatch* GetDispatch(IDispatchPtr* self)
 		{
 			return *(IDispatch**)self;
 		}
 
-		unsafe internal static fi* DispatchPtrConstruct(fi* self)
+		unsafe internal static IDispatchPtr* DispatchPtrConstruct(IDispatchPtr* self)
 		{
 			*(long*)self = 0L;
 			return self;
 		}
 
-		unsafe internal static fj* DispatchExPtrConstruct(fj* self)
+		unsafe internal static IDispatchExPtr* DispatchExPtrConstruct(IDispatchExPtr* self)
 		{
 			*(long*)self = 0L;
 			return self;
@@ -416,7 +416,7 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool StringNotEquals(bf* str1, char* psz2)
+		unsafe internal static bool StringNotEquals(CString* str1, char* psz2)
 		{
 			int result;
 			// miy returns zero for equal strings, so any nonzero result means not equal.
@@ -432,10 +432,10 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool StringNotEquals(bf* str1, bf* str2)
+		unsafe internal static bool StringNotEquals(CString* str1, CString* str2)
 		{
 			int result;
-			if (miy(str1, min((em*)str2)) == 0)
+			if (miy(str1, min((CSimpleString*)str2)) == 0)
 			{
 				result = 0;
 			}
@@ -447,9 +447,9 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool StringEquals(bf* str1, bf* str2)
+		unsafe internal static bool StringEquals(CString* str1, CString* str2)
 		{
-			return miy(str1, min((em*)str2)) == 0;
+			return miy(str1, min((CSimpleString*)str2)) == 0;
 		}
 
 		unsafe internal static void StringDestruct(hn* self)
@@ -457,36 +457,36 @@ namespace CPPProject1
 			isw(self);
 		}
 
-		unsafe internal static CArchive* ArchiveWriteString(CArchive* self, bf* str)
+		unsafe internal static CArchive* ArchiveWriteString(CArchive* self, CString* str)
 		{
 			// The length is written in characters with the Unicode flag set, and the data that
 			// follows is characters times 2 bytes. For example, 5 characters become 10 bytes.
-			AfxWriteStringLength(self, (ulong)miz((em*)str), 1);
-			mjn(self, (void*)min((em*)str), (uint)(miz((em*)str) * 2));
+			AfxWriteStringLength(self, (ulong)miz((CSimpleString*)str), 1);
+			mjn(self, (void*)min((CSimpleString*)str), (uint)(miz((CSimpleString*)str) * 2));
 			return self;
 		}
 
-		unsafe internal static char* GetWideBuffer(hp* self)
+		unsafe internal static char* GetWideBuffer(CHeapPtrW* self)
 		{
 			return *(char**)self;
 		}
 
-		unsafe internal static sbyte* GetAnsiBuffer(hq* self)
+		unsafe internal static sbyte* GetAnsiBuffer(CHeapPtrA* self)
 		{
 			return *(sbyte**)self;
 		}
 
-		unsafe internal static void FreeWideBuffer(hp* self)
+		unsafe internal static void FreeWideBuffer(CHeapPtrW* self)
 		{
 			free(*(void**)self);
 		}
 
-		unsafe internal static void FreeAnsiBuffer(hq* self)
+		unsafe internal static void FreeAnsiBuffer(CHeapPtrA* self)
 		{
 			free(*(void**)self);
 		}
 
-		unsafe internal static void AllocateWideBuffer(hp* self, ulong nBytes)
+		unsafe internal static void AllocateWideBuffer(CHeapPtrW* self, ulong nBytes)
 		{
 			char* val = (char*)malloc(nBytes);
 			// Allocation failure throws, and self is written only on success.
@@ -497,7 +497,7 @@ namespace CPPProject1
 			*(char**)self = val;
 		}
 
-		unsafe internal static void AllocateAnsiBuffer(hq* self, ulong nBytes)
+		unsafe internal static void AllocateAnsiBuffer(CHeapPtrA* self, ulong nBytes)
 		{
 			sbyte* val = (sbyte*)malloc(nBytes);
 			// Allocation failure throws, and self keeps its previous value.
@@ -620,7 +620,7 @@ namespace CPPProject1
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		unsafe internal static bool StringEquals(bf* str1, char* psz2)
+		unsafe internal static bool StringEquals(CString* str1, char* psz2)
 		{
 			return miy(str1, psz2) == 0;
 		}
@@ -798,168 +798,168 @@ namespace CPPProject1
 			*pResult = 0L;
 		}
 
-		unsafe internal static CSampleData* SampleVectorAt(je* self, ulong _Pos)
+		unsafe internal static CSampleData* SampleVectorAt(SampleVector* self, ulong _Pos)
 		{
 			// The element stride is 48 bytes, so position 2 starts 96 bytes after the first
 			// element. The position is not checked against the size.
 			return (CSampleData*)(*(long*)self + (long)(_Pos * 48));
 		}
 
-		unsafe internal static void SampleVectorPushBack(je* self, CSampleData* _Val)
+		unsafe internal static void SampleVectorPushBack(SampleVector* self, CSampleData* _Val)
 		{
 			ixf(self, _Val);
 		}
 
-		unsafe internal static void SampleVectorTidy(je* self)
+		unsafe internal static void SampleVectorTidy(SampleVector* self)
 		{
 			iyc(self);
 		}
 
-		unsafe internal static void StueliVectorPushBack(jd* self, CDataStueli* _Val)
+		unsafe internal static void StueliVectorPushBack(StueliVector* self, CDataStueli* _Val)
 		{
 			ixk(self, _Val);
 		}
 
-		unsafe internal static bf* StringVectorAt(he* self, ulong _Pos)
+		unsafe internal static CString* StringVectorAt(StringVector* self, ulong _Pos)
 		{
 			// The stride is 8 bytes per string element, so position 3 is at offset 24. There is no
 			// bounds check.
-			return (bf*)(*(long*)self + (long)(_Pos * 8));
+			return (CString*)(*(long*)self + (long)(_Pos * 8));
 		}
 
-		unsafe internal static void StringVectorPushBack(he* self, bf* _Val)
+		unsafe internal static void StringVectorPushBack(StringVector* self, CString* _Val)
 		{
 			ixq(self, _Val);
 		}
 
-		unsafe internal static void StringVectorTidy(he* self)
+		unsafe internal static void StringVectorTidy(StringVector* self)
 		{
 			iyo(self);
 		}
 
-		unsafe internal static jg* StueliVectorGetAllocator(jf* self)
+		unsafe internal static StueliAllocator* StueliVectorGetAllocator(StueliVectorAlloc* self)
 		{
-			return (jg*)self;
+			return (StueliAllocator*)self;
 		}
 
-		unsafe internal static CSampleData** SampleVectorFirst(jh* self)
-		{
-			return (CSampleData**)self;
-		}
-
-		unsafe internal static CSampleData** SampleVectorFirstConst(jh* self)
+		unsafe internal static CSampleData** SampleVectorFirst(SampleVectorAlloc* self)
 		{
 			return (CSampleData**)self;
 		}
 
-		unsafe internal static ji* SampleVectorGetAllocator(jh* self)
+		unsafe internal static CSampleData** SampleVectorFirstConst(SampleVectorAlloc* self)
 		{
-			return (ji*)self;
+			return (CSampleData**)self;
 		}
 
-		unsafe internal static void SampleVectorValDestruct(jh* self)
+		unsafe internal static SampleAllocator* SampleVectorGetAllocator(SampleVectorAlloc* self)
 		{
+			return (SampleAllocator*)self;
 		}
 
-		unsafe internal static void SampleVectorOrphanRange(je* self, CSampleData* first, CSampleData* last)
-		{
-		}
-
-		unsafe internal static void StueliVectorOrphanRange(jd* self, CDataStueli* first, CDataStueli* last)
+		unsafe internal static void SampleVectorValDestruct(SampleVectorAlloc* self)
 		{
 		}
 
-		unsafe internal static hk* StringAllocatorCopy(hk* self, hk* _Al)
+		unsafe internal static void SampleVectorOrphanRange(SampleVector* self, CSampleData* first, CSampleData* last)
+		{
+		}
+
+		unsafe internal static void StueliVectorOrphanRange(StueliVector* self, CDataStueli* first, CDataStueli* last)
+		{
+		}
+
+		unsafe internal static StringAllocator* StringAllocatorCopy(StringAllocator* self, StringAllocator* _Al)
 		{
 			return self;
 		}
 
-		unsafe internal static bf** StringVectorFirst(hg* self)
+		unsafe internal static CString** StringVectorFirst(StringVectorAlloc* self)
 		{
-			return (bf**)self;
+			return (CString**)self;
 		}
 
-		unsafe internal static bf** StringVectorFirstConst(hg* self)
+		unsafe internal static CString** StringVectorFirstConst(StringVectorAlloc* self)
 		{
-			return (bf**)self;
+			return (CString**)self;
 		}
 
-		unsafe internal static hk* StringVectorGetAllocator(hg* self)
+		unsafe internal static StringAllocator* StringVectorGetAllocator(StringVectorAlloc* self)
 		{
-			return (hk*)self;
+			return (StringAllocator*)self;
 		}
 
-		unsafe internal static hk* StringVectorGetAllocatorConst(hg* self)
+		unsafe internal static StringAllocator* StringVectorGetAllocatorConst(StringVectorAlloc* self)
 		{
-			return (hk*)self;
+			return (StringAllocator*)self;
 		}
 
-		unsafe internal static void StringVectorValDestruct(hg* self)
-		{
-		}
-
-		unsafe internal static void StringVectorOrphanRange(he* self, bf* first, bf* last)
+		unsafe internal static void StringVectorValDestruct(StringVectorAlloc* self)
 		{
 		}
 
-		unsafe internal static void StringVectorDestroyRange(he* self, bf* _First, bf* _Last)
+		unsafe internal static void StringVectorOrphanRange(StringVector* self, CString* first, CString* last)
 		{
-			jae(_First, _Last, (hk*)self);
 		}
 
-		unsafe internal static jg* StueliPairGetAllocator(jj* self)
+		unsafe internal static void StringVectorDestroyRange(StringVector* self, CString* _First, CString* _Last)
 		{
-			return (jg*)self;
+			jae(_First, _Last, (StringAllocator*)self);
 		}
 
-		unsafe internal static jk* StueliVectorGetData(jf* self)
+		unsafe internal static StueliAllocator* StueliPairGetAllocator(StueliPair* self)
 		{
-			return (jk*)self;
+			return (StueliAllocator*)self;
 		}
 
-		unsafe internal static ji* SamplePairGetAllocator(jl* self)
+		unsafe internal static StueliVectorVal* StueliVectorGetData(StueliVectorAlloc* self)
 		{
-			return (ji*)self;
+			return (StueliVectorVal*)self;
 		}
 
-		unsafe internal static jm* SampleVectorGetData(jh* self)
+		unsafe internal static SampleAllocator* SamplePairGetAllocator(SamplePair* self)
 		{
-			return (jm*)self;
+			return (SampleAllocator*)self;
 		}
 
-		unsafe internal static jm* SampleVectorGetDataConst(jh* self)
+		unsafe internal static SampleVectorVal* SampleVectorGetData(SampleVectorAlloc* self)
 		{
-			return (jm*)self;
+			return (SampleVectorVal*)self;
 		}
 
-		unsafe internal static hk* StringPairGetAllocator(hm* self)
+		unsafe internal static SampleVectorVal* SampleVectorGetDataConst(SampleVectorAlloc* self)
 		{
-			return (hk*)self;
+			return (SampleVectorVal*)self;
 		}
 
-		unsafe internal static hk* StringPairGetAllocatorConst(hm* self)
+		unsafe internal static StringAllocator* StringPairGetAllocator(StringPair* self)
 		{
-			return (hk*)self;
+			return (StringAllocator*)self;
 		}
 
-		unsafe internal static hj* StringVectorGetData(hg* self)
+		unsafe internal static StringAllocator* StringPairGetAllocatorConst(StringPair* self)
 		{
-			return (hj*)self;
+			return (StringAllocator*)self;
 		}
 
-		unsafe internal static hj* StringVectorGetDataConst(hg* self)
+		unsafe internal static StringVectorVal* StringVectorGetData(StringVectorAlloc* self)
 		{
-			return (hj*)self;
+			return (StringVectorVal*)self;
 		}
 
-		unsafe internal static ulong StringVectorMaxSize(he* self)
+		unsafe internal static StringVectorVal* StringVectorGetDataConst(StringVectorAlloc* self)
+		{
+			return (StringVectorVal*)self;
+		}
+
+		unsafe internal static ulong StringVectorMaxSize(StringVector* self)
 		{
 			// This is ulong.MaxValue divided by the 8-byte element size, which is 2^61 - 1, the
 			// largest count whose byte size still fits in a ulong.
 			return 2305843009213693951uL;
 		}
 
-		unsafe internal static bf* StringAllocate(hk* self, ulong _Count)
+		unsafe internal static CString* StringAllocate(StringAllocator* self, ulong _Count)
 		{
 			ulong bytes = _Count * 8;
 			// When the count exceeds the largest allowed count, the byte size becomes
@@ -970,47 +970,47 @@ namespace CPPProject1
 				bytes = ulong.MaxValue;
 			}
 			void* v = AllocateRaw(bytes);
-			return (bf*)v;
+			return (CString*)v;
 		}
 
-		unsafe internal static jk* StueliPairGetData(jj* self)
+		unsafe internal static StueliVectorVal* StueliPairGetData(StueliPair* self)
 		{
-			return (jk*)self;
+			return (StueliVectorVal*)self;
 		}
 
-		unsafe internal static jk* StueliVectorGetDataConst(jf* self)
+		unsafe internal static StueliVectorVal* StueliVectorGetDataConst(StueliVectorAlloc* self)
 		{
-			return (jk*)self;
+			return (StueliVectorVal*)self;
 		}
 
-		unsafe internal static jm* SamplePairGetData(jl* self)
+		unsafe internal static SampleVectorVal* SamplePairGetData(SamplePair* self)
 		{
-			return (jm*)self;
+			return (SampleVectorVal*)self;
 		}
 
-		unsafe internal static jm* SamplePairGetDataConst(jl* self)
+		unsafe internal static SampleVectorVal* SamplePairGetDataConst(SamplePair* self)
 		{
-			return (jm*)self;
+			return (SampleVectorVal*)self;
 		}
 
-		unsafe internal static hj* StringPairGetData(hm* self)
+		unsafe internal static StringVectorVal* StringPairGetData(StringPair* self)
 		{
-			return (hj*)self;
+			return (StringVectorVal*)self;
 		}
 
-		unsafe internal static hj* StringPairGetDataConst(hm* self)
+		unsafe internal static StringVectorVal* StringPairGetDataConst(StringPair* self)
 		{
-			return (hj*)self;
+			return (StringVectorVal*)self;
 		}
 
-		unsafe internal static ulong StringAllocatorMaxSize(hk* allocator)
+		unsafe internal static ulong StringAllocatorMaxSize(StringAllocator* allocator)
 		{
 			return 2305843009213693951uL;
 		}
 
-		unsafe internal static jk* StueliPairGetDataConst(jj* self)
+		unsafe internal static StueliVectorVal* StueliPairGetDataConst(StueliPair* self)
 		{
-			return (jk*)self;
+			return (StueliVectorVal*)self;
 		}
 
 		unsafe internal static CSampleData* SampleForward(CSampleData* _Arg)
@@ -1023,7 +1023,7 @@ namespace CPPProject1
 			return _Ptr;
 		}
 
-		unsafe internal static void SampleConstruct(ji* allocator, CSampleData* _Ptr, CSampleData* source)
+		unsafe internal static void SampleConstruct(SampleAllocator* allocator, CSampleData* _Ptr, CSampleData* source)
 		{
 			ivw(_Ptr, source);
 		}
@@ -1038,29 +1038,29 @@ namespace CPPProject1
 			return _Ptr;
 		}
 
-		unsafe internal static void StueliConstruct(jg* allocator, CDataStueli* _Ptr, CDataStueli* source)
+		unsafe internal static void StueliConstruct(StueliAllocator* allocator, CDataStueli* _Ptr, CDataStueli* source)
 		{
 			ivv(_Ptr, source);
 		}
 
-		unsafe internal static bf* StringForward(bf* _Arg)
+		unsafe internal static CString* StringForward(CString* _Arg)
 		{
 			return _Arg;
 		}
 
-		unsafe internal static bf* StringAddressOf(bf* _Ptr)
+		unsafe internal static CString* StringAddressOf(CString* _Ptr)
 		{
 			return _Ptr;
 		}
 
-		unsafe internal static void StringConstruct(hk* allocator, bf* _Ptr, bf* source)
+		unsafe internal static void StringConstruct(StringAllocator* allocator, CString* _Ptr, CString* source)
 		{
 			mim(_Ptr, source);
 		}
 
-		unsafe internal static bf* StringVectorMoveRange(he* self, bf* _First, bf* _Last, bf* _Dest)
+		unsafe internal static CString* StringVectorMoveRange(StringVector* self, CString* _First, CString* _Last, CString* _Dest)
 		{
-			return jbs(_First, _Last, _Dest, (hk*)self);
+			return jbs(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
 		unsafe internal static ulong* MinValue(ulong* _Left, ulong* _Right)
@@ -1092,29 +1092,29 @@ namespace CPPProject1
 			return (_Bytes >= 4096) ? jbw(_Bytes) : ((_Bytes != 0L) ? @new(_Bytes) : null);
 		}
 
-		unsafe internal static CDataStueli** StueliVectorFirst(jf* self)
+		unsafe internal static CDataStueli** StueliVectorFirst(StueliVectorAlloc* self)
 		{
 			return (CDataStueli**)self;
 		}
 
-		unsafe internal static void SampleVectorMoveIfNoexcept(je* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest)
+		unsafe internal static void SampleVectorMoveIfNoexcept(SampleVector* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest)
 		{
-			jcf(_First, _Last, _Dest, (ji*)self);
+			jcf(_First, _Last, _Dest, (SampleAllocator*)self);
 		}
 
-		unsafe internal static CSampleData* SampleVectorMoveRange(je* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest)
+		unsafe internal static CSampleData* SampleVectorMoveRange(SampleVector* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest)
 		{
-			return jbx(_First, _Last, _Dest, (ji*)self);
+			return jbx(_First, _Last, _Dest, (SampleAllocator*)self);
 		}
 
-		unsafe internal static ulong SampleVectorMaxSize(je* self)
+		unsafe internal static ulong SampleVectorMaxSize(SampleVector* self)
 		{
 			// This is ulong.MaxValue / 48 rounded down: 384307168202282325 * 48 =
 			// 18446744073709551600, which is 15 below the maximum.
 			return 384307168202282325uL;
 		}
 
-		unsafe internal static CSampleData* SampleAllocate(ji* self, ulong _Count)
+		unsafe internal static CSampleData* SampleAllocate(SampleAllocator* self, ulong _Count)
 		{
 			ulong bytes = _Count * 48;
 			// A count above the limit sets the byte size to ulong.MaxValue so that the product
@@ -1126,34 +1126,34 @@ namespace CPPProject1
 			return (CSampleData*)AllocateRaw(bytes);
 		}
 
-		unsafe internal static ji* SampleAllocatorSelect(ji* self)
+		unsafe internal static SampleAllocator* SampleAllocatorSelect(SampleAllocator* self)
 		{
 			return self;
 		}
 
-		unsafe internal static void StueliVectorDestroyRange(jd* self, CDataStueli* _First, CDataStueli* _Last)
+		unsafe internal static void StueliVectorDestroyRange(StueliVector* self, CDataStueli* _First, CDataStueli* _Last)
 		{
-			jca(_First, _Last, (jg*)self);
+			jca(_First, _Last, (StueliAllocator*)self);
 		}
 
-		unsafe internal static void StueliVectorMoveIfNoexcept(jd* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest)
+		unsafe internal static void StueliVectorMoveIfNoexcept(StueliVector* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest)
 		{
-			jcg(_First, _Last, _Dest, (jg*)self);
+			jcg(_First, _Last, _Dest, (StueliAllocator*)self);
 		}
 
-		unsafe internal static CDataStueli* StueliVectorMoveRange(jd* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest)
+		unsafe internal static CDataStueli* StueliVectorMoveRange(StueliVector* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest)
 		{
-			return jcb(_First, _Last, _Dest, (jg*)self);
+			return jcb(_First, _Last, _Dest, (StueliAllocator*)self);
 		}
 
-		unsafe internal static ulong StueliVectorMaxSize(jd* self)
+		unsafe internal static ulong StueliVectorMaxSize(StueliVector* self)
 		{
 			// This is ulong.MaxValue / 112 rounded down: 164703072086692425 * 112 =
 			// 18446744073709551600, so any larger count would overflow the byte size.
 			return 164703072086692425uL;
 		}
 
-		unsafe internal static CDataStueli* StueliAllocate(jg* self, ulong _Count)
+		unsafe internal static CDataStueli* StueliAllocate(StueliAllocator* self, ulong _Count)
 		{
 			ulong bytes = _Count * 112;
 			// A count above the limit forces ulong.MaxValue so that count times 112 cannot wrap
@@ -1165,81 +1165,81 @@ namespace CPPProject1
 			return (CDataStueli*)AllocateRaw(bytes);
 		}
 
-		unsafe internal static void StringVectorMoveIfNoexcept(he* self, bf* _First, bf* _Last, bf* _Dest)
+		unsafe internal static void StringVectorMoveIfNoexcept(StringVector* self, CString* _First, CString* _Last, CString* _Dest)
 		{
-			jbs(_First, _Last, _Dest, (hk*)self);
+			jbs(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
-		unsafe internal static bf* StringVectorCopyRange(he* self, bf* _First, bf* _Last, bf* _Dest)
+		unsafe internal static CString* StringVectorCopyRange(StringVector* self, CString* _First, CString* _Last, CString* _Dest)
 		{
-			return jce(_First, _Last, _Dest, (hk*)self);
+			return jce(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
-		unsafe internal static hk* StringAllocatorSelect(hk* self)
+		unsafe internal static StringAllocator* StringAllocatorSelect(StringAllocator* self)
 		{
 			return self;
 		}
 
-		unsafe internal static ulong StueliAllocatorMaxSize(jg* allocator)
+		unsafe internal static ulong StueliAllocatorMaxSize(StueliAllocator* allocator)
 		{
 			return 164703072086692425uL;
 		}
 
-		unsafe internal static CDataStueli** StueliVectorFirstConst(jf* self)
+		unsafe internal static CDataStueli** StueliVectorFirstConst(StueliVectorAlloc* self)
 		{
 			return (CDataStueli**)self;
 		}
 
-		unsafe internal static jg* StueliVectorGetAllocatorConst(jf* self)
+		unsafe internal static StueliAllocator* StueliVectorGetAllocatorConst(StueliVectorAlloc* self)
 		{
-			return (jg*)self;
+			return (StueliAllocator*)self;
 		}
 
-		unsafe internal static void StueliVectorValDestruct(jf* self)
+		unsafe internal static void StueliVectorValDestruct(StueliVectorAlloc* self)
 		{
 		}
 
-		unsafe internal static ulong SampleAllocatorMaxSize(ji* allocator)
+		unsafe internal static ulong SampleAllocatorMaxSize(SampleAllocator* allocator)
 		{
 			return 384307168202282325uL;
 		}
 
-		unsafe internal static ji* SampleVectorGetAllocatorConst(jh* self)
+		unsafe internal static SampleAllocator* SampleVectorGetAllocatorConst(SampleVectorAlloc* self)
 		{
-			return (ji*)self;
+			return (SampleAllocator*)self;
 		}
 
-		unsafe internal static void SampleVectorMoveIfNoexcept(je* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, gk tag)
+		unsafe internal static void SampleVectorMoveIfNoexcept(SampleVector* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, false_type tag)
 		{
-			jcf(_First, _Last, _Dest, (ji*)self);
+			jcf(_First, _Last, _Dest, (SampleAllocator*)self);
 		}
 
-		unsafe internal static void StueliVectorMoveIfNoexcept(jd* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, gk tag)
+		unsafe internal static void StueliVectorMoveIfNoexcept(StueliVector* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, false_type tag)
 		{
-			jcg(_First, _Last, _Dest, (jg*)self);
+			jcg(_First, _Last, _Dest, (StueliAllocator*)self);
 		}
 
-		unsafe internal static void StringVectorMoveIfNoexcept(he* self, bf* _First, bf* _Last, bf* _Dest, gk tag)
+		unsafe internal static void StringVectorMoveIfNoexcept(StringVector* self, CString* _First, CString* _Last, CString* _Dest, false_type tag)
 		{
-			jbs(_First, _Last, _Dest, (hk*)self);
+			jbs(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
-		unsafe internal static jg* StueliPairGetAllocatorConst(jj* self)
+		unsafe internal static StueliAllocator* StueliPairGetAllocatorConst(StueliPair* self)
 		{
-			return (jg*)self;
+			return (StueliAllocator*)self;
 		}
 
-		unsafe internal static ji* SamplePairGetAllocatorConst(jl* self)
+		unsafe internal static SampleAllocator* SamplePairGetAllocatorConst(SamplePair* self)
 		{
-			return (ji*)self;
+			return (SampleAllocator*)self;
 		}
 
-		unsafe internal static hk* StringAllocatorForward(hk* _Arg)
+		unsafe internal static StringAllocator* StringAllocatorForward(StringAllocator* _Arg)
 		{
 			return _Arg;
 		}
 
-		unsafe internal static long StringPointerDistance(bf** _First, bf** _Last)
+		unsafe internal static long StringPointerDistance(CString** _First, CString** _Last)
 		{
 			// The shift by 3 divides the byte distance by the 8-byte element size; for example, 24
 			// bytes gives 3 elements.
@@ -1272,37 +1272,37 @@ namespace CPPProject1
 			return (164703072086692425uL < _Count) ? ulong.MaxValue : bytes;
 		}
 
-		unsafe internal static bf* StringUnfancy(bf* _Ptr)
+		unsafe internal static CString* StringUnfancy(CString* _Ptr)
 		{
 			return _Ptr;
 		}
 
-		unsafe internal static long StringDistance(bf** _First, bf** _Last, random_access_iterator_tag tag)
+		unsafe internal static long StringDistance(CString** _First, CString** _Last, random_access_iterator_tag tag)
 		{
 			return (*(long*)_Last - *(long*)_First) >> 3;
 		}
 
-		unsafe internal static bf* StringGetUnwrapped(bf* _Src, long count)
+		unsafe internal static CString* StringGetUnwrapped(CString* _Src, long count)
 		{
 			return _Src;
 		}
 
-		unsafe internal static _Unused_parameter* UnusedParameterAssign(_Unused_parameter* self, jc* other)
+		unsafe internal static _Unused_parameter* UnusedParameterAssign(_Unused_parameter* self, true_type* other)
 		{
 			return self;
 		}
 
-		unsafe internal static void StringSeekWrapped(bf** _It, bf* _UIt)
+		unsafe internal static void StringSeekWrapped(CString** _It, CString* _UIt)
 		{
 			*_It = _UIt;
 		}
 
-		unsafe internal static void SampleDestroy(ji* allocator, CSampleData* _Ptr)
+		unsafe internal static void SampleDestroy(SampleAllocator* allocator, CSampleData* _Ptr)
 		{
 			jdj(_Ptr, 0u);
 		}
 
-		unsafe internal static void StringDestroy(hk* allocator, bf* _Ptr)
+		unsafe internal static void StringDestroy(StringAllocator* allocator, CString* _Ptr)
 		{
 			mip(_Ptr);
 		}
@@ -1347,7 +1347,7 @@ namespace CPPProject1
 			*_It = _UIt;
 		}
 
-		unsafe internal static void* StringScalarDelete(bf* self, uint flags)
+		unsafe internal static void* StringScalarDelete(CString* self, uint flags)
 		{
 			mip(self);
 			// Bit 0 of flags adds freeing of the 8-byte object after mip.
@@ -1368,12 +1368,12 @@ namespace CPPProject1
 			return _Arg;
 		}
 
-		unsafe internal static bf* StringForwardArg(bf* _Arg)
+		unsafe internal static CString* StringForwardArg(CString* _Arg)
 		{
 			return _Arg;
 		}
 
-		unsafe internal static void StueliDestroy(jg* allocator, CDataStueli* _Ptr)
+		unsafe internal static void StueliDestroy(StueliAllocator* allocator, CDataStueli* _Ptr)
 		{
 			iwg(_Ptr);
 		}
@@ -1389,7 +1389,7 @@ namespace CPPProject1
 			return (void*)self;
 		}
 
-		unsafe internal static bf* StringMoveArg(bf* _Arg)
+		unsafe internal static CString* StringMoveArg(CString* _Arg)
 		{
 			return _Arg;
 		}
