@@ -41,7 +41,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void kpn(CStueliApp* a)
     {
-        mns((CWinApp*)a);
+        WinAppDestruct((CWinApp*)a);
     }
 
     /// <summary>
@@ -98,7 +98,7 @@ internal unsafe partial class Module1
 
         // The base class exit code runs last, after every catalogue is gone, and its result
         // becomes the exit code.
-        return mnr((CWinApp*)a);
+        return WinAppExitInstance((CWinApp*)a);
     }
 
     /// <summary>
@@ -189,7 +189,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void kpy(CStueliApp* a, char* lpszPathName)
     {
-        mnq((CWinApp*)a, lpszPathName);
+        WinAppAddToRecentFileList((CWinApp*)a, lpszPathName);
     }
 
     internal static unsafe uint kqf(CWinApp* a)
@@ -232,7 +232,7 @@ internal unsafe partial class Module1
         {
             // If the constructor throws, the raw block is released through the unwind helper
             // before rethrowing, so a half-built document never leaks.
-            ___CxxCallUnwindDelDtor(&ipu, t);
+            ___CxxCallUnwindDelDtor(&DeleteForUnwind, t);
             throw;
         }
     }
@@ -249,7 +249,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int kri(CStueliDoc* a)
     {
-        return mou((CDocument*)a) != 0 ? 1 : 0;
+        return DocumentIsModified((CDocument*)a) != 0 ? 1 : 0;
     }
 
     internal static unsafe void kse(CStueliDoc* a, CCmdUI* pCmdUI)
@@ -258,7 +258,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int ksp(CStueliDoc* a, char* lpszPathName)
     {
-        return moq((CDocument*)a, lpszPathName);
+        return DocumentOnOpenDocument((CDocument*)a, lpszPathName);
     }
 
     internal static unsafe void kst(CStueliDoc* a)
@@ -277,7 +277,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void kte(std.StueliVector* a)
     {
-        kth(a);
+        StueliVectorFreeStorage(a);
     }
 
     internal static unsafe std.StueliAllocator* ktl(std.StueliAllocator* a)
@@ -512,7 +512,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            ___CxxCallUnwindDelDtor(&ipu, t);
+            ___CxxCallUnwindDelDtor(&DeleteForUnwind, t);
             throw;
         }
     }
@@ -529,12 +529,12 @@ internal unsafe partial class Module1
 
     internal static unsafe int kxo(CStueliFormView* a, tagCREATESTRUCTW* cs)
     {
-        return mqy((CView*)a, cs);
+        return ViewPreCreateWindow((CView*)a, cs);
     }
 
     internal static unsafe int kxq(CStueliFormView* a, CPrintInfo* pInfo)
     {
-        return mqw((CView*)a, pInfo);
+        return ViewDoPreparePrinting((CView*)a, pInfo);
     }
 
     internal static unsafe void kxr(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
@@ -571,12 +571,12 @@ internal unsafe partial class Module1
 
     internal static unsafe void kzp(CStueliFormView* a)
     {
-        mjv((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
 
     internal static unsafe void kzu(ticpp.Document* a)
     {
-        lal((ticpp.NodeImpDocument*)a);
+        NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
 
     /// <summary>
@@ -596,7 +596,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void lau(std.BaseVector* a)
     {
-        lcc(a);
+        BaseVectorFreeStorage(a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -604,7 +604,7 @@ internal unsafe partial class Module1
     {
         // True only if the string is exactly one character long and that character equals ch2. An
         // empty string never matches.
-        return miz((ATL.CSimpleString*)str1) == 1 && mpw((ATL.CSimpleString*)str1, 0) == ch2 ? true : false;
+        return SimpleStringGetLength((ATL.CSimpleString*)str1) == 1 && SimpleStringGetAt((ATL.CSimpleString*)str1, 0) == ch2 ? true : false;
     }
 
     internal static unsafe sbyte* lbk(ATL.CW2A* a)
@@ -734,7 +734,7 @@ internal unsafe partial class Module1
     {
         void* v3;
         if (_Count >= 0x1000)
-            v3 = jbw(_Count);
+            v3 = AllocateLargeBlock(_Count);
         else if (_Count != 0)
             v3 = @new(_Count);
         else
@@ -977,22 +977,22 @@ internal unsafe partial class Module1
 
     internal static unsafe int lfy(CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild)
     {
-        return mqe((CWnd*)a, xLeft, yTop, pvarChild);
+        return WndAccHitTest((CWnd*)a, xLeft, yTop, pvarChild);
     }
 
     internal static unsafe int lfz(CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, [In] tagVARIANT varChild)
     {
-        return mqf((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
+        return WndAccLocation((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
     }
 
     internal static unsafe int lga(CFormView* a, [In] tagVARIANT varChild, [Out] char** pszName)
     {
-        return mqg((CWnd*)a, varChild, pszName);
+        return WndGetAccName((CWnd*)a, varChild, pszName);
     }
 
     internal static unsafe int lgb(CFormView* a, [In] tagVARIANT varChild, [Out] IDispatch** ppdispChild)
     {
-        return mqh((CWnd*)a, varChild, ppdispChild);
+        return WndGetAccChild((CWnd*)a, varChild, ppdispChild);
     }
 
     /// <summary>
@@ -1000,7 +1000,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe int lgc(CFormView* a, int* pcountChildren)
     {
-        *pcountChildren = mqi((CWnd*)a);
+        *pcountChildren = WndGetAccChildCount((CWnd*)a);
         return 0;
     }
 
@@ -1020,7 +1020,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void lge(CWnd* a)
     {
-        mjv(a);
+        WndDefault(a);
     }
 
     internal static unsafe void lgg(CRect* a, int x1, int y1, int x2, int y2)
@@ -1030,7 +1030,7 @@ internal unsafe partial class Module1
 
     internal static unsafe int lgo(CWnd* a, char* lpszText, char* lpszCaption, uint nType)
     {
-        return mqv(a, lpszText, lpszCaption, nType);
+        return WndMessageBox(a, lpszText, lpszCaption, nType);
     }
 
     internal static void MCWinEvents()
@@ -1046,7 +1046,7 @@ internal unsafe partial class Module1
         }
         catch
         {
-            ___CxxCallUnwindDelDtor(&ipu, t);
+            ___CxxCallUnwindDelDtor(&DeleteForUnwind, t);
             throw;
         }
     }
@@ -1067,24 +1067,24 @@ internal unsafe partial class Module1
 
     internal static unsafe void lib(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
     {
-        mrt((CView*)a, pDC, pInfo);
+        ViewOnPrint((CView*)a, pDC, pInfo);
     }
 
     internal static unsafe void lid(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
     {
-        mrr((CScrollView*)a, pDC, pInfo);
+        ScrollViewOnPrepareDC((CScrollView*)a, pDC, pInfo);
     }
 
     internal static unsafe void lip(CStueliView* a, uint nFlags, CPoint point)
     {
         lil(a);
-        mjv((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
 
     internal static unsafe void liq(CStueliView* a, uint nFlags, CPoint point)
     {
         lim(a);
-        mjv((CWnd*)a);
+        WndDefault((CWnd*)a);
     }
 
     internal static unsafe int lir(CStueliView* a, CWnd* pWnd, uint nHitTest, uint message)
@@ -1116,12 +1116,12 @@ internal unsafe partial class Module1
 
     internal static unsafe void liu(CWnd* a, uint nFlags, CPoint point)
     {
-        mjv(a);
+        WndDefault(a);
     }
 
     internal static unsafe void liv(CWnd* a, uint nFlags, CPoint point)
     {
-        mjv(a);
+        WndDefault(a);
     }
 
     internal static unsafe void lkk()
@@ -1136,72 +1136,72 @@ internal unsafe partial class Module1
 
     internal static unsafe TiXmlNode* lkx(TiXmlNode* a, sbyte* _value)
     {
-        return ovf(a, _value);
+        return TiXmlNodeFirstChildConst(a, _value);
     }
 
     internal static unsafe TiXmlNode* lky(TiXmlNode* a, sbyte* _value)
     {
-        return ovh(a, _value);
+        return TiXmlNodeLastChildConst(a, _value);
     }
 
     internal static unsafe TiXmlNode* lkz(TiXmlNode* a, TiXmlNode* previous)
     {
-        return ovi(a, previous);
+        return TiXmlNodeIterateChildrenConst(a, previous);
     }
 
     internal static unsafe TiXmlNode* lkz(TiXmlNode* a, sbyte* _value, TiXmlNode* previous)
     {
-        return ovj(a, _value, previous);
+        return TiXmlNodeIterateChildrenConst(a, _value, previous);
     }
 
     internal static unsafe TiXmlNode* lla(TiXmlNode* a, sbyte* _prev)
     {
-        return ovk(a, _prev);
+        return TiXmlNodePreviousSiblingConst(a, _prev);
     }
 
     internal static unsafe TiXmlNode* llb(TiXmlNode* a, sbyte* _next)
     {
-        return ovm(a, _next);
+        return TiXmlNodeNextSiblingConst(a, _next);
     }
 
     internal static unsafe TiXmlElement* llc(TiXmlNode* a)
     {
-        return ovn(a);
+        return TiXmlNodeNextSiblingElementConst(a);
     }
 
     internal static unsafe TiXmlElement* llc(TiXmlNode* a, sbyte* _next)
     {
-        return ovo(a, _next);
+        return TiXmlNodeNextSiblingElementConst(a, _next);
     }
 
     internal static unsafe TiXmlElement* lld(TiXmlNode* a)
     {
-        return ovp(a);
+        return TiXmlNodeFirstChildElementConst(a);
     }
 
     internal static unsafe TiXmlElement* lld(TiXmlNode* a, sbyte* _value)
     {
-        return ovq(a, _value);
+        return TiXmlNodeFirstChildElementConst(a, _value);
     }
 
     internal static unsafe TiXmlDocument* llf(TiXmlNode* a)
     {
-        return ovr(a);
+        return TiXmlNodeGetDocumentConst(a);
     }
 
     internal static unsafe TiXmlAttribute* llk(TiXmlAttribute* a)
     {
-        return ovs(a);
+        return TiXmlAttributeNextConst(a);
     }
 
     internal static unsafe TiXmlAttribute* lll(TiXmlAttribute* a)
     {
-        return ovt(a);
+        return TiXmlAttributePreviousConst(a);
     }
 
-    internal static unsafe void llm(TiXmlAttribute* a, _iobuf* cfile, int depth)
+    internal static unsafe void TiXmlAttributePrint(TiXmlAttribute* a, _iobuf* cfile, int depth)
     {
-        llm(a, cfile, depth, null);
+        TiXmlAttributePrint(a, cfile, depth, null);
     }
 
     internal static unsafe TiXmlComment* llv(TiXmlComment* a)
@@ -1236,32 +1236,32 @@ internal unsafe partial class Module1
 
     internal static unsafe void lmo(ticpp.Base* a, std.BasicString* temp, std.BasicString* @out)
     {
-        oup(@out, temp);
+        BasicStringAssign(@out, temp);
     }
 
     internal static unsafe void lmt(ticpp.Element* a)
     {
-        lqj((ticpp.NodeImpElement*)a);
+        NodeImpElementDestruct((ticpp.NodeImpElement*)a);
     }
 
     internal static unsafe void lmv(ticpp.Declaration* a)
     {
-        lqf((ticpp.NodeImpDeclaration*)a);
+        NodeImpDeclarationDestruct((ticpp.NodeImpDeclaration*)a);
     }
 
     internal static unsafe void lmw(ticpp.StylesheetReference* a)
     {
-        lqb((ticpp.NodeImpStylesheetReference*)a);
+        NodeImpStylesheetReferenceDestruct((ticpp.NodeImpStylesheetReference*)a);
     }
 
     internal static unsafe void lmx(ticpp.Text* a)
     {
-        lqo((ticpp.NodeImpText*)a);
+        NodeImpTextDestruct((ticpp.NodeImpText*)a);
     }
 
     internal static unsafe void lmy(ticpp.Comment* a)
     {
-        lqs((ticpp.NodeImpComment*)a);
+        NodeImpCommentDestruct((ticpp.NodeImpComment*)a);
     }
 
     /// <summary>
@@ -1269,7 +1269,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void lni(ticpp.Attribute* a, std.BasicString* __unnamed000, ticpp.Attribute** next)
     {
-        *(long*)next = (long)lng(a, false);
+        *(long*)next = (long)TicppAttributeNext(a, false);
     }
 
     /// <summary>
@@ -1277,7 +1277,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void lnj(ticpp.Attribute* a, std.BasicString* __unnamed000, ticpp.Attribute** previous)
     {
-        *(long*)previous = (long)lnh(a, false);
+        *(long*)previous = (long)TicppAttributePrevious(a, false);
     }
 
     /// <summary>
@@ -1311,7 +1311,7 @@ internal unsafe partial class Module1
         ticpp.Node* v1 = (ticpp.Node*)*(long*)a;
         if (v1 != null && v1 != v2)
         {
-            lal((ticpp.NodeImpDocument*)v1);
+            NodeImpDocumentDestruct((ticpp.NodeImpDocument*)v1);
             delete(v1);
         }
 
@@ -1327,7 +1327,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void lqz(std.BaseVector* a, ticpp.Base** _Val)
     {
-        lra(a, _Val);
+        BaseVectorEmplaceBack(a, _Val);
     }
 
     /// <summary>
@@ -1379,12 +1379,12 @@ internal unsafe partial class Module1
 
     internal static unsafe void lsi(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
     {
-        lsq(_First, _Last, _Dest, (std.BaseAllocator*)a);
+        BaseUninitializedCopy(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
     internal static unsafe ticpp.Base** lsj(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
     {
-        return lsq(_First, _Last, _Dest, (std.BaseAllocator*)a);
+        return BaseUninitializedCopy(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
     internal static unsafe ulong lsk(std.BaseVector* a)
@@ -1403,7 +1403,7 @@ internal unsafe partial class Module1
             v4 = ulong.MaxValue;
         void* v3;
         if (v4 >= 0x1000)
-            v3 = jbw(v4);
+            v3 = AllocateLargeBlock(v4);
         else if (v4 != 0)
             v3 = @new(v4);
         else
@@ -1428,7 +1428,7 @@ internal unsafe partial class Module1
 
     internal static unsafe void lsp(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, std.true_type __unnamed003)
     {
-        lsq(_First, _Last, _Dest, (std.BaseAllocator*)a);
+        BaseUninitializedCopy(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
     internal static unsafe std.BaseAllocator* ovd([In] std.BasePair* a)

@@ -67,7 +67,7 @@ internal unsafe partial class Module1
         throw new COMException($"HRESULT 0x{a:X8}", a);
     }
 
-    internal static unsafe _bstr_t.Data_t* ihj(_bstr_t.Data_t* a, char* s, bool fCopy)
+    internal static unsafe _bstr_t.Data_t* BstrDataConstruct(_bstr_t.Data_t* a, char* s, bool fCopy)
     {
         a->m_wstr = fCopy ? _wcsdup(s) : s;
         a->m_str = null;
@@ -76,14 +76,14 @@ internal unsafe partial class Module1
     }
 
     // Release: the data goes when its last reference does.
-    internal static unsafe void ihl(ulong a)
+    internal static unsafe void BstrDataRelease(ulong a)
     {
         _bstr_t.Data_t* data = (_bstr_t.Data_t*)a;
         if (--data->m_RefCount == 0)
             CPPProject1.Module1.BstrDataScalarDelete(data, 1u);
     }
 
-    internal static unsafe void ihq(_bstr_t.Data_t* a)
+    internal static unsafe void BstrDataFree(_bstr_t.Data_t* a)
     {
         free(a->m_wstr);
         free(a->m_str);

@@ -41,7 +41,7 @@ internal unsafe partial class Module1
 
     // The large-block path: blocks need no alignment header here, so a size that cannot be
     // had (ulong.MaxValue among them) throws OutOfMemoryException instead of wrapping.
-    internal static unsafe void* jbw(ulong a)
+    internal static unsafe void* AllocateLargeBlock(ulong a)
     {
         return @new(a);
     }
@@ -67,7 +67,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static unsafe void ipu(void* a)
+    internal static unsafe void DeleteForUnwind(void* a)
     {
         delete(a);
     }
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
     }
 
     // memcpy_s: 0, EINVAL (22) or ERANGE (34); a destination that is there is zeroed on failure.
-    internal static unsafe int ito(void* a, ulong size, void* src, ulong count)
+    internal static unsafe int memcpy_s(void* a, ulong size, void* src, ulong count)
     {
         if (count == 0)
             return 0;

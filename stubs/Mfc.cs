@@ -132,33 +132,33 @@ internal unsafe partial class Module1
         throw new IOException(lpszArchiveName != null ? new string(lpszArchiveName) : "archive", a);
     }
 
-    internal static unsafe int miz(CSimpleString* a)
+    internal static unsafe int SimpleStringGetLength(CSimpleString* a)
     {
         return (int)wcslen(a->m_pszData);
     }
 
-    internal static unsafe char mpw(CSimpleString* a, int iChar)
+    internal static unsafe char SimpleStringGetAt(CSimpleString* a, int iChar)
     {
         return a->m_pszData[iChar];
     }
 
-    internal static unsafe char* min(CSimpleString* a)
+    internal static unsafe char* SimpleStringGetString(CSimpleString* a)
     {
         return a->m_pszData;
     }
 
-    internal static unsafe int miy(CString* a, char* psz)
+    internal static unsafe int CStringCompare(CString* a, char* psz)
     {
         return MemoryMarshal.CreateReadOnlySpanFromNullTerminated(a->m_pszData).SequenceCompareTo(MemoryMarshal.CreateReadOnlySpanFromNullTerminated(psz));
     }
 
-    internal static unsafe CString* mim(CString* a, CString* src)
+    internal static unsafe CString* CStringCopyConstruct(CString* a, CString* src)
     {
         a->m_pszData = _wcsdup(src->m_pszData);
         return a;
     }
 
-    internal static unsafe void mip(CString* a)
+    internal static unsafe void CStringDestruct(CString* a)
     {
         free(a->m_pszData);
     }
@@ -168,12 +168,12 @@ internal unsafe partial class Module1
         free(a->m_pszData);
     }
 
-    internal static unsafe void mjn(CArchive* a, void* lpBuf, uint nMax)
+    internal static unsafe void ArchiveWrite(CArchive* a, void* lpBuf, uint nMax)
     {
         Append(&a->m_lpBuf, &a->m_nSize, lpBuf, nMax);
     }
 
-    internal static unsafe uint mjm(CArchive* a, void* lpBuf, uint nMax)
+    internal static unsafe uint ArchiveRead(CArchive* a, void* lpBuf, uint nMax)
     {
         uint n = (uint)Math.Min(nMax, a->m_nSize - a->m_nRead);
         memmove(lpBuf, a->m_lpBuf + a->m_nRead, n);
@@ -181,31 +181,31 @@ internal unsafe partial class Module1
         return n;
     }
 
-    internal static unsafe CArchive* itm(CArchive* a, byte by)
+    internal static unsafe CArchive* ArchiveStore(CArchive* a, byte by)
     {
-        mjn(a, &by, 1u);
+        ArchiveWrite(a, &by, 1u);
         return a;
     }
 
-    internal static unsafe CArchive* itm(CArchive* a, int i)
+    internal static unsafe CArchive* ArchiveStore(CArchive* a, int i)
     {
-        mjn(a, &i, 4u);
+        ArchiveWrite(a, &i, 4u);
         return a;
     }
 
-    internal static unsafe CArchive* itm(CArchive* a, ulong u)
+    internal static unsafe CArchive* ArchiveStore(CArchive* a, ulong u)
     {
-        mjn(a, &u, 8u);
+        ArchiveWrite(a, &u, 8u);
         return a;
     }
 
-    internal static unsafe CArchive* itk(CArchive* a, byte* by)
+    internal static unsafe CArchive* ArchiveLoad(CArchive* a, byte* by)
     {
         CPPProject1.Module1.ArchiveEnsureRead(a, by, 1u);
         return a;
     }
 
-    internal static unsafe CArchive* itk(CArchive* a, int* i)
+    internal static unsafe CArchive* ArchiveLoad(CArchive* a, int* i)
     {
         CPPProject1.Module1.ArchiveEnsureRead(a, i, 4u);
         return a;
@@ -217,43 +217,43 @@ internal unsafe partial class Module1
         ushort w = 0xFFFE;
         if (bUnicode != 0)
         {
-            itm(a, (byte)0xFF);
-            mjn(a, &w, 2u);
+            ArchiveStore(a, (byte)0xFF);
+            ArchiveWrite(a, &w, 2u);
         }
 
         if (nLength < 0xFF)
         {
-            itm(a, (byte)nLength);
+            ArchiveStore(a, (byte)nLength);
             return;
         }
 
-        itm(a, (byte)0xFF);
+        ArchiveStore(a, (byte)0xFF);
         if (nLength < 0xFFFE)
         {
             w = (ushort)nLength;
-            mjn(a, &w, 2u);
+            ArchiveWrite(a, &w, 2u);
             return;
         }
 
         w = 0xFFFF;
-        mjn(a, &w, 2u);
+        ArchiveWrite(a, &w, 2u);
         if (nLength < 0xFFFFFFFF)
         {
             uint dw = (uint)nLength;
-            mjn(a, &dw, 4u);
+            ArchiveWrite(a, &dw, 4u);
             return;
         }
 
-        itm(a, -1);
-        itm(a, nLength);
+        ArchiveStore(a, -1);
+        ArchiveStore(a, nLength);
     }
 
-    internal static unsafe int mnr(CWinApp* a)
+    internal static unsafe int WinAppExitInstance(CWinApp* a)
     {
         return a->m_nExitCode;
     }
 
-    internal static unsafe void mns(CWinApp* a)
+    internal static unsafe void WinAppDestruct(CWinApp* a)
     {
         for (int i = 0; i < 4; i++)
         {
@@ -263,7 +263,7 @@ internal unsafe partial class Module1
     }
 
     // Most recent first, no duplicate (ignoring case), at most 4.
-    internal static unsafe void mnq(CWinApp* a, char* lpszPathName)
+    internal static unsafe void WinAppAddToRecentFileList(CWinApp* a, char* lpszPathName)
     {
         int i = 0;
         while (i < 3 && (a->m_pRecentFileList[i] == 0L || !new string((char*)a->m_pRecentFileList[i]).Equals(new string(lpszPathName), StringComparison.OrdinalIgnoreCase)))
@@ -274,12 +274,12 @@ internal unsafe partial class Module1
         a->m_pRecentFileList[0] = (long)_wcsdup(lpszPathName);
     }
 
-    internal static unsafe int mou(CDocument* a)
+    internal static unsafe int DocumentIsModified(CDocument* a)
     {
         return a->m_bModified;
     }
 
-    internal static unsafe int moq(CDocument* a, char* lpszPathName)
+    internal static unsafe int DocumentOnOpenDocument(CDocument* a, char* lpszPathName)
     {
         try
         {
@@ -294,7 +294,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static unsafe long mjv(CWnd* a)
+    internal static unsafe long WndDefault(CWnd* a)
     {
         return 0L;
     }
@@ -315,7 +315,7 @@ internal unsafe partial class Module1
     }
 
     // No one can click here: the first button of nType answers.
-    internal static unsafe int mqv(CWnd* a, char* lpszText, char* lpszCaption, uint nType)
+    internal static unsafe int WndMessageBox(CWnd* a, char* lpszText, char* lpszCaption, uint nType)
     {
         Console.Error.WriteLine($"{new string(lpszCaption)}: {new string(lpszText)}");
         switch (nType & 0xF)
@@ -332,62 +332,62 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe int mqe(CWnd* a, int xLeft, int yTop, tagVARIANT* pvarChild)
+    internal static unsafe int WndAccHitTest(CWnd* a, int xLeft, int yTop, tagVARIANT* pvarChild)
     {
         return unchecked((int)0x80004001);
     }
 
-    internal static unsafe int mqf(CWnd* a, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight)
+    internal static unsafe int WndAccLocation(CWnd* a, tagVARIANT varChild, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight)
     {
         return unchecked((int)0x80004001);
     }
 
-    internal static unsafe int mqg(CWnd* a, tagVARIANT varChild, char** pszName)
+    internal static unsafe int WndGetAccName(CWnd* a, tagVARIANT varChild, char** pszName)
     {
         return unchecked((int)0x80004001);
     }
 
-    internal static unsafe int mqh(CWnd* a, tagVARIANT varChild, IDispatch** ppdispChild)
+    internal static unsafe int WndGetAccChild(CWnd* a, tagVARIANT varChild, IDispatch** ppdispChild)
     {
         return unchecked((int)0x80004001);
     }
 
-    internal static unsafe int mqi(CWnd* a)
+    internal static unsafe int WndGetAccChildCount(CWnd* a)
     {
         return 0;
     }
 
-    internal static unsafe int ipn(CDialog* a, ulong nIDTemplate, CWnd* pParentWnd)
+    internal static unsafe int DialogCreateFromTemplate(CDialog* a, ulong nIDTemplate, CWnd* pParentWnd)
     {
         a->m_nIDTemplate = nIDTemplate;
         return 1;
     }
 
-    internal static unsafe void mjw(CDialog* a)
+    internal static unsafe void DialogOnOK(CDialog* a)
     {
         a->m_nModalResult = 1;
     }
 
-    internal static unsafe void mjf(CDialog* a)
+    internal static unsafe void DialogDestruct(CDialog* a)
     {
     }
 
-    internal static unsafe int mqy(CView* a, tagCREATESTRUCTW* cs)
+    internal static unsafe int ViewPreCreateWindow(CView* a, tagCREATESTRUCTW* cs)
     {
         return 1;
     }
 
     // No printer here.
-    internal static unsafe int mqw(CView* a, CPrintInfo* pInfo)
+    internal static unsafe int ViewDoPreparePrinting(CView* a, CPrintInfo* pInfo)
     {
         return 0;
     }
 
-    internal static unsafe void mrt(CView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void ViewOnPrint(CView* a, CDC* pDC, CPrintInfo* pInfo)
     {
     }
 
-    internal static unsafe void mrr(CScrollView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void ScrollViewOnPrepareDC(CScrollView* a, CDC* pDC, CPrintInfo* pInfo)
     {
     }
 
@@ -410,7 +410,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe CRuntimeClass* mkn()
+    internal static unsafe CRuntimeClass* DialogGetThisClass()
     {
         return s_dialogClass;
     }

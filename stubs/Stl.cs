@@ -138,92 +138,92 @@ internal unsafe partial class Module1
         lrt(a, (ticpp.Base**)first, (ticpp.Base**)last);
     }
 
-    internal static unsafe void ixf(SampleVector* a, CSampleData* _Val)
+    internal static unsafe void SampleVectorEmplaceBack(SampleVector* a, CSampleData* _Val)
     {
         PushBack(a, _Val, (SampleAllocator*)a, &SampleAllocate, &SampleConstruct, &SampleVectorMoveIfNoexcept, &SampleDestroyRange);
     }
 
-    internal static unsafe void ixk(StueliVector* a, CDataStueli* _Val)
+    internal static unsafe void StueliVectorEmplaceBack(StueliVector* a, CDataStueli* _Val)
     {
         PushBack(a, _Val, (StueliAllocator*)a, &StueliAllocate, &StueliConstruct, &StueliVectorMoveIfNoexcept, &StueliVectorDestroyRange);
     }
 
-    internal static unsafe void ixq(StringVector* a, ATL.CString* _Val)
+    internal static unsafe void StringVectorEmplaceBack(StringVector* a, ATL.CString* _Val)
     {
         PushBack(a, _Val, (StringAllocator*)a, &StringAllocate, &StringConstruct, &StringVectorMoveIfNoexcept, &StringVectorDestroyRange);
     }
 
-    internal static unsafe void lra(BaseVector* a, ticpp.Base** _Val)
+    internal static unsafe void BaseVectorEmplaceBack(BaseVector* a, ticpp.Base** _Val)
     {
         PushBack(a, (nint*)_Val, (BaseAllocator*)a, &AllocatePointers, &CopyPointer, &MovePointers, &DestroyPointers);
     }
 
-    internal static unsafe void iyc(SampleVector* a)
+    internal static unsafe void SampleVectorFreeStorage(SampleVector* a)
     {
         Tidy<SampleVector, CSampleData>(a, &SampleDestroyRange);
     }
 
-    internal static unsafe void iyo(StringVector* a)
+    internal static unsafe void StringVectorFreeStorage(StringVector* a)
     {
         Tidy<StringVector, ATL.CString>(a, &StringVectorDestroyRange);
     }
 
-    internal static unsafe void kth(StueliVector* a)
+    internal static unsafe void StueliVectorFreeStorage(StueliVector* a)
     {
         Tidy<StueliVector, CDataStueli>(a, &StueliVectorDestroyRange);
     }
 
-    internal static unsafe void lcc(BaseVector* a)
+    internal static unsafe void BaseVectorFreeStorage(BaseVector* a)
     {
         Tidy<BaseVector, nint>(a, &DestroyPointers);
     }
 
-    internal static unsafe void jae(ATL.CString* _First, ATL.CString* _Last, StringAllocator* _Al)
+    internal static unsafe void StringDestroyRange(ATL.CString* _First, ATL.CString* _Last, StringAllocator* _Al)
     {
         DestroyRange(_First, _Last, _Al, &StringDestroy);
     }
 
-    internal static unsafe void jca(CDataStueli* _First, CDataStueli* _Last, StueliAllocator* _Al)
+    internal static unsafe void StueliDestroyRange(CDataStueli* _First, CDataStueli* _Last, StueliAllocator* _Al)
     {
         DestroyRange(_First, _Last, _Al, &StueliDestroy);
     }
 
-    internal static unsafe ATL.CString* jbs(ATL.CString* _First, ATL.CString* _Last, ATL.CString* _Dest, StringAllocator* _Al)
+    internal static unsafe ATL.CString* StringUninitializedMove(ATL.CString* _First, ATL.CString* _Last, ATL.CString* _Dest, StringAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StringConstruct);
     }
 
-    internal static unsafe ATL.CString* jce(ATL.CString* _First, ATL.CString* _Last, ATL.CString* _Dest, StringAllocator* _Al)
+    internal static unsafe ATL.CString* StringUninitializedCopy(ATL.CString* _First, ATL.CString* _Last, ATL.CString* _Dest, StringAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StringConstruct);
     }
 
-    internal static unsafe CSampleData* jbx(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, SampleAllocator* _Al)
+    internal static unsafe CSampleData* SampleUninitializedMove(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, SampleAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &SampleConstruct);
     }
 
-    internal static unsafe CSampleData* jcf(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, SampleAllocator* _Al)
+    internal static unsafe CSampleData* SampleUninitializedCopy(CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, SampleAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &SampleConstruct);
     }
 
-    internal static unsafe CDataStueli* jcb(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, StueliAllocator* _Al)
+    internal static unsafe CDataStueli* StueliUninitializedMove(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, StueliAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StueliConstruct);
     }
 
-    internal static unsafe CDataStueli* jcg(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, StueliAllocator* _Al)
+    internal static unsafe CDataStueli* StueliUninitializedCopy(CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, StueliAllocator* _Al)
     {
         return CopyRange(_First, _Last, _Dest, _Al, &StueliConstruct);
     }
 
-    internal static unsafe ticpp.Base** lsq(ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, BaseAllocator* _Al)
+    internal static unsafe ticpp.Base** BaseUninitializedCopy(ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, BaseAllocator* _Al)
     {
         return (ticpp.Base**)CopyRange((nint*)_First, (nint*)_Last, (nint*)_Dest, _Al, &CopyPointer);
     }
 
-    internal static unsafe void oup(BasicString* a, BasicString* _Right)
+    internal static unsafe void BasicStringAssign(BasicString* a, BasicString* _Right)
     {
         sbyte* old = a->_Ptr;
         a->_Ptr = null;

@@ -90,57 +90,57 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static unsafe TiXmlNode* ovf(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlNode* TiXmlNodeFirstChildConst(TiXmlNode* a, sbyte* _value)
     {
         return Seek(a->firstChild, _value, false, false);
     }
 
-    internal static unsafe TiXmlNode* ovh(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlNode* TiXmlNodeLastChildConst(TiXmlNode* a, sbyte* _value)
     {
         return Seek(a->lastChild, _value, false, true);
     }
 
-    internal static unsafe TiXmlNode* ovi(TiXmlNode* a, TiXmlNode* previous)
+    internal static unsafe TiXmlNode* TiXmlNodeIterateChildrenConst(TiXmlNode* a, TiXmlNode* previous)
     {
         return previous == null ? a->firstChild : previous->next;
     }
 
-    internal static unsafe TiXmlNode* ovj(TiXmlNode* a, sbyte* _value, TiXmlNode* previous)
+    internal static unsafe TiXmlNode* TiXmlNodeIterateChildrenConst(TiXmlNode* a, sbyte* _value, TiXmlNode* previous)
     {
-        return previous == null ? ovf(a, _value) : ovm(previous, _value);
+        return previous == null ? TiXmlNodeFirstChildConst(a, _value) : TiXmlNodeNextSiblingConst(previous, _value);
     }
 
-    internal static unsafe TiXmlNode* ovk(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlNode* TiXmlNodePreviousSiblingConst(TiXmlNode* a, sbyte* _value)
     {
         return Seek(a->prev, _value, false, true);
     }
 
-    internal static unsafe TiXmlNode* ovm(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlNode* TiXmlNodeNextSiblingConst(TiXmlNode* a, sbyte* _value)
     {
         return Seek(a->next, _value, false, false);
     }
 
-    internal static unsafe TiXmlElement* ovn(TiXmlNode* a)
+    internal static unsafe TiXmlElement* TiXmlNodeNextSiblingElementConst(TiXmlNode* a)
     {
         return (TiXmlElement*)Seek(a->next, null, true, false);
     }
 
-    internal static unsafe TiXmlElement* ovo(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlElement* TiXmlNodeNextSiblingElementConst(TiXmlNode* a, sbyte* _value)
     {
         return (TiXmlElement*)Seek(a->next, _value, true, false);
     }
 
-    internal static unsafe TiXmlElement* ovp(TiXmlNode* a)
+    internal static unsafe TiXmlElement* TiXmlNodeFirstChildElementConst(TiXmlNode* a)
     {
         return (TiXmlElement*)Seek(a->firstChild, null, true, false);
     }
 
-    internal static unsafe TiXmlElement* ovq(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlElement* TiXmlNodeFirstChildElementConst(TiXmlNode* a, sbyte* _value)
     {
         return (TiXmlElement*)Seek(a->firstChild, _value, true, false);
     }
 
-    internal static unsafe TiXmlDocument* ovr(TiXmlNode* a)
+    internal static unsafe TiXmlDocument* TiXmlNodeGetDocumentConst(TiXmlNode* a)
     {
         for (; a != null; a = a->parent)
         {
@@ -151,18 +151,18 @@ internal unsafe partial class Module1
         return null;
     }
 
-    internal static unsafe TiXmlAttribute* ovs(TiXmlAttribute* a)
+    internal static unsafe TiXmlAttribute* TiXmlAttributeNextConst(TiXmlAttribute* a)
     {
         return a->next;
     }
 
-    internal static unsafe TiXmlAttribute* ovt(TiXmlAttribute* a)
+    internal static unsafe TiXmlAttribute* TiXmlAttributePreviousConst(TiXmlAttribute* a)
     {
         return a->prev;
     }
 
     // name="value", or name='value' when the value holds a double quote.
-    internal static unsafe void llm(TiXmlAttribute* a, _iobuf* cfile, int depth, std.BasicString* str)
+    internal static unsafe void TiXmlAttributePrint(TiXmlAttribute* a, _iobuf* cfile, int depth, std.BasicString* str)
     {
         string name = Marshal.PtrToStringUTF8((nint)a->name), value = Marshal.PtrToStringUTF8((nint)a->value);
         byte[] text = Encoding.UTF8.GetBytes(value.Contains('"') ? $"{name}='{value}'" : $"{name}=\"{value}\"");
@@ -199,7 +199,7 @@ internal unsafe partial class Module1
     }
 
     // ~NodeImp: the last reference deletes the node tree and its count record.
-    internal static unsafe void lal(ticpp.NodeImpDocument* a)
+    internal static unsafe void NodeImpDocumentDestruct(ticpp.NodeImpDocument* a)
     {
         TiCppRCImp* rc = a->@base.m_impRC;
         if (rc != null && --rc->m_count == 0)
@@ -213,29 +213,29 @@ internal unsafe partial class Module1
         DeleteSpawned(&a->@base);
     }
 
-    internal static unsafe void lqj(ticpp.NodeImpElement* a)
+    internal static unsafe void NodeImpElementDestruct(ticpp.NodeImpElement* a)
     {
-        lal((ticpp.NodeImpDocument*)a);
+        NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqf(ticpp.NodeImpDeclaration* a)
+    internal static unsafe void NodeImpDeclarationDestruct(ticpp.NodeImpDeclaration* a)
     {
-        lal((ticpp.NodeImpDocument*)a);
+        NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqb(ticpp.NodeImpStylesheetReference* a)
+    internal static unsafe void NodeImpStylesheetReferenceDestruct(ticpp.NodeImpStylesheetReference* a)
     {
-        lal((ticpp.NodeImpDocument*)a);
+        NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqo(ticpp.NodeImpText* a)
+    internal static unsafe void NodeImpTextDestruct(ticpp.NodeImpText* a)
     {
-        lal((ticpp.NodeImpDocument*)a);
+        NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
 
-    internal static unsafe void lqs(ticpp.NodeImpComment* a)
+    internal static unsafe void NodeImpCommentDestruct(ticpp.NodeImpComment* a)
     {
-        lal((ticpp.NodeImpDocument*)a);
+        NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
 
     // A new wrapper for attribute, kept among a's spawned wrappers.
@@ -256,12 +256,12 @@ internal unsafe partial class Module1
         return wrapper;
     }
 
-    internal static unsafe ticpp.Attribute* lng(ticpp.Attribute* a, bool throwIfNoAttribute)
+    internal static unsafe ticpp.Attribute* TicppAttributeNext(ticpp.Attribute* a, bool throwIfNoAttribute)
     {
         return SpawnAttribute(a, llk(a->m_tiXmlPointer), throwIfNoAttribute);
     }
 
-    internal static unsafe ticpp.Attribute* lnh(ticpp.Attribute* a, bool throwIfNoAttribute)
+    internal static unsafe ticpp.Attribute* TicppAttributePrevious(ticpp.Attribute* a, bool throwIfNoAttribute)
     {
         return SpawnAttribute(a, lll(a->m_tiXmlPointer), throwIfNoAttribute);
     }

@@ -32,8 +32,8 @@ public unsafe class XmlTests
         second->value = U8("va\"lue");
         _iobuf* file = New<_iobuf>();
         BasicString* str = New<BasicString>();
-        llm(first, file, 0, str);
-        llm(second, file, 0);
+        TiXmlAttributePrint(first, file, 0, str);
+        TiXmlAttributePrint(second, file, 0);
         Assert.Equal("n=\"v\"q='va\"lue'", Text(file->_ptr, file->_cnt));
         Assert.Equal("n=\"v\"", Text(str->_Ptr, str->_Size));
     }

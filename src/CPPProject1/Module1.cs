@@ -24,7 +24,7 @@ namespace CPPProject1
 
 		unsafe internal static _bstr_t* BstrConstruct(_bstr_t* self, char* bstr, [MarshalAs(UnmanagedType.U1)] bool fCopy)
 		{
-			// The 24-byte block is released only in the finally block if ihj throws. Once
+			// The 24-byte block is released only in the finally block if BstrDataConstruct throws. Once
 			// constructed is set, the block belongs to the returned data.
 			_bstr_t.Data_t* ptr = (_bstr_t.Data_t*)@new((ulong)24);
 			bool constructed = false;
@@ -33,7 +33,7 @@ namespace CPPProject1
 			{
 				if (ptr != null)
 				{
-					val = ihj(ptr, bstr, fCopy);
+					val = BstrDataConstruct(ptr, bstr, fCopy);
 					constructed = true;
 				}
 				else
@@ -65,7 +65,7 @@ namespace CPPProject1
 			ulong data = (ulong)(*(long*)self);
 			if (data != 0uL)
 			{
-				ihl(data);
+				BstrDataRelease(data);
 				*(long*)self = 0L;
 			}
 		}
@@ -77,7 +77,7 @@ namespace CPPProject1
 			ulong data = (ulong)(*(long*)self);
 			if (data != 0uL)
 			{
-				ihl(data);
+				BstrDataRelease(data);
 				*(long*)self = 0L;
 			}
 		}
@@ -94,7 +94,7 @@ namespace CPPProject1
 
 		unsafe internal static void BstrDataDestruct(_bstr_t.Data_t* self)
 		{
-			ihq(self);
+			BstrDataFree(self);
 		}
 
 		unsafe internal static _variant_t* VariantConstruct(_variant_t* self, _variant_t* varSrc)
@@ -117,8 +117,8 @@ namespace CPPProject1
 
 		unsafe internal static void* BstrDataScalarDelete(_bstr_t.Data_t* self, uint flags)
 		{
-			ihq(self);
-			// Bit 0 of flags decides whether the 24-byte block is also freed. Without it, only ihq
+			BstrDataFree(self);
+			// Bit 0 of flags decides whether the 24-byte block is also freed. Without it, only BstrDataFree
 			// runs and the storage stays allocated.
 			if ((flags & 1) != 0)
 			{
@@ -349,7 +349,7 @@ namespace CPPProject1
 
 		unsafe internal static void AboutDlgDestruct(CAboutDlg* self)
 		{
-			mjf((CDialog*)self);
+			DialogDestruct((CDialog*)self);
 		}
 
 		unsafe internal static void AboutDlgDoDataExchange(CAboutDlg* self, CDataExchange* pDX)
@@ -365,7 +365,7 @@ namespace CPPProject1
 		{
 			// The template ID is cut to 16 bits before the call; for example, 0x10065 is passed as
 			// 0x65.
-			return ipn(self, (ulong)(ushort)nIDTemplate, pParentWnd);
+			return DialogCreateFromTemplate(self, (ulong)(ushort)nIDTemplate, pParentWnd);
 		}
 
 		unsafe internal static void ObjectDump(CObject* self, CDumpContext* dc)
@@ -419,8 +419,8 @@ namespace CPPProject1
 		unsafe internal static bool StringNotEquals(CString* str1, char* psz2)
 		{
 			int result;
-			// miy returns zero for equal strings, so any nonzero result means not equal.
-			if (miy(str1, psz2) == 0)
+			// CStringCompare returns zero for equal strings, so any nonzero result means not equal.
+			if (CStringCompare(str1, psz2) == 0)
 			{
 				result = 0;
 			}
@@ -435,7 +435,7 @@ namespace CPPProject1
 		unsafe internal static bool StringNotEquals(CString* str1, CString* str2)
 		{
 			int result;
-			if (miy(str1, min((CSimpleString*)str2)) == 0)
+			if (CStringCompare(str1, SimpleStringGetString((CSimpleString*)str2)) == 0)
 			{
 				result = 0;
 			}
@@ -449,7 +449,7 @@ namespace CPPProject1
 		[return: MarshalAs(UnmanagedType.U1)]
 		unsafe internal static bool StringEquals(CString* str1, CString* str2)
 		{
-			return miy(str1, min((CSimpleString*)str2)) == 0;
+			return CStringCompare(str1, SimpleStringGetString((CSimpleString*)str2)) == 0;
 		}
 
 		unsafe internal static void StringDestruct(hn* self)
@@ -461,8 +461,8 @@ namespace CPPProject1
 		{
 			// The length is written in characters with the Unicode flag set, and the data that
 			// follows is characters times 2 bytes. For example, 5 characters become 10 bytes.
-			AfxWriteStringLength(self, (ulong)miz((CSimpleString*)str), 1);
-			mjn(self, (void*)min((CSimpleString*)str), (uint)(miz((CSimpleString*)str) * 2));
+			AfxWriteStringLength(self, (ulong)SimpleStringGetLength((CSimpleString*)str), 1);
+			ArchiveWrite(self, (void*)SimpleStringGetString((CSimpleString*)str), (uint)(SimpleStringGetLength((CSimpleString*)str) * 2));
 			return self;
 		}
 
@@ -511,7 +511,7 @@ namespace CPPProject1
 		unsafe internal static void ArchiveEnsureRead(CArchive* self, void* lpBuf, uint nCount)
 		{
 			// A short read raises an archive exception rather than leaving a partly filled buffer.
-			if (mjm(self, lpBuf, nCount) != nCount)
+			if (ArchiveRead(self, lpBuf, nCount) != nCount)
 			{
 				AfxThrowArchiveException(3, null);
 			}
@@ -521,7 +521,7 @@ namespace CPPProject1
 		{
 			// Only 0 and 80 return quietly. 12 raises a memory exception, and every other code
 			// raises an invalid-argument exception.
-			switch (ito(_S1, _S1max, _S2, _N))
+			switch (memcpy_s(_S1, _S1max, _S2, _N))
 			{
 			default:
 				AfxThrowInvalidArgException();
@@ -622,7 +622,7 @@ namespace CPPProject1
 		[return: MarshalAs(UnmanagedType.U1)]
 		unsafe internal static bool StringEquals(CString* str1, char* psz2)
 		{
-			return miy(str1, psz2) == 0;
+			return CStringCompare(str1, psz2) == 0;
 		}
 
 		unsafe internal static void* AllocateObject(ulong nSize)
@@ -632,22 +632,22 @@ namespace CPPProject1
 
 		unsafe internal static CArchive* ArchiveReadChar(CArchive* self, sbyte* ch)
 		{
-			return itk(self, (byte*)ch);
+			return ArchiveLoad(self, (byte*)ch);
 		}
 
 		unsafe internal static CArchive* ArchiveReadInt(CArchive* self, int* i)
 		{
-			return itk(self, i);
+			return ArchiveLoad(self, i);
 		}
 
 		unsafe internal static CArchive* ArchiveWriteChar(CArchive* self, sbyte ch)
 		{
-			return itm(self, (byte)ch);
+			return ArchiveStore(self, (byte)ch);
 		}
 
 		unsafe internal static CArchive* ArchiveWriteInt(CArchive* self, int i)
 		{
-			return itm(self, i);
+			return ArchiveStore(self, i);
 		}
 
 		internal static int AfxCrtErrorCheck(int error)
@@ -686,7 +686,7 @@ namespace CPPProject1
 
 		unsafe internal static void SelectionDialogDestruct(CAuswahldialog* self)
 		{
-			mjf((CDialog*)self);
+			DialogDestruct((CDialog*)self);
 		}
 
 		unsafe internal static void SelectionDialogDoDataExchange(CAuswahldialog* self, CDataExchange* pDX)
@@ -700,18 +700,18 @@ namespace CPPProject1
 
 		unsafe internal static void SelectionDialogConfirm(CAuswahldialog* self)
 		{
-			mjw((CDialog*)self);
+			DialogOnOK((CDialog*)self);
 		}
 
 		unsafe internal static void SelectionDialogOnClick(CAuswahldialog* self, uint nFlags, CPoint point)
 		{
-			mjw((CDialog*)self);
-			mjv((CWnd*)self);
+			DialogOnOK((CDialog*)self);
+			WndDefault((CWnd*)self);
 		}
 
 		unsafe internal static void WndOnClick(CWnd* self, uint nFlags, CPoint point)
 		{
-			mjv(self);
+			WndDefault(self);
 		}
 
 		unsafe internal static AFX_MSGMAP* ComponentDlgGetMessageMap(CBauteilDlg* self)
@@ -729,14 +729,14 @@ namespace CPPProject1
 			ulong csz = iva(buf);
 			// The count is written as a full ulong before the bytes, so a reader must read the
 			// same width first. An empty buffer writes only the count.
-			itm(ar, csz);
+			ArchiveStore(ar, csz);
 			ulong index = 0uL;
 			if (0L < csz)
 			{
 				do
 				{
 					sbyte ch = ivg(buf, index);
-					itm(ar, (byte)ch);
+					ArchiveStore(ar, (byte)ch);
 					index++;
 				}
 				while (index < csz);
@@ -769,7 +769,7 @@ namespace CPPProject1
 
 		unsafe internal static CRuntimeClass* GetBaseRuntimeClass()
 		{
-			return mkn();
+			return DialogGetThisClass();
 		}
 
 		unsafe internal static AFX_MSGMAP* MetalExportDlgGetMessageMap(CDlgExportMetall* self)
@@ -779,7 +779,7 @@ namespace CPPProject1
 
 		unsafe internal static void MetalExportDlgOnShowWindow(CDlgExportMetall* self, int bShow, uint nStatus)
 		{
-			mjv((CWnd*)self);
+			WndDefault((CWnd*)self);
 			// Base handling runs first, and the five refresh calls run only when the window is
 			// being shown.
 			if (bShow != 0)
@@ -807,17 +807,17 @@ namespace CPPProject1
 
 		unsafe internal static void SampleVectorPushBack(SampleVector* self, CSampleData* _Val)
 		{
-			ixf(self, _Val);
+			SampleVectorEmplaceBack(self, _Val);
 		}
 
 		unsafe internal static void SampleVectorTidy(SampleVector* self)
 		{
-			iyc(self);
+			SampleVectorFreeStorage(self);
 		}
 
 		unsafe internal static void StueliVectorPushBack(StueliVector* self, CDataStueli* _Val)
 		{
-			ixk(self, _Val);
+			StueliVectorEmplaceBack(self, _Val);
 		}
 
 		unsafe internal static CString* StringVectorAt(StringVector* self, ulong _Pos)
@@ -829,12 +829,12 @@ namespace CPPProject1
 
 		unsafe internal static void StringVectorPushBack(StringVector* self, CString* _Val)
 		{
-			ixq(self, _Val);
+			StringVectorEmplaceBack(self, _Val);
 		}
 
 		unsafe internal static void StringVectorTidy(StringVector* self)
 		{
-			iyo(self);
+			StringVectorFreeStorage(self);
 		}
 
 		unsafe internal static StueliAllocator* StueliVectorGetAllocator(StueliVectorAlloc* self)
@@ -904,7 +904,7 @@ namespace CPPProject1
 
 		unsafe internal static void StringVectorDestroyRange(StringVector* self, CString* _First, CString* _Last)
 		{
-			jae(_First, _Last, (StringAllocator*)self);
+			StringDestroyRange(_First, _Last, (StringAllocator*)self);
 		}
 
 		unsafe internal static StueliAllocator* StueliPairGetAllocator(StueliPair* self)
@@ -1055,12 +1055,12 @@ namespace CPPProject1
 
 		unsafe internal static void StringConstruct(StringAllocator* allocator, CString* _Ptr, CString* source)
 		{
-			mim(_Ptr, source);
+			CStringCopyConstruct(_Ptr, source);
 		}
 
 		unsafe internal static CString* StringVectorMoveRange(StringVector* self, CString* _First, CString* _Last, CString* _Dest)
 		{
-			return jbs(_First, _Last, _Dest, (StringAllocator*)self);
+			return StringUninitializedMove(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
 		unsafe internal static ulong* MinValue(ulong* _Left, ulong* _Right)
@@ -1086,10 +1086,10 @@ namespace CPPProject1
 
 		unsafe internal static void* AllocateRaw(ulong _Bytes)
 		{
-			// Requests of 4096 bytes or more go through jbw and smaller ones through @new. A size
+			// Requests of 4096 bytes or more go through AllocateLargeBlock and smaller ones through @new. A size
 			// of zero returns null without allocating, so a null result here is not a failure when
 			// the count was zero.
-			return (_Bytes >= 4096) ? jbw(_Bytes) : ((_Bytes != 0L) ? @new(_Bytes) : null);
+			return (_Bytes >= 4096) ? AllocateLargeBlock(_Bytes) : ((_Bytes != 0L) ? @new(_Bytes) : null);
 		}
 
 		unsafe internal static CDataStueli** StueliVectorFirst(StueliVectorAlloc* self)
@@ -1099,12 +1099,12 @@ namespace CPPProject1
 
 		unsafe internal static void SampleVectorMoveIfNoexcept(SampleVector* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest)
 		{
-			jcf(_First, _Last, _Dest, (SampleAllocator*)self);
+			SampleUninitializedCopy(_First, _Last, _Dest, (SampleAllocator*)self);
 		}
 
 		unsafe internal static CSampleData* SampleVectorMoveRange(SampleVector* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest)
 		{
-			return jbx(_First, _Last, _Dest, (SampleAllocator*)self);
+			return SampleUninitializedMove(_First, _Last, _Dest, (SampleAllocator*)self);
 		}
 
 		unsafe internal static ulong SampleVectorMaxSize(SampleVector* self)
@@ -1133,17 +1133,17 @@ namespace CPPProject1
 
 		unsafe internal static void StueliVectorDestroyRange(StueliVector* self, CDataStueli* _First, CDataStueli* _Last)
 		{
-			jca(_First, _Last, (StueliAllocator*)self);
+			StueliDestroyRange(_First, _Last, (StueliAllocator*)self);
 		}
 
 		unsafe internal static void StueliVectorMoveIfNoexcept(StueliVector* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest)
 		{
-			jcg(_First, _Last, _Dest, (StueliAllocator*)self);
+			StueliUninitializedCopy(_First, _Last, _Dest, (StueliAllocator*)self);
 		}
 
 		unsafe internal static CDataStueli* StueliVectorMoveRange(StueliVector* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest)
 		{
-			return jcb(_First, _Last, _Dest, (StueliAllocator*)self);
+			return StueliUninitializedMove(_First, _Last, _Dest, (StueliAllocator*)self);
 		}
 
 		unsafe internal static ulong StueliVectorMaxSize(StueliVector* self)
@@ -1167,12 +1167,12 @@ namespace CPPProject1
 
 		unsafe internal static void StringVectorMoveIfNoexcept(StringVector* self, CString* _First, CString* _Last, CString* _Dest)
 		{
-			jbs(_First, _Last, _Dest, (StringAllocator*)self);
+			StringUninitializedMove(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
 		unsafe internal static CString* StringVectorCopyRange(StringVector* self, CString* _First, CString* _Last, CString* _Dest)
 		{
-			return jce(_First, _Last, _Dest, (StringAllocator*)self);
+			return StringUninitializedCopy(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
 		unsafe internal static StringAllocator* StringAllocatorSelect(StringAllocator* self)
@@ -1211,17 +1211,17 @@ namespace CPPProject1
 
 		unsafe internal static void SampleVectorMoveIfNoexcept(SampleVector* self, CSampleData* _First, CSampleData* _Last, CSampleData* _Dest, false_type tag)
 		{
-			jcf(_First, _Last, _Dest, (SampleAllocator*)self);
+			SampleUninitializedCopy(_First, _Last, _Dest, (SampleAllocator*)self);
 		}
 
 		unsafe internal static void StueliVectorMoveIfNoexcept(StueliVector* self, CDataStueli* _First, CDataStueli* _Last, CDataStueli* _Dest, false_type tag)
 		{
-			jcg(_First, _Last, _Dest, (StueliAllocator*)self);
+			StueliUninitializedCopy(_First, _Last, _Dest, (StueliAllocator*)self);
 		}
 
 		unsafe internal static void StringVectorMoveIfNoexcept(StringVector* self, CString* _First, CString* _Last, CString* _Dest, false_type tag)
 		{
-			jbs(_First, _Last, _Dest, (StringAllocator*)self);
+			StringUninitializedMove(_First, _Last, _Dest, (StringAllocator*)self);
 		}
 
 		unsafe internal static StueliAllocator* StueliPairGetAllocatorConst(StueliPair* self)
@@ -1304,7 +1304,7 @@ namespace CPPProject1
 
 		unsafe internal static void StringDestroy(StringAllocator* allocator, CString* _Ptr)
 		{
-			mip(_Ptr);
+			CStringDestruct(_Ptr);
 		}
 
 		unsafe internal static CSampleData* SampleUnfancy(CSampleData* _Ptr)
@@ -1349,8 +1349,8 @@ namespace CPPProject1
 
 		unsafe internal static void* StringScalarDelete(CString* self, uint flags)
 		{
-			mip(self);
-			// Bit 0 of flags adds freeing of the 8-byte object after mip.
+			CStringDestruct(self);
+			// Bit 0 of flags adds freeing of the 8-byte object after CStringDestruct.
 			if ((flags & 1) != 0)
 			{
 				delete((void*)self, 8uL);
