@@ -10,12 +10,12 @@ internal unsafe partial class Module1
     /// nAlign = 8 gives (13 + 7) &amp; ~7 = 16. An n that is already aligned is returned unchanged,
     /// and n = 0 gives 0.
     /// </summary>
-    internal static int kop(int n, uint nAlign)
+    internal static int AtlAlignUp(int n, uint nAlign)
     {
         return n + (int)(uint)(nAlign - 1) & (int)(~(nAlign - 1));
     }
 
-    internal static unsafe int koq(uint* ptResult, uint tLeft, uint tRight)
+    internal static unsafe int AtlAdd(uint* ptResult, uint tLeft, uint tRight)
     {
         // The sum would overflow exactly when tLeft is larger than UINT_MAX - tRight. On overflow
         // the function returns before writing, so *ptResult keeps its old value. Example: tLeft =
@@ -29,17 +29,17 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static unsafe AFX_MSGMAP* kow(CStdteilDlg* a)
+    internal static unsafe AFX_MSGMAP* StdteilDlgGetMessageMap(CStdteilDlg* a)
     {
-        return kox();
+        return StdteilDlgGetThisMessageMap();
     }
 
-    internal static unsafe AFX_MSGMAP* kpe(CStueliApp* a)
+    internal static unsafe AFX_MSGMAP* StueliAppGetMessageMap(CStueliApp* a)
     {
-        return kpf();
+        return StueliAppGetThisMessageMap();
     }
 
-    internal static unsafe void kpn(CStueliApp* a)
+    internal static unsafe void StueliAppDestruct(CStueliApp* a)
     {
         WinAppDestruct((CWinApp*)a);
     }
@@ -49,7 +49,7 @@ internal unsafe partial class Module1
     /// tubes, standard parts, standard-part dialog data and special profiles. It then hands off to
     /// the base exit handler. A catalogue that was never loaded is skipped.
     /// </summary>
-    internal static unsafe int kpr(CStueliApp* a)
+    internal static unsafe int StueliAppExitInstance(CStueliApp* a)
     {
         if (m_Profile != null)
         {
@@ -57,42 +57,42 @@ internal unsafe partial class Module1
             // the destructor clears the member. The block is freed with the size it was allocated
             // with, 96 bytes.
             CProfileXML* t = m_Profile;
-            ils(m_Profile);
+            ProfileXMLDestruct(m_Profile);
             delete(t, 96uL);
         }
 
         if (m_LProfile != null)
         {
             CLProfilXML* t = m_LProfile;
-            ikq(m_LProfile);
+            LProfilXMLDestruct(m_LProfile);
             delete(t, 72uL);
         }
 
         if (m_Rohre != null)
         {
             CRohreXML* t = m_Rohre;
-            inn(m_Rohre);
+            RohreXMLDestruct(m_Rohre);
             delete(t, 72uL);
         }
 
         if (m_NormTeile != null)
         {
             CNormteileXML* t = m_NormTeile;
-            jwf(m_NormTeile);
+            NormteileXMLDestruct(m_NormTeile);
             delete(t, 88uL);
         }
 
         if (m_StandardTeil != null)
         {
             CStandardteilXML* t = m_StandardTeil;
-            kiw(m_StandardTeil);
+            StandardteilXMLDestruct(m_StandardTeil);
             delete(t, 80uL);
         }
 
         if (m_SonderProfile != null)
         {
             CSonderProfileXML* t = m_SonderProfile;
-            ioi(m_SonderProfile);
+            SonderProfileXMLDestruct(m_SonderProfile);
             delete(t, 96uL);
         }
 
@@ -103,13 +103,13 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// This is a scalar deleting destructor. It always destroys the object, but frees the 96-byte
-    /// block only when bit 0 of A_0 is set. Without that bit the caller owns the storage, as with
+    /// block only when bit 0 of flags is set. Without that bit the caller owns the storage, as with
     /// arrays or placement construction. The pointer is returned either way.
     /// </summary>
-    internal static unsafe void* kps(CProfileXML* a, uint A_0)
+    internal static unsafe void* ProfileXMLScalarDelete(CProfileXML* a, uint flags)
     {
-        ils(a);
-        if ((A_0 & 1u) != 0)
+        ProfileXMLDestruct(a);
+        if ((flags & 1u) != 0)
         {
             delete(a, 96uL);
         }
@@ -120,10 +120,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same pattern as the profile destructor, for a 72-byte object.
     /// </summary>
-    internal static unsafe void* kpt(CLProfilXML* a, uint A_0)
+    internal static unsafe void* LProfilXMLScalarDelete(CLProfilXML* a, uint flags)
     {
-        ikq(a);
-        if ((A_0 & 1u) != 0)
+        LProfilXMLDestruct(a);
+        if ((flags & 1u) != 0)
         {
             delete(a, 72uL);
         }
@@ -134,10 +134,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same pattern, for a 72-byte object.
     /// </summary>
-    internal static unsafe void* kpu(CRohreXML* a, uint A_0)
+    internal static unsafe void* RohreXMLScalarDelete(CRohreXML* a, uint flags)
     {
-        inn(a);
-        if ((A_0 & 1u) != 0)
+        RohreXMLDestruct(a);
+        if ((flags & 1u) != 0)
         {
             delete(a, 72uL);
         }
@@ -148,10 +148,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same pattern, for an 88-byte object.
     /// </summary>
-    internal static unsafe void* kpv(CNormteileXML* a, uint A_0)
+    internal static unsafe void* NormteileXMLScalarDelete(CNormteileXML* a, uint flags)
     {
-        jwf(a);
-        if ((A_0 & 1u) != 0)
+        NormteileXMLDestruct(a);
+        if ((flags & 1u) != 0)
         {
             delete(a, 88uL);
         }
@@ -162,10 +162,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same pattern, for an 80-byte object.
     /// </summary>
-    internal static unsafe void* kpw(CStandardteilXML* a, uint A_0)
+    internal static unsafe void* StandardteilXMLScalarDelete(CStandardteilXML* a, uint flags)
     {
-        kiw(a);
-        if ((A_0 & 1u) != 0)
+        StandardteilXMLDestruct(a);
+        if ((flags & 1u) != 0)
         {
             delete(a, 80uL);
         }
@@ -176,10 +176,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same pattern, for a 96-byte object.
     /// </summary>
-    internal static unsafe void* kpx(CSonderProfileXML* a, uint A_0)
+    internal static unsafe void* SonderProfileXMLScalarDelete(CSonderProfileXML* a, uint flags)
     {
-        ioi(a);
-        if ((A_0 & 1u) != 0)
+        SonderProfileXMLDestruct(a);
+        if ((flags & 1u) != 0)
         {
             delete(a, 96uL);
         }
@@ -187,22 +187,22 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static unsafe void kpy(CStueliApp* a, char* lpszPathName)
+    internal static unsafe void StueliAppAddToRecentFileList(CStueliApp* a, char* lpszPathName)
     {
         WinAppAddToRecentFileList((CWinApp*)a, lpszPathName);
     }
 
-    internal static unsafe uint kqf(CWinApp* a)
+    internal static unsafe uint WinAppGetApplicationRecoveryPingInterval(CWinApp* a)
     {
         return 5000u;
     }
 
-    internal static unsafe void* kqg(CWinApp* a)
+    internal static unsafe void* WinAppGetApplicationRecoveryParameter(CWinApp* a)
     {
         return null;
     }
 
-    internal static unsafe uint kqh(CWinApp* a)
+    internal static unsafe uint WinAppGetApplicationRestartFlags(CWinApp* a)
     {
         return 0u;
     }
@@ -221,12 +221,12 @@ internal unsafe partial class Module1
     /// This is the dynamic-creation factory for the document. It allocates 1064 bytes and
     /// constructs the document in place. A null allocation gives null.
     /// </summary>
-    internal static unsafe CObject* kqz()
+    internal static unsafe CObject* StueliDocCreateObject()
     {
         CStueliDoc* t = (CStueliDoc*)@new(1064uL);
         try
         {
-            return t != null ? (CObject*)krf(t) : null;
+            return t != null ? (CObject*)StueliDocConstruct(t) : null;
         }
         catch
         {
@@ -237,17 +237,17 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe CRuntimeClass* kra()
+    internal static unsafe CRuntimeClass* StueliDocGetRuntimeClass()
     {
-        return mox();
+        return StueliDocGetThisClass();
     }
 
-    internal static unsafe AFX_MSGMAP* krd(CStueliDoc* a)
+    internal static unsafe AFX_MSGMAP* StueliDocGetMessageMap(CStueliDoc* a)
     {
-        return kre();
+        return StueliDocGetThisMessageMap();
     }
 
-    internal static unsafe int kri(CStueliDoc* a)
+    internal static unsafe int StueliDocIsModified(CStueliDoc* a)
     {
         return DocumentIsModified((CDocument*)a) != 0 ? 1 : 0;
     }
@@ -256,31 +256,31 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe int ksp(CStueliDoc* a, char* lpszPathName)
+    internal static unsafe int StueliDocOnOpenDocument(CStueliDoc* a, char* lpszPathName)
     {
         return DocumentOnOpenDocument((CDocument*)a, lpszPathName);
     }
 
-    internal static unsafe void kst(CStueliDoc* a)
+    internal static unsafe void StueliDocDestruct(CStueliDoc* a)
     {
-        ksn(a);
+        StueliDocReleaseRows(a);
     }
 
     /// <summary>
     /// Returns the element at index _Pos in a contiguous array of 112-byte records whose start
     /// pointer is the first field. There is no bounds check. Example: _Pos = 3 gives start + 336.
     /// </summary>
-    internal static unsafe CDataStueli* ktc(std.StueliVector* a, ulong _Pos)
+    internal static unsafe CDataStueli* StueliVectorAt(std.StueliVector* a, ulong _Pos)
     {
         return (CDataStueli*)(*(long*)a + (long)(_Pos * 112));
     }
 
-    internal static unsafe void kte(std.StueliVector* a)
+    internal static unsafe void StueliVectorTidy(std.StueliVector* a)
     {
         StueliVectorFreeStorage(a);
     }
 
-    internal static unsafe std.StueliAllocator* ktl(std.StueliAllocator* a)
+    internal static unsafe std.StueliAllocator* StueliAllocatorSelect(std.StueliAllocator* a)
     {
         return a;
     }
@@ -318,54 +318,54 @@ internal unsafe partial class Module1
     [DllImport("USER32.DLL", CharSet = CharSet.Unicode, EntryPoint = "MessageBoxW", ExactSpelling = true)]
     internal static extern unsafe int MessageBox(HWND__* hWnd, char* lpText, char* lpCaption, [MarshalAs(UnmanagedType.U4)] uint uType);
 
-    internal static unsafe void kun(AFX_EXCEPTION_LINK* a)
+    internal static unsafe void AfxExceptionLinkDestruct(AFX_EXCEPTION_LINK* a)
     {
         AfxTryCleanup();
     }
 
-    internal static unsafe void kur(CException* a)
+    internal static unsafe void ExceptionDestruct(CException* a)
     {
     }
 
-    internal static unsafe ATL.CTime* jgy(ATL.CTime* a)
+    internal static unsafe ATL.CTime* TimeConstruct(ATL.CTime* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe ATL.IAtlStringMgr* kux()
+    internal static unsafe ATL.IAtlStringMgr* StrTraitGetDefaultManager()
     {
         return AfxGetStringManager();
     }
 
-    internal static unsafe sbyte* kvb(sbyte* _First1, sbyte* _First2, ulong _Count)
+    internal static unsafe sbyte* CharTraitsMove(sbyte* _First1, sbyte* _First2, ulong _Count)
     {
         return (sbyte*)memmove(_First1, _First2, _Count);
     }
 
-    internal static unsafe void kvc(sbyte* _Left, sbyte* _Right)
+    internal static unsafe void CharTraitsAssign(sbyte* _Left, sbyte* _Right)
     {
         *_Left = *_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kvd(sbyte* _Left, sbyte* _Right)
+    internal static unsafe bool CharTraitsEq(sbyte* _Left, sbyte* _Right)
     {
         return *_Left == *_Right;
     }
 
-    internal static unsafe sbyte kve(int* _Meta)
+    internal static unsafe sbyte CharTraitsToCharType(int* _Meta)
     {
         return (sbyte)*_Meta;
     }
 
-    internal static unsafe int kvf(sbyte* _Ch)
+    internal static unsafe int CharTraitsToIntType(sbyte* _Ch)
     {
         return (byte)*_Ch;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool kvg(int* _Left, int* _Right)
+    internal static unsafe bool CharTraitsEqIntType(int* _Left, int* _Right)
     {
         return *_Left == *_Right;
     }
@@ -374,7 +374,7 @@ internal unsafe partial class Module1
     /// Converts the stream end-of-file meta value (-1) to 0, so the result is never negative. Any
     /// other value passes through.
     /// </summary>
-    internal static unsafe int kvh(int* _Meta)
+    internal static unsafe int CharTraitsNotEof(int* _Meta)
     {
         int v3 = *_Meta;
         int result;
@@ -385,130 +385,130 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int kvi()
+    internal static int CharTraitsEof()
     {
         return -1;
     }
 
-    internal static unsafe void kvj(std._Iterator_base0* a, void* A_0)
+    internal static unsafe void IteratorBase0Adopt(std._Iterator_base0* a, void* _Parent)
     {
     }
 
-    internal static unsafe ulong kvk(ulong _Count)
+    internal static unsafe ulong CharAllocationSize(ulong _Count)
     {
         return _Count;
     }
 
-    internal static unsafe ulong kvl(ulong _Len)
+    internal static unsafe ulong ConvertSize(ulong _Len)
     {
         return _Len;
     }
 
-    internal static unsafe TiXmlDocument* kwe(TiXmlNode* a)
+    internal static unsafe TiXmlDocument* TiXmlNodeToDocument(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlElement* kwf(TiXmlNode* a)
+    internal static unsafe TiXmlElement* TiXmlNodeToElement(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlComment* kwg(TiXmlNode* a)
+    internal static unsafe TiXmlComment* TiXmlNodeToComment(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlUnknown* kwh(TiXmlNode* a)
+    internal static unsafe TiXmlUnknown* TiXmlNodeToUnknown(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlText* kwi(TiXmlNode* a)
+    internal static unsafe TiXmlText* TiXmlNodeToText(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlDeclaration* kwj(TiXmlNode* a)
+    internal static unsafe TiXmlDeclaration* TiXmlNodeToDeclaration(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlStylesheetReference* kwk(TiXmlNode* a)
+    internal static unsafe TiXmlStylesheetReference* TiXmlNodeToStylesheetReference(TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlDocument* oug([In] TiXmlNode* a)
+    internal static unsafe TiXmlDocument* TiXmlNodeToDocumentConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlElement* ouh([In] TiXmlNode* a)
+    internal static unsafe TiXmlElement* TiXmlNodeToElementConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlComment* oui([In] TiXmlNode* a)
+    internal static unsafe TiXmlComment* TiXmlNodeToCommentConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlUnknown* ouj([In] TiXmlNode* a)
+    internal static unsafe TiXmlUnknown* TiXmlNodeToUnknownConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlText* ouk([In] TiXmlNode* a)
+    internal static unsafe TiXmlText* TiXmlNodeToTextConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlDeclaration* oul([In] TiXmlNode* a)
+    internal static unsafe TiXmlDeclaration* TiXmlNodeToDeclarationConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlStylesheetReference* oum([In] TiXmlNode* a)
+    internal static unsafe TiXmlStylesheetReference* TiXmlNodeToStylesheetReferenceConst([In] TiXmlNode* a)
     {
         return null;
     }
 
-    internal static unsafe TiXmlText* kwn(TiXmlText* a)
+    internal static unsafe TiXmlText* TiXmlTextToText(TiXmlText* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlText* oun([In] TiXmlText* a)
+    internal static unsafe TiXmlText* TiXmlTextToTextConst([In] TiXmlText* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlUnknown* kwr(TiXmlUnknown* a)
+    internal static unsafe TiXmlUnknown* TiXmlUnknownToUnknown(TiXmlUnknown* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlUnknown* ouo([In] TiXmlUnknown* a)
+    internal static unsafe TiXmlUnknown* TiXmlUnknownToUnknownConst([In] TiXmlUnknown* a)
     {
         return a;
     }
 
     [SpecialName]
-    internal static unsafe TiXmlHandle* kwt(TiXmlHandle* a, TiXmlHandle* @ref)
+    internal static unsafe TiXmlHandle* TiXmlHandleAssign(TiXmlHandle* a, TiXmlHandle* @ref)
     {
         *(long*)a = *(long*)@ref;
         return a;
     }
 
-    internal static unsafe CObject* kxe()
+    internal static unsafe CObject* StueliFormViewCreateObject()
     {
         // View factory: it allocates 888 bytes and constructs in place, with the same
         // unwind-on-throw cleanup as the document factory.
         CStueliFormView* t = (CStueliFormView*)@new(888uL);
         try
         {
-            return t != null ? (CObject*)kxk(t) : null;
+            return t != null ? (CObject*)StueliFormViewConstruct(t) : null;
         }
         catch
         {
@@ -517,56 +517,56 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe CRuntimeClass* kxf()
+    internal static unsafe CRuntimeClass* StueliFormViewGetRuntimeClass()
     {
-        return mrb();
+        return StueliFormViewGetThisClass();
     }
 
-    internal static unsafe AFX_MSGMAP* kxi(CStueliFormView* a)
+    internal static unsafe AFX_MSGMAP* StueliFormViewGetMessageMap(CStueliFormView* a)
     {
-        return kxj();
+        return StueliFormViewGetThisMessageMap();
     }
 
-    internal static unsafe int kxo(CStueliFormView* a, tagCREATESTRUCTW* cs)
+    internal static unsafe int StueliFormViewPreCreateWindow(CStueliFormView* a, tagCREATESTRUCTW* cs)
     {
         return ViewPreCreateWindow((CView*)a, cs);
     }
 
-    internal static unsafe int kxq(CStueliFormView* a, CPrintInfo* pInfo)
+    internal static unsafe int StueliFormViewOnPreparePrinting(CStueliFormView* a, CPrintInfo* pInfo)
     {
         return ViewDoPreparePrinting((CView*)a, pInfo);
     }
 
-    internal static unsafe void kxr(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void StueliFormViewOnBeginPrinting(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
     {
     }
 
-    internal static unsafe void kxs(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void StueliFormViewOnEndPrinting(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
     {
     }
 
-    internal static unsafe void kxt(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void StueliFormViewOnPrint(CStueliFormView* a, CDC* pDC, CPrintInfo* pInfo)
     {
     }
 
-    internal static unsafe void kym(CStueliFormView* a, CView* pSender, long lHint, CObject* pHint)
+    internal static unsafe void StueliFormViewOnUpdate(CStueliFormView* a, CView* pSender, long lHint, CObject* pHint)
     {
-        kyn(a);
+        StueliFormViewRefresh(a);
     }
 
-    internal static unsafe void kzb(CStueliFormView* a)
+    internal static unsafe void StueliFormViewOnRepaint(CStueliFormView* a)
     {
-        kzc(a);
+        StueliFormViewRepaint(a);
     }
 
     /// <summary>
     /// The view is refreshed first and the second step applied after. This is the same order the
     /// update handler uses for its first call.
     /// </summary>
-    internal static unsafe void kzd(CStueliFormView* a)
+    internal static unsafe void StueliFormViewRefreshAndRepaint(CStueliFormView* a)
     {
-        kyn(a);
-        kzc(a);
+        StueliFormViewRefresh(a);
+        StueliFormViewRepaint(a);
     }
 
     internal static unsafe void kzp(CStueliFormView* a)
@@ -574,7 +574,7 @@ internal unsafe partial class Module1
         WndDefault((CWnd*)a);
     }
 
-    internal static unsafe void kzu(ticpp.Document* a)
+    internal static unsafe void TicppDocumentDestruct(ticpp.Document* a)
     {
         NodeImpDocumentDestruct((ticpp.NodeImpDocument*)a);
     }
@@ -582,45 +582,45 @@ internal unsafe partial class Module1
     /// <summary>
     /// Steps an iterator back one 8-byte pointer slot.
     /// </summary>
-    internal static unsafe std.BasePointerIterator* lao(std.BasePointerIterator* a)
+    internal static unsafe std.BasePointerIterator* BasePointerIteratorDecrement(std.BasePointerIterator* a)
     {
         *(long*)a -= 8L;
         return a;
     }
 
-    internal static unsafe std.BasePointerIterator* laq(std.BasePointerIterator* a)
+    internal static unsafe std.BasePointerIterator* BasePointerIteratorConstruct(std.BasePointerIterator* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe void lau(std.BaseVector* a)
+    internal static unsafe void BaseVectorTidy(std.BaseVector* a)
     {
         BaseVectorFreeStorage(a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iry(ATL.CString* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
+    internal static unsafe bool StringEqualsChar(ATL.CString* str1, [MarshalAs(UnmanagedType.U2)] char ch2)
     {
         // True only if the string is exactly one character long and that character equals ch2. An
         // empty string never matches.
         return SimpleStringGetLength((ATL.CSimpleString*)str1) == 1 && SimpleStringGetAt((ATL.CSimpleString*)str1, 0) == ch2 ? true : false;
     }
 
-    internal static unsafe sbyte* lbk(ATL.CW2A* a)
+    internal static unsafe sbyte* W2AGetBuffer(ATL.CW2A* a)
     {
         return (sbyte*)*(long*)a;
     }
 
-    internal static unsafe void lbp(std.BasicStringAlloc* a)
+    internal static unsafe void BasicStringAllocDestruct(std.BasicStringAlloc* a)
     {
     }
 
-    internal static unsafe void lbs(std.BasicStringPair* a)
+    internal static unsafe void BasicStringPairDestruct(std.BasicStringPair* a)
     {
     }
 
-    internal static unsafe void lbt(std.BasicStringVal* a)
+    internal static unsafe void BasicStringValDestruct(std.BasicStringVal* a)
     {
     }
 
@@ -629,67 +629,67 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.BaseVectorIterator* lbw(std.BaseVectorIterator* a)
+    internal static unsafe std.BaseVectorIterator* BaseVectorIteratorDecrement(std.BaseVectorIterator* a)
     {
         *(long*)a -= 8L;
         return a;
     }
 
-    internal static unsafe ticpp.Base** lbx(std.BaseVectorIterator* a)
+    internal static unsafe ticpp.Base** BaseVectorIteratorDereference(std.BaseVectorIterator* a)
     {
         return (ticpp.Base**)*(long*)a;
     }
 
-    internal static unsafe std.BaseVectorIterator* lby(std.BaseVectorIterator* a)
+    internal static unsafe std.BaseVectorIterator* BaseVectorIteratorConstruct(std.BaseVectorIterator* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe ticpp.Base*** lca(std.BaseVectorAlloc* a)
+    internal static unsafe ticpp.Base*** BaseVectorFirst(std.BaseVectorAlloc* a)
     {
         return (ticpp.Base***)a;
     }
 
-    internal static unsafe void lcb(std.BaseVectorAlloc* a)
+    internal static unsafe void BaseVectorValDestruct(std.BaseVectorAlloc* a)
     {
     }
 
-    internal static unsafe void lcd(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last)
+    internal static unsafe void BaseVectorOrphanRange(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last)
     {
     }
 
-    internal static unsafe std.BaseVectorIterator* lcf(std.BaseVector* a, std.BaseVectorIterator* b)
+    internal static unsafe std.BaseVectorIterator* BaseVectorBegin(std.BaseVector* a, std.BaseVectorIterator* b)
     {
         *(long*)b = *(long*)a;
         return b;
     }
 
-    internal static unsafe void lcj(std.BasicStringVal._Bxty* a)
+    internal static unsafe void BxtyDestruct(std.BasicStringVal._Bxty* a)
     {
     }
 
-    internal static unsafe std.CharAllocator* lcm(std.CharAllocator* a, std.CharAllocator* _Al)
+    internal static unsafe std.CharAllocator* CharAllocatorCopy(std.CharAllocator* a, std.CharAllocator* _Al)
     {
         return a;
     }
 
-    internal static unsafe std.BasicStringVal* lcn(std.BasicStringAlloc* a)
+    internal static unsafe std.BasicStringVal* BasicStringAllocGetData(std.BasicStringAlloc* a)
     {
         return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.BasicStringVal* ouv([In] std.BasicStringAlloc* a)
+    internal static unsafe std.BasicStringVal* BasicStringAllocGetDataConst([In] std.BasicStringAlloc* a)
     {
         return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.CharAllocator* lco(std.BasicStringAlloc* a)
+    internal static unsafe std.CharAllocator* BasicStringAllocGetAllocator(std.BasicStringAlloc* a)
     {
         return (std.CharAllocator*)a;
     }
 
-    internal static unsafe std.CharAllocator* ouw([In] std.BasicStringAlloc* a)
+    internal static unsafe std.CharAllocator* BasicStringAllocGetAllocatorConst([In] std.BasicStringAlloc* a)
     {
         return (std.CharAllocator*)a;
     }
@@ -698,16 +698,16 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe void lcq(std.BasicStringAlloc* a, std.CharAllocator* _Al)
+    internal static unsafe void BasicStringAllocConstruct(std.BasicStringAlloc* a, std.CharAllocator* _Al)
     {
     }
 
-    internal static unsafe std.CharAllocator* lcu(std.BasicString* a, std.CharAllocator* b)
+    internal static unsafe std.CharAllocator* BasicStringGetAllocator(std.BasicString* a, std.CharAllocator* b)
     {
         return b;
     }
 
-    internal static unsafe ulong lcv(std.BasicString* a)
+    internal static unsafe ulong BasicStringMaxSize(std.BasicString* a)
     {
         // The largest element count reported for this string type, 2^63 - 1.
         return long.MaxValue;
@@ -716,7 +716,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Returns the pointer to the larger value. On a tie it returns _Left.
     /// </summary>
-    internal static unsafe ulong* lcw(ulong* _Left, ulong* _Right)
+    internal static unsafe ulong* MaxValue(ulong* _Left, ulong* _Right)
     {
         ulong* result;
         if (*(ulong*)_Left >= *(ulong*)_Right)
@@ -730,7 +730,7 @@ internal unsafe partial class Module1
     /// Requests of 4096 bytes or more take a separate allocation path, presumably for alignment.
     /// Smaller non-zero sizes use plain new. A zero count returns null without allocating.
     /// </summary>
-    internal static unsafe sbyte* ldf(std.CharAllocator* a, ulong _Count)
+    internal static unsafe sbyte* CharAllocate(std.CharAllocator* a, ulong _Count)
     {
         void* v3;
         if (_Count >= 0x1000)
@@ -742,60 +742,60 @@ internal unsafe partial class Module1
         return (sbyte*)v3;
     }
 
-    internal static unsafe std.BaseVectorConstIterator* ldk(std.BaseVectorConstIterator* a)
+    internal static unsafe std.BaseVectorConstIterator* BaseVectorConstIteratorDecrement(std.BaseVectorConstIterator* a)
     {
         *(long*)a -= 8L;
         return a;
     }
 
-    internal static unsafe ticpp.Base** ldl(std.BaseVectorConstIterator* a)
+    internal static unsafe ticpp.Base** BaseVectorConstIteratorDereference(std.BaseVectorConstIterator* a)
     {
         return (ticpp.Base**)*(long*)a;
     }
 
-    internal static unsafe std.BaseVectorConstIterator* ldm(std.BaseVectorConstIterator* a)
+    internal static unsafe std.BaseVectorConstIterator* BaseVectorConstIteratorConstruct(std.BaseVectorConstIterator* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static unsafe std.BaseVectorIterator* lby(std.BaseVectorIterator* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.BaseVectorIterator* BaseVectorIteratorConstruct(std.BaseVectorIterator* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
     {
         *(long*)a = (long)_Parg;
         return a;
     }
 
-    internal static unsafe std.BaseVectorVal* ldo(std.BaseVectorAlloc* a)
+    internal static unsafe std.BaseVectorVal* BaseVectorGetData(std.BaseVectorAlloc* a)
     {
         return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe std.BaseAllocator* ldp(std.BaseVectorAlloc* a)
+    internal static unsafe std.BaseAllocator* BaseVectorGetAllocator(std.BaseVectorAlloc* a)
     {
         return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe std.BasicStringVal* ldu(std.BasicStringPair* a)
+    internal static unsafe std.BasicStringVal* BasicStringPairGetData(std.BasicStringPair* a)
     {
         return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.BasicStringVal* ova([In] std.BasicStringPair* a)
+    internal static unsafe std.BasicStringVal* BasicStringPairGetDataConst([In] std.BasicStringPair* a)
     {
         return (std.BasicStringVal*)a;
     }
 
-    internal static unsafe std.CharAllocator* ldv(std.BasicStringPair* a)
+    internal static unsafe std.CharAllocator* BasicStringPairGetAllocator(std.BasicStringPair* a)
     {
         return (std.CharAllocator*)a;
     }
 
-    internal static unsafe std.CharAllocator* ovb([In] std.BasicStringPair* a)
+    internal static unsafe std.CharAllocator* BasicStringPairGetAllocatorConst([In] std.BasicStringPair* a)
     {
         return (std.CharAllocator*)a;
     }
 
-    internal static unsafe ulong ldw(std.CharAllocator* A_0)
+    internal static unsafe ulong CharAllocatorMaxSize(std.CharAllocator* allocator)
     {
         return ulong.MaxValue;
     }
@@ -804,7 +804,7 @@ internal unsafe partial class Module1
     /// Maps stream open-mode bits to another flag set. Bit 1 clear gives 4, bit 2 clear gives 2,
     /// bit 8 maps to 8 and bit 4 maps to 16. Example: _Mode = 1 gives 2, and _Mode = 3 gives 0.
     /// </summary>
-    internal static int ldx(int _Mode)
+    internal static int StringbufGetState(int _Mode)
     {
         int result = 0;
         int v3;
@@ -822,43 +822,43 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static unsafe std.CharAllocator* ldy(std.CharAllocator* a)
+    internal static unsafe std.CharAllocator* CharAllocatorSelect(std.CharAllocator* a)
     {
         return a;
     }
 
-    internal static unsafe std.BaseVectorVal* ldz(std.BasePair* a)
+    internal static unsafe std.BaseVectorVal* BasePairGetData(std.BasePair* a)
     {
         return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe std.BaseAllocator* lea(std.BasePair* a)
+    internal static unsafe std.BaseAllocator* BasePairGetAllocator(std.BasePair* a)
     {
         return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe std.BaseVectorConstIterator* ldm(std.BaseVectorConstIterator* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.BaseVectorConstIterator* BaseVectorConstIteratorConstruct(std.BaseVectorConstIterator* a, ticpp.Base** _Parg, std._Container_base0* _Pvector)
     {
         *(long*)a = (long)_Parg;
         return a;
     }
 
-    internal static unsafe ticpp.Base*** ous([In] std.BaseVectorAlloc* a)
+    internal static unsafe ticpp.Base*** BaseVectorFirstConst([In] std.BaseVectorAlloc* a)
     {
         return (ticpp.Base***)a;
     }
 
-    internal static unsafe std.BaseVectorVal* ouy([In] std.BaseVectorAlloc* a)
+    internal static unsafe std.BaseVectorVal* BaseVectorGetDataConst([In] std.BaseVectorAlloc* a)
     {
         return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe std.BaseVectorVal* ovc([In] std.BasePair* a)
+    internal static unsafe std.BaseVectorVal* BasePairGetDataConst([In] std.BasePair* a)
     {
         return (std.BaseVectorVal*)a;
     }
 
-    internal static unsafe sbyte* lej(sbyte* _Ptr)
+    internal static unsafe sbyte* CharUnfancy(sbyte* _Ptr)
     {
         return _Ptr;
     }
@@ -868,7 +868,7 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.BasicString* lel(std.BasicString* _Arg)
+    internal static unsafe std.BasicString* BasicStringForward(std.BasicString* _Arg)
     {
         return _Arg;
     }
@@ -878,7 +878,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static unsafe sbyte** lep(sbyte** _Left, sbyte** _Right)
+    internal static unsafe sbyte** MaxValue(sbyte** _Left, sbyte** _Right)
     {
         sbyte** result;
         if (*(ulong*)_Left >= *(ulong*)_Right)
@@ -892,7 +892,7 @@ internal unsafe partial class Module1
     /// The buffer is freed only when it was heap-allocated. The fixed inline buffer is never passed
     /// to free.
     /// </summary>
-    internal static unsafe void leq(sbyte* pBuff, sbyte* pszFixedBuffer, int nFixedBufferLength)
+    internal static unsafe void AtlConvFreeMemory(sbyte* pBuff, sbyte* pszFixedBuffer, int nFixedBufferLength)
     {
         if (pBuff != pszFixedBuffer)
         {
@@ -905,39 +905,39 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static unsafe void les(ticpp.Base** _First, ticpp.Base** _Last, std.BaseAllocator* _Al)
+    internal static unsafe void BaseDestroyRange(ticpp.Base** _First, ticpp.Base** _Last, std.BaseAllocator* _Al)
     {
     }
 
-    internal static unsafe std.BaseVectorVal* leu(std.BaseVectorVal* _Val)
-    {
-        return _Val;
-    }
-
-    internal static unsafe void lev(std.CharAllocator* _Left, std.CharAllocator* _Right)
-    {
-    }
-
-    internal static unsafe sbyte** lex(sbyte** _Val)
+    internal static unsafe std.BaseVectorVal* BaseVectorValAddressOf(std.BaseVectorVal* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void ley(std.CharAllocator* __unnamed000, sbyte** _Ptr)
+    internal static unsafe void CharAllocatorPropagateOnMove(std.CharAllocator* _Left, std.CharAllocator* _Right)
     {
     }
 
-    internal static unsafe void lfa(std.CharAllocator* __unnamed000, sbyte** _Ptr, sbyte** a)
-    {
-        *(long*)_Ptr = *(long*)a;
-    }
-
-    internal static unsafe std.BasicStringVal* lfb(std.BasicStringVal* _Val)
+    internal static unsafe sbyte** CharPointerAddressOf(sbyte** _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.BasicStringVal._Bxty* lfl(std.BasicStringVal._Bxty* a)
+    internal static unsafe void CharPointerDestroy(std.CharAllocator* allocator, sbyte** _Ptr)
+    {
+    }
+
+    internal static unsafe void CharPointerConstruct(std.CharAllocator* allocator, sbyte** _Ptr, sbyte** source)
+    {
+        *_Ptr = *source;
+    }
+
+    internal static unsafe std.BasicStringVal* BasicStringValAddressOf(std.BasicStringVal* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.BasicStringVal._Bxty* BxtyConstruct(std.BasicStringVal._Bxty* a)
     {
         return a;
     }
@@ -947,15 +947,15 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static unsafe void lfq(ticpp.Base** A_0, ticpp.Base** A_1, std.BaseAllocator* A_2, std.true_type A_3)
+    internal static unsafe void BaseDestroyRange(ticpp.Base** _First, ticpp.Base** _Last, std.BaseAllocator* _Al, std.true_type tag)
     {
     }
 
-    internal static unsafe void lev(std.CharAllocator* _Left, std.CharAllocator* _Right, std.true_type __unnamed002)
+    internal static unsafe void CharAllocatorPropagateOnMove(std.CharAllocator* _Left, std.CharAllocator* _Right, std.true_type tag)
     {
     }
 
-    internal static unsafe sbyte** lfr(sbyte** _Arg)
+    internal static unsafe sbyte** CharPointerForward(sbyte** _Arg)
     {
         return _Arg;
     }
@@ -966,31 +966,31 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool lfv(std.BaseVectorConstIterator* a, std.BaseVectorConstIterator* _Right)
+    internal static unsafe bool BaseVectorConstIteratorEquals(std.BaseVectorConstIterator* a, std.BaseVectorConstIterator* _Right)
     {
         return *(long*)a == *(long*)_Right;
     }
 
-    internal static unsafe void lfw(std.BaseVectorConstIterator* a, std.BaseVectorConstIterator* _Right)
+    internal static unsafe void BaseVectorConstIteratorCompat(std.BaseVectorConstIterator* a, std.BaseVectorConstIterator* _Right)
     {
     }
 
-    internal static unsafe int lfy(CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild)
+    internal static unsafe int FormViewAccHitTest(CFormView* a, int xLeft, int yTop, tagVARIANT* pvarChild)
     {
         return WndAccHitTest((CWnd*)a, xLeft, yTop, pvarChild);
     }
 
-    internal static unsafe int lfz(CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, [In] tagVARIANT varChild)
+    internal static unsafe int FormViewAccLocation(CFormView* a, int* pxLeft, int* pyTop, int* pcxWidth, int* pcyHeight, [In] tagVARIANT varChild)
     {
         return WndAccLocation((CWnd*)a, varChild, pxLeft, pyTop, pcxWidth, pcyHeight);
     }
 
-    internal static unsafe int lga(CFormView* a, [In] tagVARIANT varChild, [Out] char** pszName)
+    internal static unsafe int FormViewGetAccName(CFormView* a, [In] tagVARIANT varChild, [Out] char** pszName)
     {
         return WndGetAccName((CWnd*)a, varChild, pszName);
     }
 
-    internal static unsafe int lgb(CFormView* a, [In] tagVARIANT varChild, [Out] IDispatch** ppdispChild)
+    internal static unsafe int FormViewGetAccChild(CFormView* a, [In] tagVARIANT varChild, [Out] IDispatch** ppdispChild)
     {
         return WndGetAccChild((CWnd*)a, varChild, ppdispChild);
     }
@@ -998,13 +998,13 @@ internal unsafe partial class Module1
     /// <summary>
     /// Always reports success, with the child count taken from the window's accessibility count.
     /// </summary>
-    internal static unsafe int lgc(CFormView* a, int* pcountChildren)
+    internal static unsafe int FormViewGetAccChildCount(CFormView* a, int* pcountChildren)
     {
         *pcountChildren = WndGetAccChildCount((CWnd*)a);
         return 0;
     }
 
-    internal static void lgd()
+    internal static void AtlThrowLastWin32()
     {
         // Turns the Win32 last-error code into an HRESULT. Positive codes get the Win32 facility,
         // e.g. 5 becomes 0x80070005. Zero and values that are already negative HRESULTs pass
@@ -1015,7 +1015,7 @@ internal unsafe partial class Module1
             v1 = v0;
         else
             v1 = unchecked((v0 & 0xFFFF) | 0x80070000);
-        itp(unchecked((int)v1));
+        AtlThrow(unchecked((int)v1));
     }
 
     internal static unsafe void lge(CWnd* a)
@@ -1023,12 +1023,12 @@ internal unsafe partial class Module1
         WndDefault(a);
     }
 
-    internal static unsafe void lgg(CRect* a, int x1, int y1, int x2, int y2)
+    internal static unsafe void RectSetRect(CRect* a, int x1, int y1, int x2, int y2)
     {
         SetRect((tagRECT*)a, x1, y1, x2, y2);
     }
 
-    internal static unsafe int lgo(CWnd* a, char* lpszText, char* lpszCaption, uint nType)
+    internal static unsafe int ShowMessageBox(CWnd* a, char* lpszText, char* lpszCaption, uint nType)
     {
         return WndMessageBox(a, lpszText, lpszCaption, nType);
     }
@@ -1037,12 +1037,12 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe CObject* lho()
+    internal static unsafe CObject* StueliViewCreateObject()
     {
         CStueliView* t = (CStueliView*)@new(6808uL);
         try
         {
-            return t != null ? (CObject*)lhs(t) : null;
+            return t != null ? (CObject*)StueliViewConstruct(t) : null;
         }
         catch
         {
@@ -1051,43 +1051,43 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe CRuntimeClass* lhp()
+    internal static unsafe CRuntimeClass* StueliViewGetRuntimeClass()
     {
-        return mla();
+        return StueliViewGetThisClass();
     }
 
-    internal static unsafe AFX_MSGMAP* lhv(CStueliView* a)
+    internal static unsafe AFX_MSGMAP* StueliViewGetMessageMap(CStueliView* a)
     {
-        return lhw();
+        return StueliViewGetThisMessageMap();
     }
 
-    internal static unsafe void lhz(CStueliView* a, CDC* pDC)
+    internal static unsafe void StueliViewOnDraw(CStueliView* a, CDC* pDC)
     {
     }
 
-    internal static unsafe void lib(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void StueliViewOnPrint(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
     {
         ViewOnPrint((CView*)a, pDC, pInfo);
     }
 
-    internal static unsafe void lid(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
+    internal static unsafe void StueliViewOnPrepareDC(CStueliView* a, CDC* pDC, CPrintInfo* pInfo)
     {
         ScrollViewOnPrepareDC((CScrollView*)a, pDC, pInfo);
     }
 
-    internal static unsafe void lip(CStueliView* a, uint nFlags, CPoint point)
+    internal static unsafe void StueliViewOnLButtonDown(CStueliView* a, uint nFlags, CPoint point)
     {
-        lil(a);
+        StueliViewZoomIn(a);
         WndDefault((CWnd*)a);
     }
 
-    internal static unsafe void liq(CStueliView* a, uint nFlags, CPoint point)
+    internal static unsafe void StueliViewOnRButtonDown(CStueliView* a, uint nFlags, CPoint point)
     {
-        lim(a);
+        StueliViewZoomOut(a);
         WndDefault((CWnd*)a);
     }
 
-    internal static unsafe int lir(CStueliView* a, CWnd* pWnd, uint nHitTest, uint message)
+    internal static unsafe int StueliViewOnSetCursor(CStueliView* a, CWnd* pWnd, uint nHitTest, uint message)
     {
         // Message 516 is WM_RBUTTONDOWN, which shows cursor resource 154. Any other mouse message
         // shows 153.
@@ -1106,7 +1106,7 @@ internal unsafe partial class Module1
         return 1;
     }
 
-    internal static unsafe HICON__* lit(CWinApp* a, uint nIDResource)
+    internal static unsafe HICON__* WinAppLoadCursor(CWinApp* a, uint nIDResource)
     {
         // Only the low 16 bits are used, as a MAKEINTRESOURCE-style identifier. Type 12 is
         // RT_GROUP_CURSOR.
@@ -1114,87 +1114,87 @@ internal unsafe partial class Module1
         return LoadCursorW(AfxFindResourceHandle(nID, 12L), nID);
     }
 
-    internal static unsafe void liu(CWnd* a, uint nFlags, CPoint point)
+    internal static unsafe void WndOnLButtonDown(CWnd* a, uint nFlags, CPoint point)
     {
         WndDefault(a);
     }
 
-    internal static unsafe void liv(CWnd* a, uint nFlags, CPoint point)
+    internal static unsafe void WndOnRButtonDown(CWnd* a, uint nFlags, CPoint point)
     {
         WndDefault(a);
     }
 
-    internal static unsafe void lkk()
+    internal static unsafe void RegisterTheAppDestructor()
     {
-        _atexit_m(&lkl);
+        _atexit_m(&DestroyTheApp);
     }
 
-    internal static unsafe void lkm()
+    internal static unsafe void InitializeTheApp()
     {
-        kmr();
+        ConstructTheApp();
     }
 
-    internal static unsafe TiXmlNode* lkx(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlNode* TiXmlNodeFirstChild(TiXmlNode* a, sbyte* _value)
     {
         return TiXmlNodeFirstChildConst(a, _value);
     }
 
-    internal static unsafe TiXmlNode* lky(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlNode* TiXmlNodeLastChild(TiXmlNode* a, sbyte* _value)
     {
         return TiXmlNodeLastChildConst(a, _value);
     }
 
-    internal static unsafe TiXmlNode* lkz(TiXmlNode* a, TiXmlNode* previous)
+    internal static unsafe TiXmlNode* TiXmlNodeIterateChildren(TiXmlNode* a, TiXmlNode* previous)
     {
         return TiXmlNodeIterateChildrenConst(a, previous);
     }
 
-    internal static unsafe TiXmlNode* lkz(TiXmlNode* a, sbyte* _value, TiXmlNode* previous)
+    internal static unsafe TiXmlNode* TiXmlNodeIterateChildren(TiXmlNode* a, sbyte* _value, TiXmlNode* previous)
     {
         return TiXmlNodeIterateChildrenConst(a, _value, previous);
     }
 
-    internal static unsafe TiXmlNode* lla(TiXmlNode* a, sbyte* _prev)
+    internal static unsafe TiXmlNode* TiXmlNodePreviousSibling(TiXmlNode* a, sbyte* _prev)
     {
         return TiXmlNodePreviousSiblingConst(a, _prev);
     }
 
-    internal static unsafe TiXmlNode* llb(TiXmlNode* a, sbyte* _next)
+    internal static unsafe TiXmlNode* TiXmlNodeNextSibling(TiXmlNode* a, sbyte* _next)
     {
         return TiXmlNodeNextSiblingConst(a, _next);
     }
 
-    internal static unsafe TiXmlElement* llc(TiXmlNode* a)
+    internal static unsafe TiXmlElement* TiXmlNodeNextSiblingElement(TiXmlNode* a)
     {
         return TiXmlNodeNextSiblingElementConst(a);
     }
 
-    internal static unsafe TiXmlElement* llc(TiXmlNode* a, sbyte* _next)
+    internal static unsafe TiXmlElement* TiXmlNodeNextSiblingElement(TiXmlNode* a, sbyte* _next)
     {
         return TiXmlNodeNextSiblingElementConst(a, _next);
     }
 
-    internal static unsafe TiXmlElement* lld(TiXmlNode* a)
+    internal static unsafe TiXmlElement* TiXmlNodeFirstChildElement(TiXmlNode* a)
     {
         return TiXmlNodeFirstChildElementConst(a);
     }
 
-    internal static unsafe TiXmlElement* lld(TiXmlNode* a, sbyte* _value)
+    internal static unsafe TiXmlElement* TiXmlNodeFirstChildElement(TiXmlNode* a, sbyte* _value)
     {
         return TiXmlNodeFirstChildElementConst(a, _value);
     }
 
-    internal static unsafe TiXmlDocument* llf(TiXmlNode* a)
+    internal static unsafe TiXmlDocument* TiXmlNodeGetDocument(TiXmlNode* a)
     {
         return TiXmlNodeGetDocumentConst(a);
     }
 
-    internal static unsafe TiXmlAttribute* llk(TiXmlAttribute* a)
+    internal static unsafe TiXmlAttribute* TiXmlAttributeNext(TiXmlAttribute* a)
     {
         return TiXmlAttributeNextConst(a);
     }
 
-    internal static unsafe TiXmlAttribute* lll(TiXmlAttribute* a)
+    internal static unsafe TiXmlAttribute* TiXmlAttributePrevious(TiXmlAttribute* a)
     {
         return TiXmlAttributePreviousConst(a);
     }
@@ -1204,62 +1204,62 @@ internal unsafe partial class Module1
         TiXmlAttributePrint(a, cfile, depth, null);
     }
 
-    internal static unsafe TiXmlComment* llv(TiXmlComment* a)
+    internal static unsafe TiXmlComment* TiXmlCommentToComment(TiXmlComment* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlComment* ovv([In] TiXmlComment* a)
+    internal static unsafe TiXmlComment* TiXmlCommentToCommentConst([In] TiXmlComment* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlDeclaration* lmd(TiXmlDeclaration* a)
+    internal static unsafe TiXmlDeclaration* TiXmlDeclarationToDeclaration(TiXmlDeclaration* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlDeclaration* ovw([In] TiXmlDeclaration* a)
+    internal static unsafe TiXmlDeclaration* TiXmlDeclarationToDeclarationConst([In] TiXmlDeclaration* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlStylesheetReference* lmk(TiXmlStylesheetReference* a)
+    internal static unsafe TiXmlStylesheetReference* TiXmlStylesheetReferenceToStylesheetReference(TiXmlStylesheetReference* a)
     {
         return a;
     }
 
-    internal static unsafe TiXmlStylesheetReference* ovx([In] TiXmlStylesheetReference* a)
+    internal static unsafe TiXmlStylesheetReference* TiXmlStylesheetReferenceToStylesheetReferenceConst([In] TiXmlStylesheetReference* a)
     {
         return a;
     }
 
-    internal static unsafe void lmo(ticpp.Base* a, std.BasicString* temp, std.BasicString* @out)
+    internal static unsafe void TicppBaseFromString(ticpp.Base* a, std.BasicString* temp, std.BasicString* @out)
     {
         BasicStringAssign(@out, temp);
     }
 
-    internal static unsafe void lmt(ticpp.Element* a)
+    internal static unsafe void TicppElementDestruct(ticpp.Element* a)
     {
         NodeImpElementDestruct((ticpp.NodeImpElement*)a);
     }
 
-    internal static unsafe void lmv(ticpp.Declaration* a)
+    internal static unsafe void TicppDeclarationDestruct(ticpp.Declaration* a)
     {
         NodeImpDeclarationDestruct((ticpp.NodeImpDeclaration*)a);
     }
 
-    internal static unsafe void lmw(ticpp.StylesheetReference* a)
+    internal static unsafe void TicppStylesheetReferenceDestruct(ticpp.StylesheetReference* a)
     {
         NodeImpStylesheetReferenceDestruct((ticpp.NodeImpStylesheetReference*)a);
     }
 
-    internal static unsafe void lmx(ticpp.Text* a)
+    internal static unsafe void TicppTextDestruct(ticpp.Text* a)
     {
         NodeImpTextDestruct((ticpp.NodeImpText*)a);
     }
 
-    internal static unsafe void lmy(ticpp.Comment* a)
+    internal static unsafe void TicppCommentDestruct(ticpp.Comment* a)
     {
         NodeImpCommentDestruct((ticpp.NodeImpComment*)a);
     }
@@ -1267,7 +1267,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Passing false makes a missing next attribute give null instead of throwing.
     /// </summary>
-    internal static unsafe void lni(ticpp.Attribute* a, std.BasicString* __unnamed000, ticpp.Attribute** next)
+    internal static unsafe void TicppAttributeIterateNext(ticpp.Attribute* a, std.BasicString* value, ticpp.Attribute** next)
     {
         *(long*)next = (long)TicppAttributeNext(a, false);
     }
@@ -1275,7 +1275,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Likewise, a missing previous attribute gives null.
     /// </summary>
-    internal static unsafe void lnj(ticpp.Attribute* a, std.BasicString* __unnamed000, ticpp.Attribute** previous)
+    internal static unsafe void TicppAttributeIteratePrevious(ticpp.Attribute* a, std.BasicString* value, ticpp.Attribute** previous)
     {
         *(long*)previous = (long)TicppAttributePrevious(a, false);
     }
@@ -1283,7 +1283,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Reference-count increment. The count is the first int of the object.
     /// </summary>
-    internal static unsafe void lpu(TiCppRCImp* a)
+    internal static unsafe void TiCppRCImpIncRef(TiCppRCImp* a)
     {
         *(int*)a = *(int*)a + 1;
     }
@@ -1291,18 +1291,18 @@ internal unsafe partial class Module1
     /// <summary>
     /// A new reference holder starts with a count of 1.
     /// </summary>
-    internal static unsafe void lpw(TiCppRCImp* a)
+    internal static unsafe void TiCppRCImpInitRef(TiCppRCImp* a)
     {
         *(int*)a = 1;
     }
 
-    internal static unsafe ticpp.Node* lqw(std.NodeAutoPtr* a)
+    internal static unsafe ticpp.Node* NodeAutoPtrArrow(std.NodeAutoPtr* a)
     {
         return (ticpp.Node*)*(long*)a;
     }
 
     [SpecialName]
-    internal static unsafe std.NodeAutoPtr* lqy(std.NodeAutoPtr* a, std.NodeAutoPtr* _Right)
+    internal static unsafe std.NodeAutoPtr* NodeAutoPtrAssign(std.NodeAutoPtr* a, std.NodeAutoPtr* _Right)
     {
         // Move assignment. The source is cleared so exactly one holder owns the node; a node the
         // target held before is destroyed.
@@ -1319,13 +1319,13 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static unsafe std.NodeAutoPtr* lqy(std.NodeAutoPtr* a, ticpp.Node* _Ptr)
+    internal static unsafe std.NodeAutoPtr* NodeAutoPtrConstruct(std.NodeAutoPtr* a, ticpp.Node* _Ptr)
     {
         *(long*)a = (long)_Ptr;
         return a;
     }
 
-    internal static unsafe void lqz(std.BaseVector* a, ticpp.Base** _Val)
+    internal static unsafe void BaseVectorPushBack(std.BaseVector* a, ticpp.Base** _Val)
     {
         BaseVectorEmplaceBack(a, _Val);
     }
@@ -1333,19 +1333,19 @@ internal unsafe partial class Module1
     /// <summary>
     /// Releases ownership. The caller now owns the returned node and the holder is left null.
     /// </summary>
-    internal static unsafe ticpp.Node* lrq(std.NodeAutoPtr* a)
+    internal static unsafe ticpp.Node* NodeAutoPtrRelease(std.NodeAutoPtr* a)
     {
         ticpp.Node* result = (ticpp.Node*)*(long*)a;
         *(long*)a = 0L;
         return result;
     }
 
-    internal static unsafe ticpp.Node* lrr(std.NodeAutoPtr* a)
+    internal static unsafe ticpp.Node* NodeAutoPtrGet(std.NodeAutoPtr* a)
     {
         return (ticpp.Node*)*(long*)a;
     }
 
-    internal static unsafe void lrt(std.BaseVector* a, ticpp.Base** A_0, ticpp.Base** A_1)
+    internal static unsafe void BaseVectorDestroyRange(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last)
     {
     }
 
@@ -1353,19 +1353,19 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe ticpp.Base** lrx(ticpp.Base** _Arg)
+    internal static unsafe ticpp.Base** BasePointerForward(ticpp.Base** _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe ticpp.Base** lry(ticpp.Base** _Ptr)
+    internal static unsafe ticpp.Base** BaseUnfancy(ticpp.Base** _Ptr)
     {
         return _Ptr;
     }
 
-    internal static unsafe void lrz(std.BaseAllocator* __unnamed000, ticpp.Base** _Ptr, ticpp.Base** a)
+    internal static unsafe void BasePointerConstruct(std.BaseAllocator* allocator, ticpp.Base** _Ptr, ticpp.Base** source)
     {
-        *(long*)_Ptr = *(long*)a;
+        *_Ptr = *source;
     }
 
     internal static unsafe std.BasicString* lsb(std.BasicString* _Val)
@@ -1377,23 +1377,23 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe void lsi(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
+    internal static unsafe void BaseVectorMoveIfNoexcept(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
     {
         BaseUninitializedCopy(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
-    internal static unsafe ticpp.Base** lsj(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
+    internal static unsafe ticpp.Base** BaseVectorMoveRange(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest)
     {
         return BaseUninitializedCopy(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
-    internal static unsafe ulong lsk(std.BaseVector* a)
+    internal static unsafe ulong BaseVectorMaxSize(std.BaseVector* a)
     {
         // 2^61 - 1, the largest number of 8-byte pointers whose byte size still fits in 64 bits.
         return 2305843009213693951L;
     }
 
-    internal static unsafe ticpp.Base** lsm(std.BaseAllocator* a, ulong _Count)
+    internal static unsafe ticpp.Base** BaseAllocate(std.BaseAllocator* a, ulong _Count)
     {
         ulong v4 = _Count * 8;
         // A count above 2^61 - 1 would wrap when multiplied by 8. The size saturates to
@@ -1411,32 +1411,32 @@ internal unsafe partial class Module1
         return (ticpp.Base**)v3;
     }
 
-    internal static unsafe std.BaseAllocator* lsn(std.BaseAllocator* a)
+    internal static unsafe std.BaseAllocator* BaseAllocatorSelect(std.BaseAllocator* a)
     {
         return a;
     }
 
-    internal static unsafe ulong lso([In] std.BaseAllocator* A_0)
+    internal static unsafe ulong BaseAllocatorMaxSize([In] std.BaseAllocator* allocator)
     {
         return 2305843009213693951L;
     }
 
-    internal static unsafe std.BaseAllocator* ouz([In] std.BaseVectorAlloc* a)
+    internal static unsafe std.BaseAllocator* BaseVectorGetAllocatorConst([In] std.BaseVectorAlloc* a)
     {
         return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe void lsp(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, std.true_type __unnamed003)
+    internal static unsafe void BaseVectorMoveIfNoexcept(std.BaseVector* a, ticpp.Base** _First, ticpp.Base** _Last, ticpp.Base** _Dest, std.true_type tag)
     {
         BaseUninitializedCopy(_First, _Last, _Dest, (std.BaseAllocator*)a);
     }
 
-    internal static unsafe std.BaseAllocator* ovd([In] std.BasePair* a)
+    internal static unsafe std.BaseAllocator* BasePairGetAllocatorConst([In] std.BasePair* a)
     {
         return (std.BaseAllocator*)a;
     }
 
-    internal static unsafe void lsd(std.CharAllocator* A_0, std.CharAllocator* A_1, std.false_type A_2)
+    internal static unsafe void lsd(std.CharAllocator* _Left, std.CharAllocator* _Right, std.false_type tag)
     {
     }
 }

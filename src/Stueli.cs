@@ -120,9 +120,9 @@ internal unsafe partial class Module1
 
     internal static CStueliApp* theApp;
 
-    private static readonly CRuntimeClass* s_docClass = NewRuntimeClass("CStueliDoc", 1064, &kqz);
-    private static readonly CRuntimeClass* s_formViewClass = NewRuntimeClass("CStueliFormView", 888, &kxe);
-    private static readonly CRuntimeClass* s_viewClass = NewRuntimeClass("CStueliView", 6808, &lho);
+    private static readonly CRuntimeClass* s_docClass = NewRuntimeClass("CStueliDoc", 1064, &StueliDocCreateObject);
+    private static readonly CRuntimeClass* s_formViewClass = NewRuntimeClass("CStueliFormView", 888, &StueliFormViewCreateObject);
+    private static readonly CRuntimeClass* s_viewClass = NewRuntimeClass("CStueliView", 6808, &StueliViewCreateObject);
 
     private static readonly AFX_MSGMAP* s_stdteilDlgMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
     private static readonly AFX_MSGMAP* s_appMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
@@ -130,134 +130,134 @@ internal unsafe partial class Module1
     private static readonly AFX_MSGMAP* s_formViewMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
     private static readonly AFX_MSGMAP* s_viewMap = (AFX_MSGMAP*)NativeMemory.AllocZeroed(1);
 
-    internal static unsafe void kmr()
+    internal static unsafe void ConstructTheApp()
     {
         theApp = (CStueliApp*)@new((ulong)sizeof(CStueliApp));
         *theApp = default;
     }
 
-    internal static unsafe void lkl()
+    internal static unsafe void DestroyTheApp()
     {
-        kpn(theApp);
+        StueliAppDestruct(theApp);
     }
 
-    internal static unsafe CStueliDoc* krf(CStueliDoc* a)
-    {
-        *a = default;
-        return a;
-    }
-
-    internal static unsafe CStueliFormView* kxk(CStueliFormView* a)
+    internal static unsafe CStueliDoc* StueliDocConstruct(CStueliDoc* a)
     {
         *a = default;
         return a;
     }
 
-    internal static unsafe CStueliView* lhs(CStueliView* a)
+    internal static unsafe CStueliFormView* StueliFormViewConstruct(CStueliFormView* a)
+    {
+        *a = default;
+        return a;
+    }
+
+    internal static unsafe CStueliView* StueliViewConstruct(CStueliView* a)
     {
         *a = default;
         a->m_dZoom = 1.0;
         return a;
     }
 
-    internal static unsafe CRuntimeClass* mox()
+    internal static unsafe CRuntimeClass* StueliDocGetThisClass()
     {
         return s_docClass;
     }
 
-    internal static unsafe CRuntimeClass* mrb()
+    internal static unsafe CRuntimeClass* StueliFormViewGetThisClass()
     {
         return s_formViewClass;
     }
 
-    internal static unsafe CRuntimeClass* mla()
+    internal static unsafe CRuntimeClass* StueliViewGetThisClass()
     {
         return s_viewClass;
     }
 
-    internal static unsafe AFX_MSGMAP* kox()
+    internal static unsafe AFX_MSGMAP* StdteilDlgGetThisMessageMap()
     {
         return s_stdteilDlgMap;
     }
 
-    internal static unsafe AFX_MSGMAP* kpf()
+    internal static unsafe AFX_MSGMAP* StueliAppGetThisMessageMap()
     {
         return s_appMap;
     }
 
-    internal static unsafe AFX_MSGMAP* kre()
+    internal static unsafe AFX_MSGMAP* StueliDocGetThisMessageMap()
     {
         return s_docMap;
     }
 
-    internal static unsafe AFX_MSGMAP* kxj()
+    internal static unsafe AFX_MSGMAP* StueliFormViewGetThisMessageMap()
     {
         return s_formViewMap;
     }
 
-    internal static unsafe AFX_MSGMAP* lhw()
+    internal static unsafe AFX_MSGMAP* StueliViewGetThisMessageMap()
     {
         return s_viewMap;
     }
 
-    internal static unsafe void ils(CProfileXML* a)
+    internal static unsafe void ProfileXMLDestruct(CProfileXML* a)
     {
-        kzu(&a->m_doc);
+        TicppDocumentDestruct(&a->m_doc);
     }
 
-    internal static unsafe void ikq(CLProfilXML* a)
+    internal static unsafe void LProfilXMLDestruct(CLProfilXML* a)
     {
-        kzu(&a->m_doc);
+        TicppDocumentDestruct(&a->m_doc);
     }
 
-    internal static unsafe void inn(CRohreXML* a)
+    internal static unsafe void RohreXMLDestruct(CRohreXML* a)
     {
-        kzu(&a->m_doc);
+        TicppDocumentDestruct(&a->m_doc);
     }
 
-    internal static unsafe void jwf(CNormteileXML* a)
+    internal static unsafe void NormteileXMLDestruct(CNormteileXML* a)
     {
-        kzu(&a->m_doc);
+        TicppDocumentDestruct(&a->m_doc);
     }
 
-    internal static unsafe void kiw(CStandardteilXML* a)
+    internal static unsafe void StandardteilXMLDestruct(CStandardteilXML* a)
     {
-        kzu(&a->m_doc);
+        TicppDocumentDestruct(&a->m_doc);
     }
 
-    internal static unsafe void ioi(CSonderProfileXML* a)
+    internal static unsafe void SonderProfileXMLDestruct(CSonderProfileXML* a)
     {
-        kzu(&a->m_doc);
+        TicppDocumentDestruct(&a->m_doc);
     }
 
-    internal static unsafe void ksn(CStueliDoc* a)
+    internal static unsafe void StueliDocReleaseRows(CStueliDoc* a)
     {
-        kte(&a->m_Stueli);
+        StueliVectorTidy(&a->m_Stueli);
     }
 
-    internal static unsafe void kyn(CStueliFormView* a)
+    internal static unsafe void StueliFormViewRefresh(CStueliFormView* a)
     {
         Invalidate((CWnd*)a);
     }
 
-    internal static unsafe void kzc(CStueliFormView* a)
+    internal static unsafe void StueliFormViewRepaint(CStueliFormView* a)
     {
         UpdateWindow((CWnd*)a);
     }
 
-    internal static unsafe void lil(CStueliView* a)
+    internal static unsafe void StueliViewZoomIn(CStueliView* a)
     {
         a->m_dZoom *= 2;
         Invalidate((CWnd*)a);
     }
 
-    internal static unsafe void lim(CStueliView* a)
+    internal static unsafe void StueliViewZoomOut(CStueliView* a)
     {
         a->m_dZoom /= 2;
         Invalidate((CWnd*)a);
     }
 
-    internal static void itp(int a)
+    internal static void AtlThrow(int a)
     {
         CPPProject1.Module1.ThrowHResult(a);
     }

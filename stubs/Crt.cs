@@ -18,8 +18,8 @@ internal unsafe partial class Module1
     [ModuleInitializer]
     internal static void CrtStartup()
     {
-        lkm();
-        lkk();
+        InitializeTheApp();
+        RegisterTheAppDestructor();
     }
 
     internal static unsafe void* @new(ulong a)

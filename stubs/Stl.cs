@@ -120,22 +120,22 @@ internal unsafe partial class Module1
     // The elements of vector<ticpp::Base*> are plain pointers.
     private static unsafe nint* AllocatePointers(BaseAllocator* a, ulong count)
     {
-        return (nint*)lsm(a, count);
+        return (nint*)BaseAllocate(a, count);
     }
 
     private static unsafe void CopyPointer(BaseAllocator* a, nint* dest, nint* src)
     {
-        lrz(a, (ticpp.Base**)dest, (ticpp.Base**)src);
+        BasePointerConstruct(a, (ticpp.Base**)dest, (ticpp.Base**)src);
     }
 
     private static unsafe void MovePointers(BaseVector* a, nint* first, nint* last, nint* dest)
     {
-        lsi(a, (ticpp.Base**)first, (ticpp.Base**)last, (ticpp.Base**)dest);
+        BaseVectorMoveIfNoexcept(a, (ticpp.Base**)first, (ticpp.Base**)last, (ticpp.Base**)dest);
     }
 
     private static unsafe void DestroyPointers(BaseVector* a, nint* first, nint* last)
     {
-        lrt(a, (ticpp.Base**)first, (ticpp.Base**)last);
+        BaseVectorDestroyRange(a, (ticpp.Base**)first, (ticpp.Base**)last);
     }
 
     internal static unsafe void SampleVectorEmplaceBack(SampleVector* a, CSampleData* _Val)

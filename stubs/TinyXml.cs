@@ -195,7 +195,7 @@ internal unsafe partial class Module1
             delete(*wrapper);
         }
 
-        lau(&a->m_spawnedWrappers);
+        BaseVectorTidy(&a->m_spawnedWrappers);
     }
 
     // ~NodeImp: the last reference deletes the node tree and its count record.
@@ -252,17 +252,17 @@ internal unsafe partial class Module1
         *wrapper = default;
         wrapper->m_tiXmlPointer = attribute;
         ticpp.Base* spawned = (ticpp.Base*)wrapper;
-        lqz(&a->@base.m_spawnedWrappers, &spawned);
+        BaseVectorPushBack(&a->@base.m_spawnedWrappers, &spawned);
         return wrapper;
     }
 
     internal static unsafe ticpp.Attribute* TicppAttributeNext(ticpp.Attribute* a, bool throwIfNoAttribute)
     {
-        return SpawnAttribute(a, llk(a->m_tiXmlPointer), throwIfNoAttribute);
+        return SpawnAttribute(a, TiXmlAttributeNext(a->m_tiXmlPointer), throwIfNoAttribute);
     }
 
     internal static unsafe ticpp.Attribute* TicppAttributePrevious(ticpp.Attribute* a, bool throwIfNoAttribute)
     {
-        return SpawnAttribute(a, lll(a->m_tiXmlPointer), throwIfNoAttribute);
+        return SpawnAttribute(a, TiXmlAttributePrevious(a->m_tiXmlPointer), throwIfNoAttribute);
     }
 }

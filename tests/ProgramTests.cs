@@ -62,14 +62,14 @@ public unsafe class ProgramTests
         m_Profile->m_doc.@base.@base.m_impRC = rc;
         m_Profile->m_doc.@base.m_tiXmlPointer = rc->node;
         theApp->@base.m_nExitCode = 7;
-        Assert.Equal(7, kpr(theApp));
+        Assert.Equal(7, StueliAppExitInstance(theApp));
         Assert.Equal(1, rc->m_count);
         m_Profile = null;
 
         foreach (string path in new[] { "a", "b", "A", "c", "d", "e" })
         {
             fixed (char* p = path)
-                kpy(theApp, p);
+                StueliAppAddToRecentFileList(theApp, p);
         }
 
         Assert.Equal(new[] { "e", "d", "c", "A" }, Enumerable.Range(0, 4).Select(i => new string((char*)theApp->@base.m_pRecentFileList[i])));
@@ -78,21 +78,21 @@ public unsafe class ProgramTests
     [Fact]
     public void DocumentOpensFilesAndKeepsBomRows()
     {
-        CStueliDoc* doc = (CStueliDoc*)mox()->m_pfnCreateObject();
-        Assert.True(mox() == kra() && mox()->m_nObjectSize == 1064 && doc->m_Stueli._Myfirst == null);
-        Assert.True(((CStueliDoc*)kqz())->m_Stueli._Mylast == null);
+        CStueliDoc* doc = (CStueliDoc*)StueliDocGetThisClass()->m_pfnCreateObject();
+        Assert.True(StueliDocGetThisClass() == StueliDocGetRuntimeClass() && StueliDocGetThisClass()->m_nObjectSize == 1064 && doc->m_Stueli._Myfirst == null);
+        Assert.True(((CStueliDoc*)StueliDocCreateObject())->m_Stueli._Mylast == null);
 
         string file = Path.GetTempFileName();
         doc->@base.m_bModified = 1;
-        Assert.Equal(1, kri(doc));
+        Assert.Equal(1, StueliDocIsModified(doc));
         fixed (char* p = file + ".missing")
-            Assert.Equal(0, ksp(doc, p));
+            Assert.Equal(0, StueliDocOnOpenDocument(doc, p));
         fixed (char* p = "")
-            Assert.Equal(0, ksp(doc, p));
-        Assert.Equal(1, kri(doc));
+            Assert.Equal(0, StueliDocOnOpenDocument(doc, p));
+        Assert.Equal(1, StueliDocIsModified(doc));
         fixed (char* p = file)
-            Assert.Equal(1, ksp(doc, p));
-        Assert.Equal(0, kri(doc));
+            Assert.Equal(1, StueliDocOnOpenDocument(doc, p));
+        Assert.Equal(0, StueliDocIsModified(doc));
 
         CDataStueli row;
         for (int i = 0; i < 4; i++)
@@ -102,41 +102,41 @@ public unsafe class ProgramTests
         }
 
         for (int i = 0; i < 4; i++)
-            Assert.Equal(i, *(int*)ktc(&doc->m_Stueli, (ulong)i));
-        kst(doc);
+            Assert.Equal(i, *(int*)StueliVectorAt(&doc->m_Stueli, (ulong)i));
+        StueliDocDestruct(doc);
         Assert.True(doc->m_Stueli._Myfirst == null && doc->m_Stueli._Mylast == null && doc->m_Stueli._Myend == null);
     }
 
     [Fact]
     public void FormViewInvalidatesAndRepaints()
     {
-        CStueliFormView* view = (CStueliFormView*)mrb()->m_pfnCreateObject();
+        CStueliFormView* view = (CStueliFormView*)StueliFormViewGetThisClass()->m_pfnCreateObject();
         CWnd* wnd = (CWnd*)view;
-        kzb(view);
+        StueliFormViewOnRepaint(view);
         Assert.Equal(0, wnd->m_nPaintCount);
-        kym(view, null, 0, null);
+        StueliFormViewOnUpdate(view, null, 0, null);
         Assert.Equal(1, wnd->m_bInvalid);
-        kzb(view);
-        kzd(view);
+        StueliFormViewOnRepaint(view);
+        StueliFormViewRefreshAndRepaint(view);
         Assert.Equal((0, 2), (wnd->m_bInvalid, wnd->m_nPaintCount));
     }
 
     [Fact]
     public void DrawingViewZoomsAndSetsCursors()
     {
-        CStueliView* view = (CStueliView*)lho();
-        Assert.True(mla()->m_pfnCreateObject != null && view->m_dZoom == 1.0);
-        lip(view, 0, default);
+        CStueliView* view = (CStueliView*)StueliViewCreateObject();
+        Assert.True(StueliViewGetThisClass()->m_pfnCreateObject != null && view->m_dZoom == 1.0);
+        StueliViewOnLButtonDown(view, 0, default);
         Assert.Equal((2.0, 1), (view->m_dZoom, ((CWnd*)view)->m_bInvalid));
-        liq(view, 0, default);
-        liq(view, 0, default);
+        StueliViewOnRButtonDown(view, 0, default);
+        StueliViewOnRButtonDown(view, 0, default);
         Assert.Equal(0.5, view->m_dZoom);
 
-        Assert.Equal(1, lir(view, null, 1, 516));
+        Assert.Equal(1, StueliViewOnSetCursor(view, null, 1, 516));
         Assert.True(s_hCursor == LoadCursorW(null, 154));
-        lir(view, null, 1, 513);
+        StueliViewOnSetCursor(view, null, 1, 513);
         Assert.True(s_hCursor == LoadCursorW(null, 153) && s_hCursor != LoadCursorW(null, 154));
-        Assert.True(lit((CWinApp*)theApp, 0x1009A) == LoadCursorW(null, 0x9A));
+        Assert.True(WinAppLoadCursor((CWinApp*)theApp, 0x1009A) == LoadCursorW(null, 0x9A));
     }
 
     [Fact]
@@ -170,10 +170,10 @@ public unsafe class ProgramTests
     public void WindowHelpersSetRectangleAndCountChildren()
     {
         CRect rect;
-        lgg(&rect, 1, 2, 3, 4);
+        RectSetRect(&rect, 1, 2, 3, 4);
         Assert.Equal((1, 2, 3, 4), (rect.@base.left, rect.@base.top, rect.@base.right, rect.@base.bottom));
         int children = -1;
-        Assert.Equal(0, lgc(New<CFormView>(), &children));
+        Assert.Equal(0, FormViewGetAccChildCount(New<CFormView>(), &children));
         Assert.Equal(0, children);
     }
 }

@@ -14,12 +14,12 @@ public unsafe class RuntimeTests
     [Fact]
     public void ArithmeticAndHResults()
     {
-        Assert.Equal((16, 16, 0), (kop(13, 8), kop(16, 8), kop(0, 8)));
+        Assert.Equal((16, 16, 0), (AtlAlignUp(13, 8), AtlAlignUp(16, 8), AtlAlignUp(0, 8)));
 
         uint sum = 9;
-        Assert.Equal(0, koq(&sum, 0xFFFFFFF0, 0x0F));
+        Assert.Equal(0, AtlAdd(&sum, 0xFFFFFFF0, 0x0F));
         Assert.Equal(0xFFFFFFFFu, sum);
-        Assert.Equal(unchecked((int)0x80070216), koq(&sum, 0xFFFFFFF0, 0x20));
+        Assert.Equal(unchecked((int)0x80070216), AtlAdd(&sum, 0xFFFFFFF0, 0x20));
         Assert.Equal(0xFFFFFFFFu, sum);
 
         ulong product = 9;
@@ -33,7 +33,7 @@ public unsafe class RuntimeTests
 
         Assert.Equal((unchecked((int)0x80070005), 0, unchecked((int)0x80004005)), (HRESULT_FROM_WIN32(5), HRESULT_FROM_WIN32(0), HRESULT_FROM_WIN32(0x80004005)));
         Marshal.SetLastPInvokeError(5);
-        Assert.Equal(unchecked((int)0x80070005), Assert.Throws<COMException>(() => lgd()).HResult);
+        Assert.Equal(unchecked((int)0x80070005), Assert.Throws<COMException>(() => AtlThrowLastWin32()).HResult);
         Assert.Throws<OutOfMemoryException>(() => ThrowHResult(-2147024882));
         Assert.Equal(-2147467259, Assert.Throws<COMException>(() => ThrowHResult(-2147467259)).HResult);
 
@@ -56,19 +56,19 @@ public unsafe class RuntimeTests
     [Fact]
     public void AllocationsGiveNullForZeroAndFailWhenSaturated()
     {
-        Assert.True(AllocateRaw(0) == null && ldf(null, 0) == null && lsm(null, 0) == null);
+        Assert.True(AllocateRaw(0) == null && CharAllocate(null, 0) == null && BaseAllocate(null, 0) == null);
         foreach (ulong size in new ulong[] { 16, 8192 })
         {
             byte* raw = (byte*)AllocateRaw(size);
-            sbyte* bytes = ldf(null, size);
-            ticpp.Base** pointers = lsm(null, size);
+            sbyte* bytes = CharAllocate(null, size);
+            ticpp.Base** pointers = BaseAllocate(null, size);
             raw[size - 1] = 1;
             bytes[size - 1] = 2;
             pointers[size - 1] = null;
             Assert.Equal((1, 2), (raw[size - 1], bytes[size - 1]));
         }
 
-        Assert.Throws<OutOfMemoryException>(() => lsm(null, 1uL << 62));
+        Assert.Throws<OutOfMemoryException>(() => BaseAllocate(null, 1uL << 62));
         Assert.Throws<OutOfMemoryException>(() => StueliAllocate(null, ulong.MaxValue / 100));
         Assert.Throws<OutOfMemoryException>(() => AllocateRaw(ulong.MaxValue));
     }
@@ -77,8 +77,8 @@ public unsafe class RuntimeTests
     public void StringsCompareAndGrowInVectors()
     {
         CString x = Str("x"), x2 = Str("x"), xy = Str("xy"), empty = Str("");
-        Assert.True(iry(&x, 'x'));
-        Assert.False(iry(&x, 'y') || iry(&xy, 'x') || iry(&empty, '\0'));
+        Assert.True(StringEqualsChar(&x, 'x'));
+        Assert.False(StringEqualsChar(&x, 'y') || StringEqualsChar(&xy, 'x') || StringEqualsChar(&empty, '\0'));
         Assert.True(StringEquals(&x, &x2) && !StringNotEquals(&x, &x2));
         Assert.True(StringNotEquals(&x, &xy) && !StringEquals(&x, &xy));
         fixed (char* p = "xy")

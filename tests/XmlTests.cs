@@ -15,16 +15,16 @@ public unsafe class XmlTests
         TiXmlNode* c = Node(root, 1, "item");
         sbyte* item = U8("item");
 
-        Assert.True(lkx(root, item) == comment && lky(root, item) == c);
-        Assert.True(llb(a, item) == c && lla(c, item) == a && lla(a, item) == comment);
-        Assert.True(lld(root) == a && lld(root, item) == a && llc(a) == b && llc(a, item) == c && llc(c) == null);
-        Assert.True(lkz(root, null) == comment && lkz(root, comment) == a && lkz(root, item, a) == c && lkz(root, item, c) == null);
-        Assert.True(llf(c) == doc && llf(Node(null, 1, "loose")) == null);
+        Assert.True(TiXmlNodeFirstChild(root, item) == comment && TiXmlNodeLastChild(root, item) == c);
+        Assert.True(TiXmlNodeNextSibling(a, item) == c && TiXmlNodePreviousSibling(c, item) == a && TiXmlNodePreviousSibling(a, item) == comment);
+        Assert.True(TiXmlNodeFirstChildElement(root) == a && TiXmlNodeFirstChildElement(root, item) == a && TiXmlNodeNextSiblingElement(a) == b && TiXmlNodeNextSiblingElement(a, item) == c && TiXmlNodeNextSiblingElement(c) == null);
+        Assert.True(TiXmlNodeIterateChildren(root, null) == comment && TiXmlNodeIterateChildren(root, comment) == a && TiXmlNodeIterateChildren(root, item, a) == c && TiXmlNodeIterateChildren(root, item, c) == null);
+        Assert.True(TiXmlNodeGetDocument(c) == doc && TiXmlNodeGetDocument(Node(null, 1, "loose")) == null);
 
         TiXmlAttribute* first = New<TiXmlAttribute>(), second = New<TiXmlAttribute>();
         first->next = second;
         second->prev = first;
-        Assert.True(llk(first) == second && llk(second) == null && lll(second) == first && lll(first) == null);
+        Assert.True(TiXmlAttributeNext(first) == second && TiXmlAttributeNext(second) == null && TiXmlAttributePrevious(second) == first && TiXmlAttributePrevious(first) == null);
 
         first->name = U8("n");
         first->value = U8("v");
@@ -47,25 +47,25 @@ public unsafe class XmlTests
         ticpp.Attribute* wrapper = New<ticpp.Attribute>();
         wrapper->m_tiXmlPointer = first;
         ticpp.Attribute* next, previous, end;
-        lni(wrapper, null, &next);
-        lnj(wrapper, null, &previous);
-        lni(next, null, &end);
+        TicppAttributeIterateNext(wrapper, null, &next);
+        TicppAttributeIteratePrevious(wrapper, null, &previous);
+        TicppAttributeIterateNext(next, null, &end);
         Assert.True(next->m_tiXmlPointer == second && previous == null && end == null);
         Assert.True(wrapper->@base.m_spawnedWrappers._Myfirst[0] == (ticpp.Base*)next && wrapper->@base.m_spawnedWrappers._Mylast == wrapper->@base.m_spawnedWrappers._Myfirst + 1);
-        lnj(next, null, &previous);
+        TicppAttributeIteratePrevious(next, null, &previous);
         Assert.True(previous->m_tiXmlPointer == first);
 
         TiCppRCImp* rc = New<TiCppRCImp>();
-        lpw(rc);
-        lpu(rc);
+        TiCppRCImpInitRef(rc);
+        TiCppRCImpIncRef(rc);
         Assert.Equal(2, rc->m_count);
 
         ticpp.Node* node = (ticpp.Node*)New<long>();
         NodeAutoPtr* holder = New<NodeAutoPtr>(), other = New<NodeAutoPtr>();
-        lqy(holder, node);
-        lqy(other, holder);
-        Assert.True(lrr(holder) == null && lqw(other) == node);
-        Assert.True(lrq(other) == node && lrr(other) == null);
+        NodeAutoPtrConstruct(holder, node);
+        NodeAutoPtrAssign(other, holder);
+        Assert.True(NodeAutoPtrGet(holder) == null && NodeAutoPtrArrow(other) == node);
+        Assert.True(NodeAutoPtrRelease(other) == node && NodeAutoPtrGet(other) == null);
 
         rc->node = Node(null, 0, "doc");
         Node(rc->node, 1, "root");
@@ -73,10 +73,10 @@ public unsafe class XmlTests
         document->@base.@base.m_impRC = rc;
         document->@base.m_tiXmlPointer = rc->node;
         ticpp.Base* spawned = (ticpp.Base*)New<ticpp.Attribute>();
-        lqz(&document->@base.@base.m_spawnedWrappers, &spawned);
-        kzu(document);
+        BaseVectorPushBack(&document->@base.@base.m_spawnedWrappers, &spawned);
+        TicppDocumentDestruct(document);
         Assert.True(document->@base.@base.m_impRC == rc && rc->m_count == 1 && document->@base.@base.m_spawnedWrappers._Myfirst == null);
-        kzu(document);
+        TicppDocumentDestruct(document);
         Assert.True(document->@base.@base.m_impRC == null && document->@base.m_tiXmlPointer == null);
     }
 }

@@ -358,7 +358,7 @@ namespace CPPProject1
 
 		unsafe internal static AFX_MSGMAP* AboutDlgGetMessageMap(CAboutDlg* self)
 		{
-			return ipk();
+			return AboutDlgGetThisMessageMap();
 		}
 
 		unsafe internal static int DialogCreate(CDialog* self, uint nIDTemplate, CWnd* pParentWnd)
@@ -695,7 +695,7 @@ namespace CPPProject1
 
 		unsafe internal static AFX_MSGMAP* SelectionDialogGetMessageMap(CAuswahldialog* self)
 		{
-			return itv();
+			return SelectionDialogGetThisMessageMap();
 		}
 
 		unsafe internal static void SelectionDialogConfirm(CAuswahldialog* self)
@@ -716,7 +716,7 @@ namespace CPPProject1
 
 		unsafe internal static AFX_MSGMAP* ComponentDlgGetMessageMap(CBauteilDlg* self)
 		{
-			return iuk();
+			return ComponentDlgGetThisMessageMap();
 		}
 
 		unsafe internal static long SendMessage(HWND__* hWnd, uint Msg, ulong wParam, long lParam)
@@ -726,7 +726,7 @@ namespace CPPProject1
 
 		unsafe internal static CArchive* ArchiveWriteBuffer(CArchive* ar, CBuffer* buf)
 		{
-			ulong csz = iva(buf);
+			ulong csz = BufferGetSize(buf);
 			// The count is written as a full ulong before the bytes, so a reader must read the
 			// same width first. An empty buffer writes only the count.
 			ArchiveStore(ar, csz);
@@ -735,7 +735,7 @@ namespace CPPProject1
 			{
 				do
 				{
-					sbyte ch = ivg(buf, index);
+					sbyte ch = BufferGetAt(buf, index);
 					ArchiveStore(ar, (byte)ch);
 					index++;
 				}
@@ -746,7 +746,7 @@ namespace CPPProject1
 
 		unsafe internal static AFX_MSGMAP* OrderDlgGetMessageMap(CDlgAuftrag* self)
 		{
-			return ivo();
+			return OrderDlgGetThisMessageMap();
 		}
 
 		internal static long GetMaxLong()
@@ -774,7 +774,7 @@ namespace CPPProject1
 
 		unsafe internal static AFX_MSGMAP* MetalExportDlgGetMessageMap(CDlgExportMetall* self)
 		{
-			return iwj();
+			return MetalExportDlgGetThisMessageMap();
 		}
 
 		unsafe internal static void MetalExportDlgOnShowWindow(CDlgExportMetall* self, int bShow, uint nStatus)
@@ -784,17 +784,17 @@ namespace CPPProject1
 			// being shown.
 			if (bShow != 0)
 			{
-				iwn(self);
-				iwp(self);
-				iwl(self);
-				iwr(self);
-				iws(self);
+				MetalExportDlgUpdateProfile(self);
+				MetalExportDlgUpdateLProfile(self);
+				MetalExportDlgUpdateRohre(self);
+				MetalExportDlgUpdateNormTeile(self);
+				MetalExportDlgUpdateSonderProfile(self);
 			}
 		}
 
 		unsafe internal static void MetalExportDlgOnNotify(CDlgExportMetall* self, tagNMHDR* pNMHDR, long* pResult)
 		{
-			iwk(self);
+			MetalExportDlgInvalidate(self);
 			*pResult = 0L;
 		}
 
@@ -1025,7 +1025,7 @@ namespace CPPProject1
 
 		unsafe internal static void SampleConstruct(SampleAllocator* allocator, CSampleData* _Ptr, CSampleData* source)
 		{
-			ivw(_Ptr, source);
+			SampleCopyConstruct(_Ptr, source);
 		}
 
 		unsafe internal static CDataStueli* StueliForward(CDataStueli* _Arg)
@@ -1040,7 +1040,7 @@ namespace CPPProject1
 
 		unsafe internal static void StueliConstruct(StueliAllocator* allocator, CDataStueli* _Ptr, CDataStueli* source)
 		{
-			ivv(_Ptr, source);
+			StueliCopyConstruct(_Ptr, source);
 		}
 
 		unsafe internal static CString* StringForward(CString* _Arg)
@@ -1299,7 +1299,7 @@ namespace CPPProject1
 
 		unsafe internal static void SampleDestroy(SampleAllocator* allocator, CSampleData* _Ptr)
 		{
-			jdj(_Ptr, 0u);
+			SampleScalarDelete(_Ptr, 0u);
 		}
 
 		unsafe internal static void StringDestroy(StringAllocator* allocator, CString* _Ptr)
@@ -1375,13 +1375,13 @@ namespace CPPProject1
 
 		unsafe internal static void StueliDestroy(StueliAllocator* allocator, CDataStueli* _Ptr)
 		{
-			iwg(_Ptr);
+			StueliDestruct(_Ptr);
 		}
 
 		unsafe internal static void* StueliScalarDelete(CDataStueli* self, uint flags)
 		{
-			iwg(self);
-			// Bit 0 of flags adds freeing of the 112-byte object after iwg.
+			StueliDestruct(self);
+			// Bit 0 of flags adds freeing of the 112-byte object after StueliDestruct.
 			if ((flags & 1) != 0)
 			{
 				delete((void*)self, 112uL);

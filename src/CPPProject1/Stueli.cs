@@ -16,79 +16,79 @@ namespace CPPProject1
 			return global::Module1.@new(_Size);
 		}
 
-		unsafe internal static AFX_MSGMAP* ipk()
+		unsafe internal static AFX_MSGMAP* AboutDlgGetThisMessageMap()
 		{
 			return s_aboutDlgMap;
 		}
 
-		unsafe internal static AFX_MSGMAP* itv()
+		unsafe internal static AFX_MSGMAP* SelectionDialogGetThisMessageMap()
 		{
 			return s_selectionDlgMap;
 		}
 
-		unsafe internal static AFX_MSGMAP* iuk()
+		unsafe internal static AFX_MSGMAP* ComponentDlgGetThisMessageMap()
 		{
 			return s_componentDlgMap;
 		}
 
-		unsafe internal static AFX_MSGMAP* ivo()
+		unsafe internal static AFX_MSGMAP* OrderDlgGetThisMessageMap()
 		{
 			return s_orderDlgMap;
 		}
 
-		unsafe internal static AFX_MSGMAP* iwj()
+		unsafe internal static AFX_MSGMAP* MetalExportDlgGetThisMessageMap()
 		{
 			return s_metalExportDlgMap;
 		}
 
-		unsafe internal static void iwn(CDlgExportMetall* self)
+		unsafe internal static void MetalExportDlgUpdateProfile(CDlgExportMetall* self)
 		{
 			self->m_bProfile = m_Profile != null ? 1 : 0;
 		}
 
-		unsafe internal static void iwp(CDlgExportMetall* self)
+		unsafe internal static void MetalExportDlgUpdateLProfile(CDlgExportMetall* self)
 		{
 			self->m_bLProfile = m_LProfile != null ? 1 : 0;
 		}
 
-		unsafe internal static void iwl(CDlgExportMetall* self)
+		unsafe internal static void MetalExportDlgUpdateRohre(CDlgExportMetall* self)
 		{
 			self->m_bRohre = m_Rohre != null ? 1 : 0;
 		}
 
-		unsafe internal static void iwr(CDlgExportMetall* self)
+		unsafe internal static void MetalExportDlgUpdateNormTeile(CDlgExportMetall* self)
 		{
 			self->m_bNormTeile = m_NormTeile != null ? 1 : 0;
 		}
 
-		unsafe internal static void iws(CDlgExportMetall* self)
+		unsafe internal static void MetalExportDlgUpdateSonderProfile(CDlgExportMetall* self)
 		{
 			self->m_bSonderProfile = m_SonderProfile != null ? 1 : 0;
 		}
 
-		unsafe internal static void iwk(CDlgExportMetall* self)
+		unsafe internal static void MetalExportDlgInvalidate(CDlgExportMetall* self)
 		{
 			Invalidate((CWnd*)self);
 		}
 
-		unsafe internal static CDataStueli* ivv(CDataStueli* self, CDataStueli* source)
+		unsafe internal static CDataStueli* StueliCopyConstruct(CDataStueli* self, CDataStueli* source)
 		{
 			*self = *source;
 			return self;
 		}
 
-		unsafe internal static CSampleData* ivw(CSampleData* self, CSampleData* source)
+		unsafe internal static CSampleData* SampleCopyConstruct(CSampleData* self, CSampleData* source)
 		{
 			*self = *source;
 			return self;
 		}
 
 		// A plain record holds nothing to release.
-		unsafe internal static void iwg(CDataStueli* self)
+		unsafe internal static void StueliDestruct(CDataStueli* self)
 		{
 		}
 
-		unsafe internal static void* jdj(CSampleData* self, uint flags)
+		unsafe internal static void* SampleScalarDelete(CSampleData* self, uint flags)
 		{
 			if ((flags & 1) != 0)
 			{
@@ -97,12 +97,12 @@ namespace CPPProject1
 			return (void*)self;
 		}
 
-		unsafe internal static ulong iva(CBuffer* self)
+		unsafe internal static ulong BufferGetSize(CBuffer* self)
 		{
 			return self->size;
 		}
 
-		unsafe internal static sbyte ivg(CBuffer* self, ulong index)
+		unsafe internal static sbyte BufferGetAt(CBuffer* self, ulong index)
 		{
 			return self->data[index];
 		}
