@@ -12,7 +12,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int AtlAlignUp(int n, uint nAlign)
     {
-        return n + (int)(uint)(nAlign - 1) & (int)(~(nAlign - 1));
+        return n + (int)(nAlign - 1) & (int)~(nAlign - 1);
     }
 
     internal static unsafe int AtlAdd(uint* ptResult, uint tLeft, uint tRight)
@@ -20,11 +20,11 @@ internal unsafe partial class Module1
         // The sum would overflow exactly when tLeft is larger than UINT_MAX - tRight. On overflow
         // the function returns before writing, so *ptResult keeps its old value. Example: tLeft =
         // 0xFFFFFFF0 and tRight = 0x20 overflow, while tRight = 0x0F fits.
-        if (unchecked((uint)-1 - tLeft < tRight))
+        if (uint.MaxValue - tLeft < tRight)
             // Return E_ARITHMETIC_OVERFLOW to get the ARITHMETIC_OVERFLOW exception
             return unchecked((int)0x80070216);
 
-        *(int*)ptResult = (int)(tLeft + tRight);
+        *ptResult = tLeft + tRight;
         // Zero is S_OK. The sum has already been stored through ptResult.
         return 0;
     }
@@ -376,13 +376,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe int CharTraitsNotEof(int* _Meta)
     {
-        int v3 = *_Meta;
-        int result;
-        if (v3 == -1)
-            result = 0;
-        else
-            result = v3;
-        return result;
+        return *_Meta == -1 ? 0 : *_Meta;
     }
 
     internal static int CharTraitsEof()
@@ -604,7 +598,7 @@ internal unsafe partial class Module1
     {
         // True only if the string is exactly one character long and that character equals ch2. An
         // empty string never matches.
-        return SimpleStringGetLength((ATL.CSimpleString*)str1) == 1 && SimpleStringGetAt((ATL.CSimpleString*)str1, 0) == ch2 ? true : false;
+        return SimpleStringGetLength((ATL.CSimpleString*)str1) == 1 && SimpleStringGetAt((ATL.CSimpleString*)str1, 0) == ch2;
     }
 
     internal static unsafe sbyte* W2AGetBuffer(ATL.CW2A* a)
@@ -718,12 +712,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong* MaxValue(ulong* _Left, ulong* _Right)
     {
-        ulong* result;
-        if (*(ulong*)_Left >= *(ulong*)_Right)
-            result = _Left;
-        else
-            result = _Right;
-        return result;
+        return *_Left >= *_Right ? _Left : _Right;
     }
 
     /// <summary>
@@ -732,14 +721,12 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe sbyte* CharAllocate(std.CharAllocator* a, ulong _Count)
     {
-        void* v3;
         if (_Count >= 0x1000)
-            v3 = AllocateLargeBlock(_Count);
+            return (sbyte*)AllocateLargeBlock(_Count);
         else if (_Count != 0)
-            v3 = @new(_Count);
+            return (sbyte*)@new(_Count);
         else
-            v3 = null;
-        return (sbyte*)v3;
+            return null;
     }
 
     internal static unsafe std.BaseVectorConstIterator* BaseVectorConstIteratorDecrement(std.BaseVectorConstIterator* a)
@@ -807,12 +794,8 @@ internal unsafe partial class Module1
     internal static int StringbufGetState(int _Mode)
     {
         int result = 0;
-        int v3;
-        if ((_Mode & 1) != 0)
-            v3 = result;
-        else
-            v3 = 4;
-        result = v3;
+        if ((_Mode & 1) == 0)
+            result = 4;
         if ((_Mode & 2) == 0)
             result |= 2;
         if ((_Mode & 8) != 0)
@@ -880,12 +863,7 @@ internal unsafe partial class Module1
 
     internal static unsafe sbyte** MaxValue(sbyte** _Left, sbyte** _Right)
     {
-        sbyte** result;
-        if (*(ulong*)_Left >= *(ulong*)_Right)
-            result = _Left;
-        else
-            result = _Right;
-        return result;
+        return *(ulong*)_Left >= *(ulong*)_Right ? _Left : _Right;
     }
 
     /// <summary>
@@ -1009,13 +987,13 @@ internal unsafe partial class Module1
         // Turns the Win32 last-error code into an HRESULT. Positive codes get the Win32 facility,
         // e.g. 5 becomes 0x80070005. Zero and values that are already negative HRESULTs pass
         // through unchanged.
-        uint v0 = GetLastError();
-        uint v1;
-        if ((int)v0 <= 0)
-            v1 = v0;
+        uint error = GetLastError();
+        uint hr;
+        if ((int)error <= 0)
+            hr = error;
         else
-            v1 = unchecked((v0 & 0xFFFF) | 0x80070000);
-        AtlThrow(unchecked((int)v1));
+            hr = (error & 0xFFFF) | 0x80070000;
+        AtlThrow(unchecked((int)hr));
     }
 
     internal static unsafe void lge(CWnd* a)
@@ -1306,16 +1284,16 @@ internal unsafe partial class Module1
     {
         // Move assignment. The source is cleared so exactly one holder owns the node; a node the
         // target held before is destroyed.
-        ticpp.Node* v2 = (ticpp.Node*)*(long*)_Right;
+        ticpp.Node* node = (ticpp.Node*)*(long*)_Right;
         *(long*)_Right = 0L;
-        ticpp.Node* v1 = (ticpp.Node*)*(long*)a;
-        if (v1 != null && v1 != v2)
+        ticpp.Node* old = (ticpp.Node*)*(long*)a;
+        if (old != null && old != node)
         {
-            NodeImpDocumentDestruct((ticpp.NodeImpDocument*)v1);
-            delete(v1);
+            NodeImpDocumentDestruct((ticpp.NodeImpDocument*)old);
+            delete(old);
         }
 
-        *(long*)a = (long)v2;
+        *(long*)a = (long)node;
         return a;
     }
 
@@ -1395,20 +1373,18 @@ internal unsafe partial class Module1
 
     internal static unsafe ticpp.Base** BaseAllocate(std.BaseAllocator* a, ulong _Count)
     {
-        ulong v4 = _Count * 8;
+        ulong bytes = _Count * 8;
         // A count above 2^61 - 1 would wrap when multiplied by 8. The size saturates to
         // ulong.MaxValue instead, so the large-allocation path gets a size it cannot satisfy
         // rather than a small wrapped value.
         if ((ulong)0x1FFFFFFFFFFFFFFF < _Count)
-            v4 = ulong.MaxValue;
-        void* v3;
-        if (v4 >= 0x1000)
-            v3 = AllocateLargeBlock(v4);
-        else if (v4 != 0)
-            v3 = @new(v4);
+            bytes = ulong.MaxValue;
+        if (bytes >= 0x1000)
+            return (ticpp.Base**)AllocateLargeBlock(bytes);
+        else if (bytes != 0)
+            return (ticpp.Base**)@new(bytes);
         else
-            v3 = null;
-        return (ticpp.Base**)v3;
+            return null;
     }
 
     internal static unsafe std.BaseAllocator* BaseAllocatorSelect(std.BaseAllocator* a)

@@ -26,7 +26,7 @@ namespace CPPProject1
 		{
 			// The 24-byte block is released only in the finally block if BstrDataConstruct throws. Once
 			// constructed is set, the block belongs to the returned data.
-			_bstr_t.Data_t* ptr = (_bstr_t.Data_t*)@new((ulong)24);
+			_bstr_t.Data_t* ptr = (_bstr_t.Data_t*)@new(24uL);
 			bool constructed = false;
 			_bstr_t.Data_t* val;
 			try
@@ -46,7 +46,7 @@ namespace CPPProject1
 			{
 				if (!constructed)
 				{
-					delete((void*)ptr, 24uL);
+					delete(ptr, 24uL);
 				}
 			}
 			*(_bstr_t.Data_t**)self = val;
@@ -62,7 +62,7 @@ namespace CPPProject1
 		unsafe internal static void BstrFree(_bstr_t* self)
 		{
 			// The pointer is cleared after release, so a second call does nothing.
-			ulong data = (ulong)(*(long*)self);
+			ulong data = *(ulong*)self;
 			if (data != 0uL)
 			{
 				BstrDataRelease(data);
@@ -74,7 +74,7 @@ namespace CPPProject1
 		{
 			// This behaves the same as BstrFree. The reset to zero makes repeated destruction
 			// harmless.
-			ulong data = (ulong)(*(long*)self);
+			ulong data = *(ulong*)self;
 			if (data != 0uL)
 			{
 				BstrDataRelease(data);
@@ -122,14 +122,14 @@ namespace CPPProject1
 			// runs and the storage stays allocated.
 			if ((flags & 1) != 0)
 			{
-				delete((void*)self, 24uL);
+				delete(self, 24uL);
 			}
-			return (void*)self;
+			return self;
 		}
 
 		unsafe internal static IXMLDOMDocument2* GetDocumentChecked(IXMLDOMDocument2Ptr* self)
 		{
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			// A zero pointer raises a COM error instead of handing null to the caller. GetDocument
 			// returns the raw value unchecked.
 			if (pointer == 0uL)
@@ -148,7 +148,7 @@ namespace CPPProject1
 		unsafe internal static IXMLDOMElement* GetElementChecked(IXMLDOMElementPtr* self)
 		{
 			// A zero pointer raises a COM error. GetElement skips this check and may return null.
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			if (pointer == 0uL)
 			{
 				_com_issue_error(-2147467261);
@@ -163,7 +163,7 @@ namespace CPPProject1
 
 		unsafe internal static IXMLDOMNodeList* GetNodeListChecked(IXMLDOMNodeListPtr* self)
 		{
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			if (pointer == 0uL)
 			{
 				_com_issue_error(-2147467261);
@@ -178,7 +178,7 @@ namespace CPPProject1
 
 		unsafe internal static IXMLDOMParseError* GetParseErrorChecked(IXMLDOMParseErrorPtr* self)
 		{
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			if (pointer == 0uL)
 			{
 				_com_issue_error(-2147467261);
@@ -200,7 +200,7 @@ namespace CPPProject1
 
 		unsafe internal static IXMLDOMText* GetTextChecked(IXMLDOMTextPtr* self)
 		{
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			if (pointer == 0uL)
 			{
 				_com_issue_error(-2147467261);
@@ -220,7 +220,7 @@ namespace CPPProject1
 
 		unsafe internal static IXMLDOMNode* GetNodeChecked(IXMLDOMNodePtr* self)
 		{
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			if (pointer == 0uL)
 			{
 				_com_issue_error(-2147467261);
@@ -295,7 +295,7 @@ namespace CPPProject1
 
 		unsafe internal static IXMLDOMNamedNodeMap* GetNamedNodeMapChecked(IXMLDOMNamedNodeMapPtr* self)
 		{
-			ulong pointer = (ulong)(*(long*)self);
+			ulong pointer = *(ulong*)self;
 			if (pointer == 0uL)
 			{
 				_com_issue_error(-2147467261);
@@ -391,12 +391,12 @@ namespace CPPProject1
 
 		unsafe internal static void ExceptionPtrDestruct(exception_ptr* self)
 		{
-			__ExceptionPtrDestroy((void*)self);
+			__ExceptionPtrDestroy(self);
 		}
 
 		unsafe internal static exception_ptr* ExceptionPtrAssign(exception_ptr* self, exception_ptr* _Rhs)
 		{
-			__ExceptionPtrCopy((void*)self, (void*)_Rhs);
+			__ExceptionPtrCopy(self, _Rhs);
 			return self;
 		}
 
@@ -418,32 +418,14 @@ namespace CPPProject1
 		[return: MarshalAs(UnmanagedType.U1)]
 		unsafe internal static bool StringNotEquals(CString* str1, char* psz2)
 		{
-			int result;
 			// CStringCompare returns zero for equal strings, so any nonzero result means not equal.
-			if (CStringCompare(str1, psz2) == 0)
-			{
-				result = 0;
-			}
-			else
-			{
-				result = 1;
-			}
-			return (byte)result != 0;
+			return CStringCompare(str1, psz2) != 0;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		unsafe internal static bool StringNotEquals(CString* str1, CString* str2)
 		{
-			int result;
-			if (CStringCompare(str1, SimpleStringGetString((CSimpleString*)str2)) == 0)
-			{
-				result = 0;
-			}
-			else
-			{
-				result = 1;
-			}
-			return (byte)result != 0;
+			return CStringCompare(str1, SimpleStringGetString((CSimpleString*)str2)) != 0;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -462,7 +444,7 @@ namespace CPPProject1
 			// The length is written in characters with the Unicode flag set, and the data that
 			// follows is characters times 2 bytes. For example, 5 characters become 10 bytes.
 			AfxWriteStringLength(self, (ulong)SimpleStringGetLength((CSimpleString*)str), 1);
-			ArchiveWrite(self, (void*)SimpleStringGetString((CSimpleString*)str), (uint)(SimpleStringGetLength((CSimpleString*)str) * 2));
+			ArchiveWrite(self, SimpleStringGetString((CSimpleString*)str), (uint)(SimpleStringGetLength((CSimpleString*)str) * 2));
 			return self;
 		}
 
@@ -553,7 +535,7 @@ namespace CPPProject1
 		{
 			if (tLeft == 0L)
 			{
-				*(long*)ptResult = 0L;
+				*ptResult = 0;
 				return 0;
 			}
 			// Dividing instead of multiplying detects overflow without causing it. For example,
@@ -564,7 +546,7 @@ namespace CPPProject1
 				// On overflow a failure HRESULT is returned and *ptResult is left unwritten.
 				return -2147024362;
 			}
-			*(long*)ptResult = (long)(tLeft * tRight);
+			*ptResult = tLeft * tRight;
 			return 0;
 		}
 
@@ -1353,9 +1335,9 @@ namespace CPPProject1
 			// Bit 0 of flags adds freeing of the 8-byte object after CStringDestruct.
 			if ((flags & 1) != 0)
 			{
-				delete((void*)self, 8uL);
+				delete(self, 8uL);
 			}
-			return (void*)self;
+			return self;
 		}
 
 		unsafe internal static CSampleData* SampleForwardArg(CSampleData* _Arg)
@@ -1384,9 +1366,9 @@ namespace CPPProject1
 			// Bit 0 of flags adds freeing of the 112-byte object after StueliDestruct.
 			if ((flags & 1) != 0)
 			{
-				delete((void*)self, 112uL);
+				delete(self, 112uL);
 			}
-			return (void*)self;
+			return self;
 		}
 
 		unsafe internal static CString* StringMoveArg(CString* _Arg)

@@ -92,9 +92,9 @@ namespace CPPProject1
 		{
 			if ((flags & 1) != 0)
 			{
-				delete((void*)self, 48uL);
+				delete(self, 48uL);
 			}
-			return (void*)self;
+			return self;
 		}
 
 		unsafe internal static ulong BufferGetSize(CBuffer* self)
