@@ -7,7 +7,7 @@ using Xunit;
 // The program keeps its catalogues and application object in statics.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-internal static unsafe class H
+internal static unsafe class Helpers
 {
     internal static CString Str(string s)
     {

@@ -4,7 +4,7 @@ using System.Linq;
 using ClosedXML.Excel;
 using Xunit;
 using static CPPProject1.Module1;
-using static H;
+using static Helpers;
 
 public unsafe class ProgramTests
 {

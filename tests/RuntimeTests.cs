@@ -7,7 +7,7 @@ using MSXML2;
 using std;
 using Xunit;
 using static CPPProject1.Module1;
-using static H;
+using static Helpers;
 
 public unsafe class RuntimeTests
 {

@@ -1,6 +1,6 @@
 using std;
 using Xunit;
-using static H;
+using static Helpers;
 
 public unsafe class XmlTests
 {

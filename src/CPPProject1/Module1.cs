@@ -1068,9 +1068,9 @@ namespace CPPProject1
 
 		unsafe internal static void* AllocateRaw(ulong _Bytes)
 		{
-			// Requests of 4096 bytes or more go through AllocateLargeBlock and smaller ones through @new. A size
-			// of zero returns null without allocating, so a null result here is not a failure when
-			// the count was zero.
+			// Requests of 4096 bytes or more go through AllocateLargeBlock and smaller ones through
+			// @new. A size of zero returns null without allocating, so a null result here is not a
+			// failure when the count was zero.
 			return (_Bytes >= 4096) ? AllocateLargeBlock(_Bytes) : ((_Bytes != 0L) ? @new(_Bytes) : null);
 		}
 
